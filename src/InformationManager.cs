@@ -1,0 +1,143 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Holds the clue-note controls found under this object and the postcard and book counters tied to
+/// returned items.
+/// </summary>
+public class InformationManager : MonoBehaviour
+{
+    public TextAsset informationDataAsset;
+    public List<InformationStruct> informList;
+    public InformationControl[] informationList;
+    private string[] str;
+    private string line;
+
+    public UIPanel[] miniGameList;
+    public GameObject BulletMiniGame;
+
+    public UIPanel[] Popup;
+
+    //Information UI 갯수
+    private int informationCount;
+
+    public bool isLock;
+
+    public MiniGameColor colorGame;
+    public bool tutorialFlag;
+
+    private int postcardCount;
+    private int bookCount;
+
+    void Awake()
+    {
+        bookCount = 0;
+        postcardCount = 0;
+        tutorialFlag = false;
+    }
+
+    void Start()
+    {
+    }
+
+    void Init()
+    {
+        for (int i = 0; i < informationList.Length; i++)
+        {
+            informationList[i].Init();
+        }
+    }
+
+    /// <summary>
+    /// Returns the position of the first note whose name matches, or -1 when none does.
+    /// </summary>
+    public int ReturnIndex(string name)
+    {
+        for (int i = 0; i < informationList.Length; i++)
+        {
+            if (informationList[i].ReturnName() == name)
+            {
+                return i;
+            }
+        }
+
+        return -1;
+    }
+
+    /// <summary>
+    /// Every note with a matching name is activated, not just the first, so duplicate names all
+    /// react.
+    /// </summary>
+    public void ActiveInformation(string index)
+    {
+        for (int i = 0; i < informationList.Length; i++)
+        {
+            if (informationList[i].ReturnName() == index)
+            {
+                informationList[i].ActiveInformation();
+            }
+        }
+    }
+
+    public void UnactiveInformation(string index)
+    {
+        for (int i = 0; i < informationList.Length; i++)
+        {
+            if (informationList[i].ReturnName() == index)
+            {
+                informationList[i].UnactiveInformation();
+            }
+        }
+    }
+
+    public int ReturnPostCardCount()
+    {
+        return postcardCount;
+    }
+    public void PostCardCounting()
+    {
+        postcardCount++;
+    }
+    public int ReturnBookCount()
+    {
+        return bookCount;
+    }
+    public void GetBook()
+    {
+        bookCount++;
+    }
+    public void ReturnBook()
+    {
+        bookCount--;
+    }
+    /// <summary>
+    /// Returning any postcard resets all four postcards at once: the count drops to zero, their
+    /// four notes reappear and all four saved flags are cleared.
+    /// </summary>
+    public void ResetPostCard()
+    {
+        postcardCount = 0;
+
+        for (int i = 0; i < informationList.Length; i++)
+        {
+            if (informationList[i].ReturnName() == "4400" ||
+                informationList[i].ReturnName() == "4401" ||
+                informationList[i].ReturnName() == "4402" ||
+                informationList[i].ReturnName() == "4403")
+            {
+                informationList[i].ActiveInformation();
+            }
+        }
+
+        PlayerPrefs.SetInt("PostCard1", 0);
+        PlayerPrefs.SetInt("PostCard2", 0);
+        PlayerPrefs.SetInt("PostCard3", 0);
+        PlayerPrefs.SetInt("PostCard4", 0);
+    }
+
+    //Information List Setting -> 씬을 새로 불러올 때마다 호출 해야함.
+    public void Setting()
+    {
+        informationList = gameObject.GetComponentsInChildren<InformationControl>();
+    }
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+
+public enum PlayerColliderType {
+    Top,
+    Left,
+    Right,
+    Bottom
+}
+
+/// <summary>
+/// One of four edge triggers on the player; each blocks movement in its own direction while
+/// touching a wall.
+/// </summary>
+public class MiniGameBulletPlayerCollider : MonoBehaviour {
+
+    public PlayerColliderType type;
+
+    public BulletPlayerScript manager;
+
+    void OnTriggerEnter(Collider other) {
+        if (other.transform.tag == "Wall") {
+            if (type == PlayerColliderType.Bottom) {
+                manager.isDownStop = true;
+            }
+            else if (type == PlayerColliderType.Top) {
+                manager.isUpStop = true;
+            }
+            else if (type == PlayerColliderType.Left) {
+                manager.isLeftStop = true;
+            }
+            else if (type == PlayerColliderType.Right) {
+                manager.isRightStop = true;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Only a wall tag clears the flag, so overlapping two walls on one side unblocks after leaving
+    /// the first.
+    /// </summary>
+    void OnTriggerExit(Collider other) {
+        if (other.transform.tag == "Wall") {
+            if (type == PlayerColliderType.Bottom) {
+                manager.isDownStop = false;
+            }
+            else if (type == PlayerColliderType.Top) {
+                manager.isUpStop = false;
+            }
+            else if (type == PlayerColliderType.Left) {
+                manager.isLeftStop = false;
+            }
+            else if (type == PlayerColliderType.Right) {
+                manager.isRightStop = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the build's application version, not the Version constant.
+/// </summary>
+public class VersionLabel : MonoBehaviour {
+
+	public UILabel label;
+	// Use this for initialization
+	void Start () {
+		string v = Application.version;
+		label.text = "Ver. " + v;
+	}
+}
