@@ -44,6 +44,14 @@ public enum EffectSound
 	MiniGameSelectSound, MiniGameBlockTouch, MiniGameBulletDamaged, MiniGameSwap, MiniGameColor, MiniGameWrong, MiniGameRotate, MiniGameBtnClick
 }
 
+/// <summary>
+/// The value is the digit a MiniGamePasswordBlock wheel must show.
+/// </summary>
+public enum MiniGamePasswordBlockType
+{
+	Zero, One, Two, Three, Four, Five, Six, Seven, Eight, Nine
+}
+
 public enum MiniGamePassword2BlockType
 {
 	ReverseTrignale,
@@ -64,13 +72,6 @@ public enum MiniGameFindBlockType
 	Poison,
 	Bug,
 	Air
-}
-
-public enum RotateMiniGameBlockType
-{
-	None,
-	Straight,
-	Clamp
 }
 
 public enum MiniGameLogicBlockType

@@ -265,7 +265,7 @@ public class InventoryManager : MonoBehaviour {
     /// Every slot holding prev is replaced with next. Getting 1001 also sets the A route and sends
     /// chapter 1 to state 239 on a first clear, or 199 otherwise.
     /// </summary>
-    public void ChangeItem(int prev, int next, bool b)
+    public void ChangeItem(int prev, int next, bool b = false)
     {
         for (int i = 0; i < maxCount; i++)
         {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Data;
 
 /// <summary>
 /// Tracks which of ten rooms (0 to 9) is locked, persisted per room in PlayerPrefs, and which room

@@ -1,13 +1,6 @@
 using UnityEngine;
 using DarkTonic.MasterAudio;
 
-public enum PlayerColliderType {
-    Top,
-    Left,
-    Right,
-    Bottom
-}
-
 /// <summary>
 /// One of four edge triggers on the player; each blocks movement in its own direction while
 /// touching a wall.

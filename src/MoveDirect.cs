@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// Clickable room button on the map. RoomIndex is cast to an int map index.

@@ -36,16 +36,16 @@ public class MoveRoom : MonoBehaviour {
 		// In most rooms a PlayerPrefs lock value of 0 means open; any other value shows message 8,
 		// and Exit has no lock check.
 		switch (type) {
-			case Room.DormitoryA:
+			case Room.My_Room:
 				if(PlayerPrefs.GetInt("LockRoomD") == 0)
 				{
-	            	GameManager.instance._mapManager.InstanceMove((int)Room.DormitoryA);
+	            	GameManager.instance._mapManager.InstanceMove((int)Room.My_Room);
 				}else
 				{
 					GameManager.instance._systemMessageManager.Init("8", false, null);
 				}
 			break;
-			case Room.SanctuaryA:
+			case Room.A_Room:
 				if(PlayerPrefs.GetInt("LockRoomA") == 0)
 				{
 					// After state 1500, rooms A, C and Garden show story messages instead of
@@ -62,10 +62,10 @@ public class MoveRoom : MonoBehaviour {
 							GameManager.instance._systemMessageManager.Init("6001", false, null);
 						}else
 						{
-							GameManager.instance._mapManager.InstanceMove((int)Room.SanctuaryA);
+							GameManager.instance._mapManager.InstanceMove((int)Room.A_Room);
 						}
 					}else
-	            		GameManager.instance._mapManager.InstanceMove((int)Room.SanctuaryA);
+	            		GameManager.instance._mapManager.InstanceMove((int)Room.A_Room);
 				}else
 				{
 					if(Chapter1Control.instance.state > 1500)
@@ -77,7 +77,7 @@ public class MoveRoom : MonoBehaviour {
 					}
 				}
 			break;
-			case Room.SanctuaryB:
+			case Room.B_Room:
 				if(PlayerPrefs.GetInt("LockRoomB") == 0)
 				{
 					// Unlike A and J, room B's entry checks apply at any state while it is
@@ -90,7 +90,7 @@ public class MoveRoom : MonoBehaviour {
 						GameManager.instance._systemMessageManager.Init("6001", false, null);
 					}else
 					{
-                    	GameManager.instance._mapManager.InstanceMove((int)Room.SanctuaryB);
+                    	GameManager.instance._mapManager.InstanceMove((int)Room.B_Room);
                     }
 				}else
 				{
@@ -116,14 +116,14 @@ public class MoveRoom : MonoBehaviour {
 					}
 				}
 			break;
-			case Room.SanctuaryC:
+			case Room.C_Room:
 				if(PlayerPrefs.GetInt("LockRoomC") == 0)
 				{
 					if(Chapter1Control.instance.state > 1500)
 					{
 						GameManager.instance._systemMessageManager.Init("6002", false, null);
 					}else
-	            		GameManager.instance._mapManager.InstanceMove((int)Room.SanctuaryC);
+	            		GameManager.instance._mapManager.InstanceMove((int)Room.C_Room);
 				}else
 				{
 					if(Chapter1Control.instance.state > 1500)
@@ -135,7 +135,7 @@ public class MoveRoom : MonoBehaviour {
 					}
 				}
 			break;
-			case Room.SanctuaryJ:
+			case Room.J_Room:
 				if(PlayerPrefs.GetInt("LockRoomJ") == 0)
 				{
 					if(Chapter1Control.instance.ReturnJRoomNoPreEntry())
@@ -146,7 +146,7 @@ public class MoveRoom : MonoBehaviour {
 						GameManager.instance._systemMessageManager.Init("6001", false, null);
 					}else
 					{
-						GameManager.instance._mapManager.InstanceMove((int)Room.SanctuaryJ);
+						GameManager.instance._mapManager.InstanceMove((int)Room.J_Room);
 					}
 				}else
 				{
@@ -168,10 +168,10 @@ public class MoveRoom : MonoBehaviour {
 					GameManager.instance._systemMessageManager.Init("8", false, null);
 				}
 			break;
-			case Room.Control:
+			case Room.Control_Room:
 				if(PlayerPrefs.GetInt("LockControl") == 0)
 				{
-					GameManager.instance._mapManager.InstanceMove((int)Room.Control);
+					GameManager.instance._mapManager.InstanceMove((int)Room.Control_Room);
 				}else
 				{
 					GameManager.instance._systemMessageManager.Init("8", false, null);
@@ -214,9 +214,9 @@ public class MoveRoom : MonoBehaviour {
 					GameManager.instance._systemMessageManager.Init("8", false, null);
 				}
 			break;
-			case Room.Exit:
+			case Room.AirLock:
 				// Exit moves the player and also advances the game process.
-				GameManager.instance._mapManager. InstanceMove((int)Room.Exit);
+				GameManager.instance._mapManager. InstanceMove((int)Room.AirLock);
 				GameManager.instance.NextProcess();
 				break;
 			}
