@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.IO;
 
 /// <summary>
 /// Holds the clue-note controls found under this object and the postcard and book counters tied to
@@ -38,6 +39,39 @@ public class InformationManager : MonoBehaviour
 
     void Start()
     {
+        InformationSetting();
+        Setting();
+        Init();
+    }
+
+    /// <summary>
+    /// Rebuilds the information table from CSV text, one note per line: informationCode, type,
+    /// itemCode, interactionItemCode, changeItemCode, panel, next and pattern.
+    /// </summary>
+    public void InformationSetting()
+    {
+        informList = new List<InformationStruct>();
+
+        TextReader reader = new StringReader(informationDataAsset.text);
+        while ((line = reader.ReadLine()) != null)
+        {
+            if (line.Trim().Length == 0)
+            {
+                continue;
+            }
+            str = line.Split(',');
+            InformationStruct inform = new InformationStruct();
+            inform.informationCode = str[0];
+            inform.type = (InformationType)System.Enum.Parse(typeof(InformationType), str[1]);
+            inform.itemCode = int.Parse(str[2]);
+            inform.interactionItemCode = int.Parse(str[3]);
+            inform.changeItemCode = int.Parse(str[4]);
+            inform.panel = str[5];
+            inform.next = str[6];
+            inform.pattern = int.Parse(str[7]);
+            informList.Add(inform);
+        }
+        informationCount = informList.Count;
     }
 
     void Init()

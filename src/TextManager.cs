@@ -7,7 +7,7 @@ using System.Collections;
 public abstract class TextManager : MonoBehaviour
 {
 	public UILabel textLabel;
-	public float typingSpeed = 0.05f;
+	public float typingSpeed = 0.1f;
 
 	// 메시지창 페이드 인/아웃 ( 같은 GameObject에 붙어 있음 )
 	protected TweenAlpha ta;

@@ -12,7 +12,8 @@ public class TitleManager : MonoBehaviour {
     public static TitleManager instance { get { return _instance; } set { _instance = value; } }
     #endregion
 
-    string path = "http://game.vilavistudio.example/Game/Madness/server.json";
+    // The update and notice server; the scene sets it, as an inspector value.
+    public string path = "http://game.vilavistudio.example/Game/Madness/server.json";
     int time;
     SimpleJSON.JSONNode node;
     int version;

@@ -55,7 +55,7 @@ namespace UnityEngine
         {
             requested = -1;
             foreach (GameObject g in objects.ToArray())
-                if (g.transform.parent == null && !g.keep) DestroyNow(g);
+                if (!g.destroyed && g.transform.parent == null && !g.keep) DestroyNow(g);
             objects.RemoveAll(g => g.destroyed);
             loadedLevel = index;
             pending = new List<Component>();
@@ -72,7 +72,8 @@ namespace UnityEngine
 
         internal static void Register(GameObject g) { objects.Add(g); }
 
-        internal static IEnumerable<GameObject> Objects()
+        /// <summary>Every object of the loaded scenes, inactive ones too, in the order they were made.</summary>
+        public static IEnumerable<GameObject> Objects()
         {
             foreach (GameObject g in objects.ToArray()) if (!g.destroyed) yield return g;
         }
@@ -133,7 +134,7 @@ namespace UnityEngine
         static void DestroyNow(Object o)
         {
             GameObject g = o as GameObject;
-            if (g == null)
+            if (ReferenceEquals(g, null))
             {
                 Component c = (Component)o;
                 if (c is MonoBehaviour) ((MonoBehaviour)c).StopAllCoroutines();

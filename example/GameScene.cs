@@ -1,0 +1,115 @@
+// The host's game scene (build index 3): the story, the managers GameManager holds and the interface
+// they drive. The rooms, minigames and endings add their parts in their own files.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static partial void Rooms(GameObject root);
+    static partial void MiniGames(GameObject root);
+    static partial void Endings(GameObject root);
+
+    /// <summary>A message box: panel, fade, the manager and its label; a tap on it goes to TouchBG.</summary>
+    static T MessageBox<T>(string name, GameObject root) where T : TextManager
+    {
+        GameObject box = Build.Obj(name, root);
+        Build.Hidden(box.AddComponent<UIPanel>());
+        box.AddComponent<BoxCollider>();
+        Build.Add<TweenAlpha>(box);
+        T manager = box.AddComponent<T>();
+        manager.typingSpeed = 0.15f;
+        manager.textLabel = Build.Make<UILabel>("Label", box);
+        return manager;
+    }
+
+    static void Game()
+    {
+        GameObject root = Build.Obj("UI Root", null);
+        Common(root);
+        Camera camera = Build.Make<Camera>("Camera", root);
+        camera.tag = "MainCamera";
+
+        // Chapter1Control wakes first: GameManager's Awake starts the chapter through its instance.
+        GameObject gm = Build.Obj("GameManager", root);
+        Chapter1Control chapter = gm.AddComponent<Chapter1Control>();
+        GameManager game = gm.AddComponent<GameManager>();
+        Build.Make<FlagManager>("FlagManager", root);
+        Build.Make<AchievementManager>("AchievementManager", root);
+        Build.Make<GoogleAnalyticsV3>("GAv3", root);
+        Build.Make<GAv3Control>("GAv3Control", root);
+
+        ItemManager items = Build.Make<ItemManager>("ItemManager", root);
+        items.ItemDataAsset = Build.Text("ItemData");
+
+        game._guideMessageManager = MessageBox<GuideMessageManager>("GuideMessage", root);
+        game._systemMessageManager = MessageBox<SystemMessageManager>("SystemMessage", root);
+
+        InventoryManager inventory = Build.Make<InventoryManager>("Inventory", root);
+        inventory.uiInventory = new UISprite[10];
+        inventory.InventoryLabel = new UILabel[10];
+        for (int i = 0; i < 10; i++)
+        {
+            GameObject frame = Build.Button<UISprite>("Slot" + i, inventory.gameObject).gameObject;
+            Build.Make<UISprite>("Base", frame);
+            inventory.uiInventory[i] = Build.Make<UISprite>("Item", frame);
+            inventory.InventoryLabel[i] = Build.Make<UILabel>("Count", frame);
+        }
+        game._inventoryManager = inventory;
+
+        MapManager map = Build.Make<MapManager>("Map", root);
+        map.mapPanel = Build.Hidden(Build.Make<UIPanel>("MapPanel", map.gameObject));
+        map.textLabel = Build.Make<UILocalize>("RoomName", map.gameObject, typeof(UILabel));
+        map.RoomPanel = new UIPanel[10];
+        map.roomBG = new Transform[10];
+        map.LockRoomSprite = new GameObject[10];
+        map.CheckCurrentPosition = new GameObject[10];
+        map.APosition = new GameObject[2];
+        for (int i = 0; i < 10; i++)
+        {
+            map.RoomPanel[i] = Build.Hidden(Build.Make<UIPanel>("Room" + i, root));
+            map.roomBG[i] = Build.Make<UISprite>("BG", map.RoomPanel[i].gameObject).transform;
+            map.LockRoomSprite[i] = Build.Obj("Lock" + i, map.mapPanel.gameObject);
+            map.CheckCurrentPosition[i] = Build.Obj("Position" + i, map.mapPanel.gameObject);
+        }
+        for (int i = 0; i < 2; i++) map.APosition[i] = Build.Obj("APosition" + i, map.RoomPanel[1].gameObject);
+        game._mapManager = map;
+
+        DialogDataLoader dialog = Build.Make<DialogDataLoader>("Dialog", root);
+        dialog.file = Build.Text("DialogData");
+        dialog.panel = Build.Hidden(Build.Make<UIPanel>("DialogPanel", dialog.gameObject));
+        Build.Add<TweenAlpha>(dialog.panel.gameObject);
+        dialog.bar = Build.Make<UIScrollBar>("Bar", dialog.panel.gameObject, typeof(UIPanel));
+        dialog.table = Build.Obj("Table", dialog.panel.gameObject);
+        dialog.dialogBlock = Build.Obj("DialogBlockPrefab", root);
+        Build.Fill(dialog.dialogBlock.AddComponent<DialogBlock>());
+        dialog.dialogBlock.SetActive(false);
+        dialog.Blocks = new System.Collections.Generic.List<DialogBlock>();
+        game._dialogManager = dialog;
+
+        InformationManager information = Build.Make<InformationManager>("Information", root);
+        information.informationDataAsset = Build.Text("InformationData");
+        information.miniGameList = new UIPanel[0];
+        information.Popup = new UIPanel[0];
+        game._informationManager = information;
+        game._popupManager = Build.Make<PopupManager>("PopupManager", root);
+        game._popupManager.Popup = new UIPanel[0];
+        game._achievementManager = GameObject.Find("AchievementManager").GetComponent<AchievementManager>();
+
+        UIManager ui = Build.Make<UIManager>("UIManager", root);
+        ui.mapPanel = Build.Make<UIPanel>("MapButton", root);
+        Build.Button<UISprite>("MapIcon", ui.mapPanel.gameObject);
+        EvidenceManager evidence = Build.Make<EvidenceManager>("Evidence", root);
+        evidence.EvidenceList = new Item[0];
+        Build.Make<EvidenceAlarmManager>("EvidenceAlarm", root);
+
+        chapter.tutorials = new GameObject[0];
+        chapter.ta = new TweenAlpha[0];
+        chapter.miniGameList = new UIPanel[0];
+        chapter.DRoomTutorial = new GameObject[] { Build.Obj("DRoomTutorial0", root), Build.Obj("DRoomTutorial1", root) };
+        foreach (GameObject t in chapter.DRoomTutorial) t.SetActive(false);
+
+        Rooms(root);
+        MiniGames(root);
+        Endings(root);
+        Build.FillAll();
+    }
+}

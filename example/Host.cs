@@ -1,0 +1,96 @@
+// The host: starts the game at its first scene, runs frames and carries out typed lines.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+
+public static class Host
+{
+    /// <summary>A fresh start of the program; the saved keys are kept in prefsFile.</summary>
+    public static void Start(string prefsFile)
+    {
+        Engine.Reset();
+        PlayerPrefs.FilePath = prefsFile;
+        Localization.Reload();
+        Scenes.Register();
+        Engine.LoadNow(0);
+    }
+
+    /// <summary>Carries out one typed line; false once the line asks to quit.</summary>
+    public static bool Command(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return true;
+        switch (words[0])
+        {
+            case "quit": return false;
+            case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return true;
+            case "show": Console.Write(Show()); return true;
+        }
+        if (words.Length < 2) { Console.WriteLine("? " + line); return true; }
+        Console.WriteLine(Send(words[0], words[1], words.Length > 2 ? words[2] : null));
+        return true;
+    }
+
+    public static void Wait(float seconds) { Engine.Run(seconds); }
+
+    /// <summary>The object by name, or by a path "Parent/Child" where names repeat; active ones first.</summary>
+    public static GameObject Find(string path)
+    {
+        GameObject found = null;
+        foreach (GameObject g in Engine.Objects())
+            if (PathOf(g) == path || PathOf(g).EndsWith("/" + path))
+            {
+                if (g.activeInHierarchy) return g;
+                if (found == null) found = g;
+            }
+        return found;
+    }
+
+    /// <summary>Sends a message as a tap on the object's button would.</summary>
+    public static string Send(string target, string method, string argument)
+    {
+        GameObject g = Find(target);
+        if (g == null) return "no object " + target;
+        if (!g.activeInHierarchy) return target + " is not active";
+        Collider c = g.GetComponent<Collider>();
+        if (c != null && !c.enabled) return target + " does not take taps";
+        g.SendMessage(method, argument, SendMessageOptions.DontRequireReceiver);
+        return "ok";
+    }
+
+    public static string PathOf(GameObject g)
+    {
+        string p = g.name;
+        for (Transform t = g.transform.parent; t != null; t = t.parent) p = t.name + "/" + p;
+        return p;
+    }
+
+    static bool Visible(GameObject g)
+    {
+        if (!g.activeInHierarchy) return false;
+        for (Transform t = g.transform; t != null; t = t.parent)
+            foreach (UIRect r in t.GetComponents<UIRect>())
+                if (r.enabled && r.alpha <= 0f) return false;
+        return true;
+    }
+
+    /// <summary>What is visible: panels, label texts and sprite names.</summary>
+    public static string Show()
+    {
+        StringBuilder sb = new StringBuilder();
+        sb.AppendLine("scene " + Application.loadedLevel + " " + Application.loadedLevelName);
+        foreach (GameObject g in Engine.Objects())
+        {
+            if (!Visible(g)) continue;
+            UIPanel p = g.GetComponent<UIPanel>();
+            UILabel l = g.GetComponent<UILabel>();
+            UISprite s = g.GetComponent<UISprite>();
+            if (p != null) sb.AppendLine("panel " + PathOf(g));
+            if (l != null && l.text.Length > 0) sb.AppendLine("label " + PathOf(g) + ": " + l.text);
+            if (s != null && s.enabled && s.spriteName.Length > 0) sb.AppendLine("sprite " + PathOf(g) + ": " + s.spriteName);
+        }
+        return sb.ToString();
+    }
+}

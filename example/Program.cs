@@ -1,0 +1,15 @@
+// The start: `dotnet run --project example` opens the game at its first scene and reads typed lines
+// from standard input: `<object> <method> [argument]`, `wait <seconds>`, `show`, `quit`.
+using System;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        Host.Start(Environment.GetEnvironmentVariable("GAME_PREFS") ?? "game.prefs");
+        string line;
+        while ((line = Console.ReadLine()) != null && Host.Command(line)) { }
+        PlayerPrefs.Save();
+    }
+}

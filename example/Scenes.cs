@@ -1,0 +1,99 @@
+// The host's scenes in build order: 0 studio logo, 1 logo, 2 "Title", 3 the game; "Credits" by name.
+// Each is built in code from the project's own classes, holding what those classes use.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    /// <summary>The update and notice server TitleManager asks (a stand-in on this machine).</summary>
+    public static string ServerUrl = "http://127.0.0.1:8765/server.json";
+
+    public static void Register()
+    {
+        LayerMask.layers["NodeBtn"] = 11;
+        Engine.AddScene("StudioLogo", StudioLogo);
+        Engine.AddScene("Logo", Logo);
+        Engine.AddScene("Title", Title);
+        Engine.AddScene("Game", Game);
+        Engine.AddScene("Credits", Credits);
+    }
+
+    static void Common(GameObject root)
+    {
+        Build.Make<GlobalMethod>("GlobalMethod", root, typeof(GlobalValue));
+        EffectSoundManager sound = Build.Make<EffectSoundManager>("EffectSoundManager", root);
+        sound.effectSoundList = new AudioClip[20];
+        sound.sources = Build.Make<AudioSource>("sources", sound.gameObject);
+        sound.bgmSources = Build.Make<AudioSource>("bgmSources", sound.gameObject);
+        EffectSoundControl control = Build.Make<EffectSoundControl>("EffectSoundControl", root);
+        Build.Make<EffectSoundPlayer>("Click", control.gameObject, typeof(UIPlaySound));
+    }
+
+    static void StudioLogo()
+    {
+        Build.Make<VelroViaLogoManager>("VelroViaLogo", null);
+    }
+
+    static void Logo()
+    {
+        GameObject root = Build.Obj("UI Root", null);
+        Common(root);
+        LogoManager logo = Build.Make<LogoManager>("LogoManager", root);
+        logo.logoSprite = Build.Make<UISprite>("Logo", root);
+        logo.logoSprite.alpha = 0f;
+        logo.heartSprite = Build.Make<UISprite>("Heart", root);
+    }
+
+    static void Title()
+    {
+        GameObject root = Build.Obj("UI Root", null);
+        Common(root);
+        if (GameObject.Find("NativeManager") == null) Build.Make<NativeManager>("NativeManager", null);
+        Build.Make<GoogleAnalyticsV3>("GAv3", root);
+        Build.Make<GAv3Control>("GAv3Control", root);
+        Build.Make<AchievementManager>("AchievementManager", root);
+        Build.Make<MadnessLeaderBoardControl>("LeaderBoard", root);
+
+        TitleManager title = Build.Make<TitleManager>("TitleManager", root);
+        title.path = ServerUrl;
+        title.BasePanel = Build.Make<TweenPosition>("BasePanel", root);
+        title.AddPanel = Build.Make<TweenPosition>("AddPanel", root);
+        title.AddPanel.transform.localPosition = new Vector3(720, 0, 0);
+        GameObject buttons = title.BasePanel.gameObject;
+        UISprite loading = Build.Hidden(Build.Make<UIPanel>("Loading", root)).gameObject.AddComponent<UISprite>();
+        loading.alpha = 0f;
+        UIPanel profilePanel = Build.Hidden(Build.Make<UIPanel>("ProfilePanel", root));
+        UIPanel newPanel = Build.Hidden(Build.Make<UIPanel>("NewPanel", root));
+        UIPanel dNewPanel = Build.Hidden(Build.Make<UIPanel>("DNewPanel", root));
+        TitleButtonControl newButton = null;
+        foreach (string name in new[] { "New", "Continue", "Profile", "Option", "D" })
+        {
+            TitleButtonControl b = Build.Button<TitleButtonControl>(name, buttons);
+            b.ProfilePanel = profilePanel; b.NewPanel = newPanel; b.DNewPanel = dNewPanel; b.loadingSprite = loading;
+            if (name == "New") newButton = b;
+        }
+        title.startBtn = GameObject.Find("New").GetComponent<UISprite>();
+        title.continueBtn = GameObject.Find("Continue").GetComponent<UISprite>();
+        title.hiddenBtn = GameObject.Find("D").GetComponent<UISprite>();
+        // The confirmation panels answer through the New and D buttons' own methods.
+        Build.Button<UISprite>("NewYes", newPanel.gameObject);
+        Build.Button<UISprite>("NewNo", newPanel.gameObject);
+        Build.Button<UISprite>("DYes", dNewPanel.gameObject);
+        Build.Button<UISprite>("DNo", dNewPanel.gameObject);
+        Build.Make<EscapeManager>("EscapeManager", root).btn = newButton;
+
+        TitleProfileManager profiles = Build.Make<TitleProfileManager>("TitleProfileManager", profilePanel.gameObject);
+        profiles.ProfilePanel = profilePanel;
+        SettingEffectSound effect = Build.Make<SettingEffectSound>("SettingEffectSound", root);
+        Build.Make<VersionLabel>("Version", root);
+        Build.FillAll();
+        title.ExitPanel.gameObject.name = "ExitPanel";
+    }
+
+    static void Credits()
+    {
+        GameObject root = Build.Obj("UI Root", null);
+        Common(root);
+        Build.Make<ScrollUp>("Credits", root);
+        Build.FillAll();
+    }
+}
