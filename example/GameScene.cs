@@ -4,8 +4,12 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+    // Each part of the scene is built in its own file.
+    static partial void Story(GameObject root);
     static partial void Rooms(GameObject root);
+    static partial void Mail(GameObject root);
     static partial void MiniGames(GameObject root);
+    static partial void TimedMiniGames(GameObject root);
     static partial void Endings(GameObject root);
 
     /// <summary>A message box: panel, fade, the manager and its label; a tap on it goes to TouchBG.</summary>
@@ -107,8 +111,11 @@ public static partial class Scenes
         chapter.DRoomTutorial = new GameObject[] { Build.Obj("DRoomTutorial0", root), Build.Obj("DRoomTutorial1", root) };
         foreach (GameObject t in chapter.DRoomTutorial) t.SetActive(false);
 
+        Story(root);
         Rooms(root);
+        Mail(root);
         MiniGames(root);
+        TimedMiniGames(root);
         Endings(root);
         Build.FillAll();
     }
