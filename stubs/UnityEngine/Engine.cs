@@ -17,7 +17,7 @@ namespace UnityEngine
         static readonly List<Object> toDestroy = new List<Object>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<ValueTuple<Type, string, bool>, MethodInfo> methods = new Dictionary<ValueTuple<Type, string, bool>, MethodInfo>();
         static readonly HashSet<string> touching = new HashSet<string>();
         static List<Component> pending;
         static int requested = -1;
@@ -276,7 +276,7 @@ namespace UnityEngine
 
         static MethodInfo Find(Type type, string name, bool withValue)
         {
-            string key = type.FullName + "." + name + withValue;
+            ValueTuple<Type, string, bool> key = ValueTuple.Create(type, name, withValue);
             MethodInfo found;
             if (methods.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
