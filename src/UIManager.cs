@@ -73,6 +73,9 @@ public class UIManager : MonoBehaviour {
 	// 문의 이메일 에러 값
 	public UILabel EmailSendErrorLabel;
 
+	// 메일 서버 (인스펙터에서 설정)
+	public string smtpHost = "smtp.gmail.com";
+
 	/// <summary>
 	/// The first run saves quest "0" as the empty state and greys out the quest icon.
 	/// </summary>
@@ -297,8 +300,8 @@ public class UIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sends synchronously, so the frame blocks until the SMTP call returns; a throw stops the
-	/// fields and panels below from being cleared.
+	/// Sends synchronously, so the frame blocks until the SMTP call returns; a failed send hides the
+	/// loading indicator and shows the error (ErrorMsg), keeping the fields.
 	/// </summary>
 	private void TempSendMail () {
 		loading.SetActive (true);
@@ -314,8 +317,8 @@ public class UIManager : MonoBehaviour {
 		mail.Subject = "질문입니다";
 		mail.Body = body;
 
-		SmtpClient smpt = new SmtpClient ("smtp.gmail.com");
-		// Port 587 with EnableSsl uses STARTTLS on the Gmail server.
+		SmtpClient smpt = new SmtpClient (smtpHost);
+		// Port 587 with EnableSsl uses STARTTLS on the mail server.
 		smpt.Port = 587;
 		smpt.Credentials = new System.Net.NetworkCredential (sendMailAddress, sendMailPassword);
 		smpt.EnableSsl = true;
@@ -323,7 +326,13 @@ public class UIManager : MonoBehaviour {
 		// policy errors.
 		ServicePointManager.ServerCertificateValidationCallback = delegate(object s, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == SslPolicyErrors.None; };
 
-		smpt.Send (mail);
+		try {
+			smpt.Send (mail);
+		} catch (SmtpException) {
+			loading.SetActive (false);
+			ErrorMsg ();
+			return;
+		}
 		loading.SetActive (false);
 		sentenceLabel.text = string.Empty;
 		emailLabel.text = string.Empty;

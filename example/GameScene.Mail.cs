@@ -1,0 +1,27 @@
+// The game scene's e-mail inquiry: UIManager's panels and labels, the mail server it sends to (the
+// SMTP stand-in on this machine, started for a run by the variable SMTP_STANDIN) and typing.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static partial void Mail(GameObject root)
+    {
+        UIManager ui = root.GetComponentInChildren<UIManager>();
+        ui.smtpHost = "127.0.0.1";
+        if (Environment.GetEnvironmentVariable("SMTP_STANDIN") != null) SmtpStandIn.Run();
+        ui.EmailPanel = Build.Hidden(Build.Make<UIPanel>("EmailPanel", root));
+        ui.emailLabel = Build.Make<UILabel>("emailLabel", ui.EmailPanel.gameObject, typeof(TextInput));
+        ui.sentenceLabel = Build.Make<UILabel>("sentenceLabel", ui.EmailPanel.gameObject, typeof(TextInput));
+        ui.EmailSendErrorPanel = Build.Hidden(Build.Make<UIPanel>("EmailSendErrorPanel", root));
+        ui.EmailSendErrorLabel = Build.Make<UILabel>("EmailSendErrorLabel", ui.EmailSendErrorPanel.gameObject, typeof(UILocalize));
+        ui.loading = Build.Make<UIPanel>("Loading", root).gameObject;
+        ui.loading.SetActive(false);
+    }
+}
+
+/// <summary>Stands in for NGUI's UIInput on a label: the line `emailLabel Type a@b.c` types the text.</summary>
+public class TextInput : MonoBehaviour
+{
+    void Type(string text) { GetComponent<UILabel>().text = text; }
+}

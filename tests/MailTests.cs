@@ -1,0 +1,61 @@
+using UnityEngine;
+using Xunit;
+
+public class MailTests
+{
+    /// <summary>A new game from the title, with the inquiry's address and text typed in.</summary>
+    static void Inquiry(string address)
+    {
+        Play.ToTitle();
+        Play.Tap("New", "TitleButtonClick");
+        Host.Wait(4);
+        Play.Tap("UIManager", "ShowEmailPanel");
+        Play.Tap("emailLabel", "Type", address);
+        Play.Tap("sentenceLabel", "Type", "Where is the key?");
+        Play.Tap("UIManager", "ReadySendMail");
+    }
+
+    [Fact]
+    public void InquiryReachesTheMailServer()
+    {
+        using (SmtpStandIn server = new SmtpStandIn())
+        {
+            Inquiry("player@example.com");
+            Assert.Contains("panel UI Root/UIManager/EmailConfirmPanel", Host.Show());
+            Play.Tap("UIManager", "SendMail");
+            Host.Wait(1);
+            Assert.Equal("sender@studio.example", server.From);
+            Assert.Equal("support@publisher.example", server.To);
+            Assert.Equal("질문입니다", server.Subject);
+            Assert.Equal("User Email : player@example.com\n\n[ Body ]\n\nWhere is the key?", server.Body);
+            Assert.DoesNotContain("Email", Host.Show());
+            Assert.Equal("", GameObject.Find("emailLabel").GetComponent<UILabel>().text);
+        }
+    }
+
+    [Fact]
+    public void BadAddressOfflineAndFailedSendShowErrors()
+    {
+        Inquiry("");
+        Assert.Contains("EmailSendErrorLabel: Email_Error1", Host.Show());
+        Play.Tap("UIManager", "HideSendEmailErrorPanel");
+        Play.Tap("emailLabel", "Type", "player.example.com");
+        Play.Tap("UIManager", "ReadySendMail");
+        Assert.Contains("EmailSendErrorLabel: Email_Error1", Host.Show());
+        Assert.DoesNotContain("EmailConfirmPanel", Host.Show());
+
+        Play.Tap("emailLabel", "Type", "player@example.com");
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Play.Tap("UIManager", "SendMail");
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Assert.Contains("EmailSendErrorLabel: Email_Error3", Host.Show());
+
+        // Nothing listens on 127.0.0.1:587: the send fails.
+        Play.Tap("UIManager", "SendMail");
+        Host.Wait(1);
+        string shown = Host.Show();
+        Assert.Contains("EmailSendErrorLabel: Email_Error4", shown);
+        Assert.DoesNotContain("Loading", shown);
+        Assert.Contains("emailLabel: player@example.com", shown);
+    }
+}
