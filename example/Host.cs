@@ -27,6 +27,7 @@ public static class Host
             case "quit": return false;
             case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return true;
             case "show": Console.Write(Show()); return true;
+            case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); return true;
         }
         if (words.Length < 2) { Console.WriteLine("? " + line); return true; }
         Console.WriteLine(Send(words[0], words[1], words.Length > 2 ? words[2] : null));
@@ -34,6 +35,9 @@ public static class Host
     }
 
     public static void Wait(float seconds) { Engine.Run(seconds); }
+
+    /// <summary>A key pressed for one frame (the device's back key is Escape).</summary>
+    public static void Key(KeyCode k) { Input.PressKey(k); Engine.Frame(); Input.ReleaseKey(k); }
 
     /// <summary>The object by name, or by a path "Parent/Child" where names repeat; active ones first.</summary>
     public static GameObject Find(string path)

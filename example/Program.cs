@@ -1,5 +1,5 @@
 // The start: `dotnet run --project example` opens the game at its first scene and reads typed lines
-// from standard input: `<object> <method> [argument]`, `wait <seconds>`, `show`, `quit`.
+// from standard input: `<object> <method> [argument]`, `wait <seconds>`, `key <KeyCode>`, `show`, `quit`.
 using System;
 using UnityEngine;
 

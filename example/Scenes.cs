@@ -81,9 +81,34 @@ public static partial class Scenes
         Build.Button<UISprite>("DNo", dNewPanel.gameObject);
         Build.Make<EscapeManager>("EscapeManager", root).btn = newButton;
 
+        // Three profile pages (A left, B centre, C right) slide together; each has its cover.
         TitleProfileManager profiles = Build.Make<TitleProfileManager>("TitleProfileManager", profilePanel.gameObject);
         profiles.ProfilePanel = profilePanel;
-        SettingEffectSound effect = Build.Make<SettingEffectSound>("SettingEffectSound", root);
+        profiles.tp = Build.Make<TweenPosition>("Pages", profilePanel.gameObject);
+        profiles.tp.onFinished.Add(new EventDelegate(profiles.MoveFinish));
+        TweenAlpha[] covers = new TweenAlpha[3];
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject page = Build.Obj("ABC"[i] + "Page", profiles.tp.gameObject);
+            page.transform.localPosition = new Vector3(720 * (i - 1), 0, 0);
+            Build.Make<ProfileRandomLine>("Line", page, typeof(UISprite));
+            covers[i] = Build.Make<TweenAlpha>("ABC"[i] + "Cover", page, typeof(UISprite));
+            covers[i].from = 1f; covers[i].to = 0f;
+        }
+        profiles.ACover = covers[0]; profiles.BCover = covers[1]; profiles.CCover = covers[2];
+
+        // The option panel holds the sound switches; the update and notice panels their tick marks
+        // (the update mark starts off, the notice mark on: HideNoticePanel reads it the other way).
+        title.OptionPanel = Build.Hidden(Build.Make<UIPanel>("OptionPanel", root));
+        title.sfxOnOff = Build.Button<UISprite>("sfxOnOff", title.OptionPanel.gameObject);
+        title.bgmOnOff = Build.Button<UISprite>("bgmOnOff", title.OptionPanel.gameObject);
+        Build.Make<SettingEffectSound>("SettingEffectSound", title.OptionPanel.gameObject);
+        title.UpdatePanel = Build.Hidden(Build.Make<UIPanel>("UpdatePanel", root));
+        title.UpdateCheck = Build.Obj("UpdateCheck", title.UpdatePanel.gameObject);
+        title.UpdateCheck.SetActive(false);
+        title.NoticePanel = Build.Hidden(Build.Make<UIPanel>("NoticePanel", root));
+        title.NoticeLabel = Build.Make<UILabel>("NoticeLabel", title.NoticePanel.gameObject);
+        title.NoticeCheck = Build.Obj("NoticeCheck", title.NoticePanel.gameObject);
         Build.Make<VersionLabel>("Version", root);
         Build.FillAll();
         title.ExitPanel.gameObject.name = "ExitPanel";

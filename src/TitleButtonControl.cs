@@ -63,10 +63,7 @@ public class TitleButtonControl : MonoBehaviour {
             }
             else 
             {
-                // In this branch the collider ends up enabled, so the grey D button still receives
-                // clicks.
                 GetComponent<BoxCollider>().enabled = false;
-                GetComponent<BoxCollider>().enabled = true;
                 GetComponent<UISprite>().color = Color.gray;
             }
         }
@@ -82,7 +79,7 @@ public class TitleButtonControl : MonoBehaviour {
     }
 	/// <summary>
 	/// Starts route D from a preset save: State 2000, a fixed item string, and the checkpoint item
-	/// flag set to 1.
+	/// count set to 1.
 	/// </summary>
 	public void DNewGame()
 	{
@@ -91,7 +88,7 @@ public class TitleButtonControl : MonoBehaviour {
         // Builds the string "0_1_1010_1014_1015".
         string TEMP = 0 + "_" + 1 + "_" + 1010 + "_" + 1014 + "_" + 1015;
         PlayerPrefs.SetString("Item", TEMP);
-        PlayerPrefs.SetInt("GetCheckPointItem", 1);
+        PlayerPrefs.SetInt("GetCheckPointItemCount", 1);
 		GAv3Control.instance.ThrowData("Start D Route");
 		PlayerPrefs.SetString("Word", "Chapter1_");
 	    HideDNewPanel();

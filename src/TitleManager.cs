@@ -258,7 +258,7 @@ public class TitleManager : MonoBehaviour {
     }
     /// <summary>
     /// Fades the hidden button from grey 0.5 to 1 in steps of 0.0025, which takes about 200 frames.
-    /// It then re-enables the buttons; Continue is re-enabled only if a "Temp" key exists.
+    /// It then re-enables the buttons; Continue is re-enabled only if a "State" save key exists.
     /// </summary>
     IEnumerator Show()
     {
@@ -274,7 +274,7 @@ public class TitleManager : MonoBehaviour {
         hiddenBtn.color = Color.white;
         hiddenBtn.GetComponent<BoxCollider>().enabled = true;
         closeHiddenFlag = false;
-        if (PlayerPrefs.HasKey("Temp"))
+        if (PlayerPrefs.HasKey("State"))
         {
             continueBtn.color = Color.white;
             continueBtn.GetComponent<BoxCollider>().enabled = true;
