@@ -1,0 +1,272 @@
+// The title screen's jobs (J3 to J10) through the example's scenes, from a fresh start each.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+public class TitleTests
+{
+    static string prefs;
+
+    /// <summary>A fresh start into the title; saved sets the keys an earlier play left.</summary>
+    static void ToTitle(Action saved = null)
+    {
+        prefs = Path.Combine(Path.GetTempPath(), "title-" + Guid.NewGuid() + ".prefs");
+        Debug.quiet = true;
+        Host.Start(prefs);
+        if (saved != null) saved();
+        Host.Wait(10);
+    }
+
+    /// <summary>The program started again on the same save file.</summary>
+    static void Restart()
+    {
+        PlayerPrefs.Save();
+        Host.Start(prefs);
+        Host.Wait(10);
+    }
+
+    static float Alpha(string path) { return Host.Find(path).GetComponent<UIRect>().alpha; }
+
+    /// <summary>The update and notice server's stand-in on the loopback address, answering json.</summary>
+    sealed class Server : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        readonly string before = Scenes.ServerUrl;
+        public string json;
+        public int asked;
+
+        public Server(string json)
+        {
+            this.json = json;
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Scenes.ServerUrl = "http://127.0.0.1:" + port + "/server.json";
+            Task.Run(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext c = listener.GetContext();
+                        Interlocked.Increment(ref asked);
+                        byte[] b = Encoding.UTF8.GetBytes(this.json);
+                        c.Response.OutputStream.Write(b, 0, b.Length);
+                        c.Response.Close();
+                    }
+                }
+                catch (Exception) { }
+            });
+        }
+
+        public void Dispose() { listener.Close(); Scenes.ServerUrl = before; }
+    }
+
+    [Fact]
+    public void ContinueResumesTheSavedStep()
+    {
+        ToTitle();
+        Assert.Equal("Continue does not take taps", Host.Send("Continue", "TitleButtonClick", null));
+        // The save as Chapter1Control.Save leaves it.
+        PlayerPrefs.SetInt("State", 5);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Restart();
+        Play.Tap("Continue", "TitleButtonClick");
+        Host.Wait(4);
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.Equal(5, Chapter1Control.instance.state);
+        Assert.Contains("label UI Root/GuideMessage/Label: guide_1", Host.Show());
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void RouteDOpensAfterRoutesABAndC()
+    {
+        ToTitle(() => { PlayerPrefs.SetInt("AClearCount", 1); PlayerPrefs.SetInt("BClearCount", 1); });
+        Assert.Equal("D does not take taps", Host.Send("D", "TitleButtonClick", null));
+        PlayerPrefs.SetInt("CClearCount", 1);
+        Restart();
+        Play.Tap("D", "TitleButtonClick");
+        Host.Wait(4);
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.Equal(2000, Chapter1Control.instance.state);
+        // The preset items "0_1_1010_1014_1015": the checkpoint item (1) counts one.
+        Assert.Equal("1", Host.Find("Slot1/Count").GetComponent<UILabel>().text);
+        Assert.Contains("label UI Root/GuideMessage/Label: guide_50", Host.Show());
+        Assert.Empty(Debug.errors);
+        // With a save present, D asks first.
+        Restart();
+        Play.Tap("D", "TitleButtonClick");
+        Assert.Equal(1f, Alpha("DNewPanel"));
+        Assert.Equal(2, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void ProfileGalleryAndTitleSlide()
+    {
+        ToTitle(() =>
+        {
+            PlayerPrefs.SetInt("AClearCount", 1);
+            PlayerPrefs.SetInt("State", 10);
+            foreach (string p in new[] { "A", "B", "C" }) PlayerPrefs.SetInt(p + "ProfilePercent", 100);
+        });
+        Play.Tap("Profile", "TitleButtonClick");
+        Assert.Equal(1f, Alpha("ProfilePanel"));
+        Play.Tap("TitleProfileManager", "RightMove");
+        Host.Wait(1.2f);
+        Assert.Equal(720f, Host.Find("Pages").transform.localPosition.x);
+        Assert.False(Host.Find("LeftArrow").activeSelf);
+        Play.Tap("TitleProfileManager", "LeftMove");
+        Host.Wait(1.2f);
+        Assert.True(Host.Find("LeftArrow").activeSelf);
+        // Only a cleared route's cover lifts.
+        Play.Tap("TitleProfileManager", "TouchACover");
+        Play.Tap("TitleProfileManager", "TouchBCover");
+        Host.Wait(1.2f);
+        Assert.Equal(0f, Alpha("ACover"));
+        Assert.Equal(1f, Alpha("BCover"));
+        Play.Tap("TitleProfileManager", "Close");
+
+        // All three profiles full: the first slide greys the buttons out, once.
+        Play.Tap("TitleManager", "Move");
+        Host.Wait(1.2f);
+        Assert.Equal(-720f, Host.Find("BasePanel").transform.localPosition.x);
+        Assert.Equal("New does not take taps", Host.Send("New", "TitleButtonClick", null));
+        Play.Tap("TitleManager", "Reposition");
+        Play.Tap("TitleManager", "Reset");
+        Host.Wait(8);
+        Assert.Equal(0f, Host.Find("BasePanel").transform.localPosition.x);
+        Assert.True(Host.Find("New").GetComponent<BoxCollider>().enabled);
+        Assert.True(Host.Find("Continue").GetComponent<BoxCollider>().enabled);
+        Play.Tap("TitleManager", "Move");
+        Assert.True(Host.Find("New").GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
+    public void SoundChoiceHoldsInTitleAndGame()
+    {
+        ToTitle();
+        Play.Tap("Option", "TitleButtonClick");
+        Play.Tap("TitleManager", "ClickSFXBtn");
+        Play.Tap("TitleManager", "ClickBGMBtn");
+        Play.Tap("SettingEffectSound", "ButtonOnClick");
+        Assert.Contains("sprite UI Root/OptionPanel/sfxOnOff: SoundOffSprite", Host.Show());
+        Assert.Equal(0f, Host.Find("EffectSoundControl/Click").GetComponent<UIPlaySound>().volume);
+        Assert.Equal(1f, Alpha("SettingEffectSound/btnon"));
+        Restart();
+        Play.Tap("Option", "TitleButtonClick");
+        Assert.Contains("sprite UI Root/OptionPanel/bgmOnOff: SoundOffSprite", Host.Show());
+        Assert.Equal(0f, Alpha("SettingEffectSound/btnoff"));
+        Play.Tap("New", "TitleButtonClick");
+        Host.Wait(1);
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.False(EffectSoundManager.instance.sources.enabled);
+        Assert.False(EffectSoundManager.instance.bgmSources.enabled);
+    }
+
+    [Fact]
+    public void UpdateAndNoticeFromTheLocalServer()
+    {
+        using (Server server = new Server("{\"androidversion\":\"2\",\"androidnotice\":{\"kr\":\"notice-1\",\"en\":\"notice-1\"}}"))
+        {
+            ToTitle();
+            Assert.Contains("panel UI Root/UpdatePanel", Host.Show());
+            Play.Tap("TitleManager", "ClickUpdateCheckBtn");
+            Play.Tap("TitleManager", "ConnectUpdatePage");
+            Assert.Single(Application.openedURLs);
+            Assert.Contains("label UI Root/NoticePanel/NoticeLabel: notice-1", Host.Show());
+            Play.Tap("TitleManager", "ClickNoticeCheckBtn");
+            Play.Tap("TitleManager", "HideNoticePanel");
+            // Both ticked: hidden for the rest of the day.
+            Restart();
+            Assert.Equal(2, server.asked);
+            Assert.DoesNotContain("panel UI Root/UpdatePanel", Host.Show());
+            Assert.DoesNotContain("NoticeLabel", Host.Show());
+        }
+    }
+
+    [Fact]
+    public void NoticeOnlyUnlessNullAndNothingFetchedOffline()
+    {
+        using (Server server = new Server("{\"androidversion\":\"1\",\"androidnotice\":{\"kr\":\"null\",\"en\":\"null\"}}"))
+        {
+            ToTitle();
+            Assert.Equal(1, server.asked);
+            Assert.DoesNotContain("UpdatePanel", Host.Show());
+            Assert.DoesNotContain("NoticePanel", Host.Show());
+            server.json = "{\"androidversion\":\"1\",\"androidnotice\":{\"kr\":\"notice-1\",\"en\":\"notice-1\"}}";
+            Restart();
+            Assert.DoesNotContain("UpdatePanel", Host.Show());
+            Assert.Contains("label UI Root/NoticePanel/NoticeLabel: notice-1", Host.Show());
+            Application.internetReachability = NetworkReachability.NotReachable;
+            try { Restart(); }
+            finally { Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
+            Assert.Equal(2, server.asked);
+            Assert.DoesNotContain("NoticePanel", Host.Show());
+        }
+    }
+
+    [Fact]
+    public void BackKeyClosesTheTopPanelThenAsksToExit()
+    {
+        ToTitle(() => PlayerPrefs.SetInt("AClearCount", 1));
+        Play.Tap("TitleManager", "Move");
+        Play.Tap("Profile", "TitleButtonClick");
+        Host.Key(KeyCode.Escape);
+        Assert.Equal(0f, Alpha("ProfilePanel"));
+        Host.Key(KeyCode.Escape);
+        Assert.Equal(0, TitleManager.instance.ReturnLevel());
+        Host.Key(KeyCode.Escape);
+        Assert.Contains("panel UI Root/TitleManager/ExitPanel", Host.Show());
+        Host.Key(KeyCode.Escape);
+        Assert.DoesNotContain("ExitPanel", Host.Show());
+        Host.Key(KeyCode.Escape);
+        Play.Tap("TitleManager", "Exit");
+        Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
+    public void SignInLeaderboardAndAchievements()
+    {
+        ToTitle();
+        Social.shown.Clear();
+        Social.reported.Clear();
+        // Not signed in: the achievements button signs in first.
+        Play.Tap("TitleManager", "OpenAchievement");
+        Assert.Empty(Social.shown);
+        Assert.True(MadnessLeaderBoardControl.instance.isLogin);
+        Play.Tap("TitleManager", "OpenAchievement");
+        Play.Tap("TitleManager", "OpenLeaderboard");
+        Assert.Equal(new[] { "achievements", "leaderboard" }, Social.shown);
+        Play.Tap("AchievementManager", "ClearAchievement", "ACHIEVEMENT_ID_PLACEHOLDER");
+        Assert.Equal(new[] { "ACHIEVEMENT_ID_PLACEHOLDER:100" }, Social.reported);
+    }
+
+    [Fact]
+    public void AnalyticsEventsCarryTheNativeId()
+    {
+        Application.bundleIdentifier = "com.valravel.paranoia";
+        try { ToTitle(); }
+        finally { Application.bundleIdentifier = "com.game"; }
+        Assert.Contains("sprite UI Root/BasePanel/New: New_jp", Host.Show());
+        UnityEngine.Random.InitState(1);
+        Play.Tap("NativeManager", "CallReceive", "player_ko");
+        string id = PlayerPrefs.GetString("id");
+        Assert.Matches("^android_player_[0-9]{10}$", id);
+        Play.Tap("TitleManager", "OnApplicationPause", "true");
+        Play.Tap("TitleManager", "OnApplicationPause", "false");
+        Play.Tap("TitleManager", "Exit");
+        string events = string.Join("\n", Host.Find("GAv3").GetComponent<GoogleAnalyticsV3>().events);
+        foreach (string e in new[] { "App Pause", "App Resume", "User clicked Quit Btn", "App Quit" })
+            Assert.Contains("event " + id + " " + e + " ", events);
+    }
+}
