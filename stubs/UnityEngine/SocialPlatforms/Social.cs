@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Social API (sign-in, achievements, leaderboards). The sign-in
-// service is not rebuilt: the stand-in signs in when asked, shows nothing and records what it was
-// told; the host may make the sign-in fail.
+// service is not rebuilt: the stand-in signs in when asked, shows nothing, prints and records what it
+// was told; the host may make the sign-in fail.
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +21,7 @@ namespace UnityEngine.SocialPlatforms
         public void Authenticate(Action<bool> callback)
         {
             authenticated = !refuse;
+            Debug.Log("social: signed in " + authenticated);
             if (callback != null) callback(authenticated);
         }
     }
@@ -38,8 +39,9 @@ namespace UnityEngine
 
         public static ILocalUser localUser { get { return user; } }
 
-        public static void ShowLeaderboardUI() { shown.Add("leaderboard"); }
-        public static void ShowAchievementsUI() { shown.Add("achievements"); }
+        public static void ShowLeaderboardUI() { Show("leaderboard"); }
+        public static void ShowAchievementsUI() { Show("achievements"); }
+        static void Show(string ui) { shown.Add(ui); Debug.Log("social: shows " + ui); }
 
         public static void ReportProgress(string id, double progress, Action<bool> callback)
         {
