@@ -38,4 +38,69 @@ public class InformationControl : MonoBehaviour
 	{
 		checkPointRoom = room;
 	}
+
+	/// <summary>
+	/// 터치: 정보 데이터의 타입대로 아이템 획득, 아이템 사용, 다음 정보로 교체, 팝업/미니게임/대화 열기, 메시지
+	/// </summary>
+	public void OnClick()
+	{
+		if (_informationManager.isLock) return;
+
+		// 체크포인트 아이템이 놓인 곳이면 한 번 넣어 준다
+		if (checkPointRoom != null)
+		{
+			checkPointRoom = null;
+			GameManager.instance._inventoryManager.InputSaveItem();
+			CheckPointItemControl.instance.GetItem();
+		}
+
+		switch (inform.type)
+		{
+		case InformationType.GetItem:
+			if (!GameManager.instance._inventoryManager.isGetItem(itemCode)) return;
+			GameManager.instance._inventoryManager.InputItem(itemCode, true);
+			UnactiveInformation();
+			break;
+		case InformationType.ChangeItem:
+			if (GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == inform.interactionItemCode)
+			{
+				GameManager.instance._inventoryManager.ChangeItem(inform.interactionItemCode, inform.changeItemCode, true);
+			}
+			else
+			{
+				GameManager.instance._systemMessageManager.Init(gameObject.name, false);
+			}
+			break;
+		case InformationType.ChangeInformation:
+			UnactiveInformation();
+			_informationManager.ActiveInformation(inform.next);
+			break;
+		case InformationType.Popup:
+			foreach (UIPanel p in _informationManager.Popup)
+			{
+				if (p.name == inform.panel) OpenPanel(p);
+			}
+			break;
+		case InformationType.MiniGame:
+			if (inform.panel == "Color") _informationManager.colorGame.OpenMiniGame();
+			else if (inform.panel == "Bullet") _informationManager.BulletMiniGame.SetActive(true);
+			else OpenPanel(_informationManager.miniGameList[inform.pattern]);
+			break;
+		case InformationType.Dialog:
+			GameManager.instance._dialogManager.StartDialog(inform.pattern, false);
+			break;
+		default:
+			// 튜토리얼에서는 메시지를 닫으면 튜토리얼이 끝난다 ( Chapter1_Tutorial7 )
+			bool tutorial = PlayerPrefs.GetString("Word") == "Chapter1_Tutorial";
+			if (tutorial) _informationManager.tutorialFlag = true;
+			GameManager.instance._systemMessageManager.Init(gameObject.name, tutorial);
+			break;
+		}
+	}
+
+	void OpenPanel(UIPanel p)
+	{
+		p.gameObject.SetActive(true);
+		p.alpha = 1f;
+	}
 }

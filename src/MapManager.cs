@@ -228,7 +228,7 @@ public class MapManager : MonoBehaviour {
 		GameManager.instance._mapManager.LockRoom(5);
 		GameManager.instance._mapManager.LockRoom(0);
 		GameManager.instance._mapManager.LockRoom(8);
-		GameManager.instance._mapManager.LockRoom(10);		
+		GameManager.instance._mapManager.LockRoom(9);		
 	}
 	
 	public void UnlockRoom(int i)
@@ -443,7 +443,7 @@ public class MapManager : MonoBehaviour {
 		// RoomPanelReset hid every panel, so only this one is visible.
 		RoomPanel[currentPosition].alpha = 1;
 
-		if(currentPosition != 9 || currentPosition != 8)
+		if(currentPosition != 9 && currentPosition != 8)
 		{
 			if(RoomPanel[currentPosition].GetComponent<RoomManager>() != null)
 			{
