@@ -32,6 +32,25 @@ public static partial class Scenes
             Build.Button<MoveDirect>("Go" + r, map.mapPanel.gameObject).RoomIndex = r;
         }
 
+        // Pan and zoom: the scene camera and each room's background.
+        Camera camera = GameObject.Find("Camera").GetComponent<Camera>();
+        if (camera.GetComponent<CameraControl>() == null) camera.gameObject.AddComponent<CameraControl>();
+        map.cam = camera;
+        for (int i = 0; i < map.RoomPanel.Length; i++)
+        {
+            RoomManager rm = map.RoomPanel[i].gameObject.AddComponent<RoomManager>();
+            rm.BG = map.roomBG[i].gameObject;
+            rm.sprite = map.roomBG[i].GetComponent<UISprite>();
+            rm.uiCamera = camera;
+        }
+
+        // The tutorial pointers a move and the map touch, unless the story's part made them.
+        Chapter1Control chapter = GameObject.Find("GameManager").GetComponent<Chapter1Control>();
+        if (chapter.ta.Length < 3) chapter.ta = Build.Many<TweenAlpha>("Pointer", 3, root);
+        if (chapter.tutorials.Length < 7) chapter.tutorials = Enumerable.Range(0, 7).Select(i => Build.Obj("Tutorial" + i, root)).ToArray();
+        foreach (TweenAlpha t in chapter.ta) t.gameObject.SetActive(false);
+        foreach (GameObject t in chapter.tutorials) t.SetActive(false);
+
         // Five places a room for the checkpoint item, by the rooms' code ranges.
         CheckPointItemControl check = Build.Make<CheckPointItemControl>("CheckPointItem", root);
         System.Func<string, InformationControl[]> room = p => codes.Where(c => c.StartsWith(p)).Take(5)

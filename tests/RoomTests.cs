@@ -38,4 +38,50 @@ public class RoomTests
         Assert.Equal("Chapter1_", PlayerPrefs.GetString("Word"));
         Assert.Empty(Debug.errors);
     }
+
+    [Fact]
+    public void MapMovesToARoomAndSaves()
+    {
+        NewGame();
+        Reach(4);
+        Play.Tap("Map", "ShowMap");
+        Assert.Contains("panel UI Root/Map/MapPanel", Host.Show());
+        Play.Tap("GoLab", "Select");
+        string shown = Host.Show();
+        Assert.Contains("panel UI Root/Room5", shown);
+        Assert.DoesNotContain("MapPanel", shown);
+        Assert.Equal(5, PlayerPrefs.GetInt("Position"));
+        Play.Tap("Map", "ShowMap");
+        Play.Tap("Map", "CloseMap");
+        Assert.Contains("panel UI Root/Room5", Host.Show());
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void DoorsKeepLocksAndStepsWaitOnRooms()
+    {
+        NewGame();
+        Reach(4);
+        // Before step 5 doors do nothing; a locked door shows message 8; the lab is where step 6 waits.
+        Play.Tap("Doors/Lab", "ClickObj");
+        Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Chapter1Control.instance.state = 6;
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        GameManager.instance._mapManager.LockRoom(5);
+        Play.Tap("Doors/Lab", "ClickObj");
+        Host.Wait(3);
+        Assert.Contains("Label: system_8", Host.Show());
+        GameManager.instance._mapManager.UnlockRoom(5);
+        Play.Tap("Doors/Lab", "ClickObj");
+        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Equal(7, Chapter1Control.instance.state);
+        // A locked information panel keeps the map buttons still.
+        GameManager.instance._informationManager.isLock = true;
+        Play.Tap("GoGarden", "Select");
+        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
+        // All rooms lock, the warehouse too.
+        GameManager.instance._mapManager.AllRoomLock();
+        Assert.Equal(1, PlayerPrefs.GetInt("LockWarehouse"));
+        Assert.Empty(Debug.errors);
+    }
 }
