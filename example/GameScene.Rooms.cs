@@ -11,17 +11,19 @@ public static partial class Scenes
         string[] codes = information.informationDataAsset.text.Split('\n').Where(l => l.Trim().Length > 0).Select(l => l.Split(',')[0]).ToArray();
         foreach (string code in codes) Build.Button<InformationControl>(code, information.gameObject);
 
-        // The tutorial's computer: a popup that types its text once it is opened.
-        GameObject popup = Build.Obj("0000", Build.Obj("Popups", root));
-        Build.Hidden(popup.AddComponent<UIPanel>());
-        PopupControl control = popup.AddComponent<PopupControl>();
-        control.Page = new GameObject[] { Build.Obj("Page0", popup), Build.Obj("Page1", popup) };
-        control.Page[1].SetActive(false);
-        control.Navi = new UISprite[0];
-        control.module = popup.AddComponent<TypingEffectModule>();
-        control.module.control = control;
-        popup.SetActive(false);
-        information.Popup = new UIPanel[] { popup.GetComponent<UIPanel>() };
+        // The tutorial's computer (a popup that types its text once opened), the diary, and the
+        // popups of the items that have one, each with pages and dots.
+        GameObject popups = Build.Obj("Popups", root);
+        Build.Make<HiddenEndingProcess>("HiddenEndingProcess", root);
+        PopupControl computer = Popup("0000", 2, popups);
+        computer.module = computer.gameObject.AddComponent<TypingEffectModule>();
+        computer.module.control = computer;
+        information.Popup = new UIPanel[] { computer.GetComponent<UIPanel>(), Popup("4604", 4, popups).GetComponent<UIPanel>() };
+        computer.gameObject.SetActive(false);
+        GameObject.Find("PopupManager").GetComponent<PopupManager>().Popup = new[] { "1002", "1004", "1103", "1204", "1205", "1303", "1501" }
+            .Select(c => Popup(c, 2, popups).GetComponent<UIPanel>()).ToArray();
+        foreach (UISprite slot in GameObject.Find("Inventory").GetComponent<InventoryManager>().uiInventory)
+            slot.transform.parent.gameObject.AddComponent<InventoryItem>();
 
         // Doors in the rooms and the room buttons on the map, one for each room.
         MapManager map = GameObject.Find("Map").GetComponent<MapManager>();
@@ -47,7 +49,7 @@ public static partial class Scenes
         // The tutorial pointers a move and the map touch, unless the story's part made them.
         Chapter1Control chapter = GameObject.Find("GameManager").GetComponent<Chapter1Control>();
         if (chapter.ta.Length < 3) chapter.ta = Build.Many<TweenAlpha>("Pointer", 3, root);
-        if (chapter.tutorials.Length < 7) chapter.tutorials = Enumerable.Range(0, 7).Select(i => Build.Obj("Tutorial" + i, root)).ToArray();
+        if (chapter.tutorials.Length < 9) chapter.tutorials = Enumerable.Range(0, 9).Select(i => Build.Obj("Tutorial" + i, root)).ToArray();
         foreach (TweenAlpha t in chapter.ta) t.gameObject.SetActive(false);
         foreach (GameObject t in chapter.tutorials) t.SetActive(false);
 
@@ -57,5 +59,20 @@ public static partial class Scenes
             .Select(c => information.transform.FindChild(c).GetComponent<InformationControl>()).ToArray();
         check.dRoom = room("46"); check.aRoom = room("43"); check.bRoom = room("44"); check.cRoom = room("45");
         check.jRoom = room("42"); check.labRoom = room("41"); check.controlRoom = room("40"); check.garden = room("50");
+    }
+
+    /// <summary>A hidden popup of some pages, the first one showing, with a dot for each.</summary>
+    static PopupControl Popup(string name, int pages, GameObject parent)
+    {
+        GameObject popup = Build.Obj(name, parent);
+        Build.Hidden(popup.AddComponent<UIPanel>());
+        PopupControl control = popup.AddComponent<PopupControl>();
+        control.Page = Enumerable.Range(0, pages).Select(i => Build.Obj("Page" + i, popup)).ToArray();
+        control.Navi = Enumerable.Range(0, pages).Select(i => Build.Make<UISprite>("Dot" + i, popup)).ToArray();
+        for (int i = 1; i < pages; i++) control.Page[i].SetActive(false);
+        control.Left = Build.Button<UISprite>("Left", popup);
+        control.Left.alpha = 0;
+        control.Right = Build.Button<UISprite>("Right", popup);
+        return control;
     }
 }

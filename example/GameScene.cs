@@ -32,21 +32,7 @@ public static partial class Scenes
         Camera camera = Build.Make<Camera>("Camera", root);
         camera.tag = "MainCamera";
 
-        // Chapter1Control wakes first: GameManager's Awake starts the chapter through its instance.
-        GameObject gm = Build.Obj("GameManager", root);
-        Chapter1Control chapter = gm.AddComponent<Chapter1Control>();
-        GameManager game = gm.AddComponent<GameManager>();
-        Build.Make<FlagManager>("FlagManager", root);
-        Build.Make<AchievementManager>("AchievementManager", root);
-        Build.Make<GoogleAnalyticsV3>("GAv3", root);
-        Build.Make<GAv3Control>("GAv3Control", root);
-
-        ItemManager items = Build.Make<ItemManager>("ItemManager", root);
-        items.ItemDataAsset = Build.Text("ItemData");
-
-        game._guideMessageManager = MessageBox<GuideMessageManager>("GuideMessage", root);
-        game._systemMessageManager = MessageBox<SystemMessageManager>("SystemMessage", root);
-
+        // The inventory and map wake before GameManager, whose Awake loads a saved game into them.
         InventoryManager inventory = Build.Make<InventoryManager>("Inventory", root);
         inventory.uiInventory = new UISprite[10];
         inventory.InventoryLabel = new UILabel[10];
@@ -57,7 +43,6 @@ public static partial class Scenes
             inventory.uiInventory[i] = Build.Make<UISprite>("Item", frame);
             inventory.InventoryLabel[i] = Build.Make<UILabel>("Count", frame);
         }
-        game._inventoryManager = inventory;
 
         MapManager map = Build.Make<MapManager>("Map", root);
         map.mapPanel = Build.Hidden(Build.Make<UIPanel>("MapPanel", map.gameObject));
@@ -75,6 +60,24 @@ public static partial class Scenes
             map.CheckCurrentPosition[i] = Build.Obj("Position" + i, map.mapPanel.gameObject);
         }
         for (int i = 0; i < 2; i++) map.APosition[i] = Build.Obj("APosition" + i, map.RoomPanel[1].gameObject);
+
+        // Chapter1Control wakes first: GameManager's Awake starts the chapter through its instance.
+        GameObject gm = Build.Obj("GameManager", root);
+        Chapter1Control chapter = gm.AddComponent<Chapter1Control>();
+        GameManager game = gm.AddComponent<GameManager>();
+        Build.Make<FlagManager>("FlagManager", root);
+        Build.Make<AchievementManager>("AchievementManager", root);
+        Build.Make<GoogleAnalyticsV3>("GAv3", root);
+        Build.Make<GAv3Control>("GAv3Control", root);
+
+        ItemManager items = Build.Make<ItemManager>("ItemManager", root);
+        items.ItemDataAsset = Build.Text("ItemData");
+
+        game._guideMessageManager = MessageBox<GuideMessageManager>("GuideMessage", root);
+        game._systemMessageManager = MessageBox<SystemMessageManager>("SystemMessage", root);
+
+        game._inventoryManager = inventory;
+
         game._mapManager = map;
 
         DialogDataLoader dialog = Build.Make<DialogDataLoader>("Dialog", root);
