@@ -44,7 +44,16 @@ public static partial class Scenes
             rm.BG = map.roomBG[i].gameObject;
             rm.sprite = map.roomBG[i].GetComponent<UISprite>();
             rm.uiCamera = camera;
+            rm.sprite.width = 2000;
         }
+
+        // The quest's text shows on a label.
+        UIManager ui = GameObject.Find("UIManager").GetComponent<UIManager>();
+        ui.quest = Build.Make<UILocalize>("quest", ui.gameObject, typeof(UILabel));
+
+        // The lab's camera (the card key at step 13) and room C's computer panel.
+        Build.Button<CCTVInLab>("CCTV", map.RoomPanel[5].gameObject);
+        Build.Hidden(Build.Make<UIPanel>("PC", map.RoomPanel[3].gameObject)).gameObject.AddComponent<RoomCBookCaseClose>();
 
         // The tutorial pointers a move and the map touch, unless the story's part made them.
         Chapter1Control chapter = GameObject.Find("GameManager").GetComponent<Chapter1Control>();

@@ -204,4 +204,124 @@ public class RoomTests
         Assert.Equal("3", Inventory.InventoryLabel[0].text);
         Assert.Empty(Debug.errors);
     }
+
+    static string Sprite(string path) { return Host.Find(path).GetComponent<UISprite>().spriteName; }
+
+    [Fact]
+    public void DiaryPopupTurnsPagesAndAdvancesOnce()
+    {
+        NewGame();
+        Reach(4);
+        Play.Tap("Information/4604", "OnClick");
+        Assert.Contains("panel UI Root/Popups/4604", Host.Show());
+        Assert.False(Host.Find("Popups/4604/CloseBtn").activeSelf);
+        Play.Tap("Popups/4604", "ClickRight");
+        Assert.True(Host.Find("Popups/4604/Page1").activeSelf);
+        Assert.Equal("Digital_On_Switch", Sprite("Popups/4604/Dot1"));
+        Assert.Equal("Digital_Off_Switch", Sprite("Popups/4604/Dot0"));
+        Play.Tap("Popups/4604", "ClickRight");
+        Play.Tap("Popups/4604", "ClickRight");
+        Assert.True(Host.Find("Popups/4604/CloseBtn").activeSelf);
+        Assert.Equal(0f, Host.Find("Popups/4604/Right").GetComponent<UISprite>().alpha);
+        Play.Tap("Popups/4604", "ClickLeft");
+        Assert.True(Host.Find("Popups/4604/Page2").activeSelf);
+        Play.Tap("Popups/4604", "Close");
+        Assert.DoesNotContain("Popups/4604", Host.Show());
+        Assert.Equal(5, Chapter1Control.instance.state);
+        Assert.Equal(1, PlayerPrefs.GetInt("WriteDDiary"));
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void LabCameraAndRoomCComputerMoveTheirSteps()
+    {
+        NewGame();
+        Reach(4);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Chapter1Control.instance.state = 12;
+        Play.Tap("CCTV", "ClickCCTV");
+        Assert.False(GameManager.instance._inventoryManager.FindItem(1306));
+        Chapter1Control.instance.state = 13;
+        Play.Tap("CCTV", "ClickCCTV");
+        Assert.True(GameManager.instance._inventoryManager.FindItem(1306));
+        Assert.Equal(14, Chapter1Control.instance.state);
+
+        Chapter1Control.instance.state = 300;
+        Play.Tap("PC", "Hide");
+        Assert.Equal(300, Chapter1Control.instance.state);
+        PlayerPrefs.SetInt("WriteDiary", 1);
+        Play.Tap("PC", "Hide");
+        int state = Chapter1Control.instance.state;
+        Assert.True(state > 300);
+        Play.Tap("PC", "Hide");
+        Assert.Equal(state, Chapter1Control.instance.state);
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void QuestAndHintPanels()
+    {
+        NewGame();
+        Reach(4);
+        Play.Tap("UIManager", "ShowQuestPanel");
+        Assert.Contains("label UI Root/UIManager/quest: guide_102", Host.Show());
+        Assert.Contains("panel UI Root/UIManager/questPanel", Host.Show());
+        Play.Tap("UIManager", "ShowQuestPanel");
+        Assert.DoesNotContain("panel UI Root/UIManager/questPanel", Host.Show());
+        Play.Tap("UIManager", "ShowHintBicPanel");
+        Assert.Contains("panel UI Root/UIManager/HintBicPanel", Host.Show());
+        Play.Tap("UIManager", "ShowHintPanel");
+        Play.Tap("UIManager", "ConnectHintPanel");
+        Assert.Contains("http://blog.studio.example/hint", Application.openedURLs);
+        Assert.DoesNotContain("panel UI Root/UIManager/HintPanel", Host.Show());
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void PauseZoomPanAndExitToTitle()
+    {
+        NewGame();
+        Reach(4);
+        Play.Tap("GameManager", "Pause");
+        Assert.Contains("panel UI Root/GameManager/optionPanel", Host.Show());
+        Play.Tap("GameManager", "Resume");
+        Assert.DoesNotContain("optionPanel", Host.Show());
+
+        Camera camera = Host.Find("Camera").GetComponent<Camera>();
+        Input.PressKey(KeyCode.S);
+        Host.Wait(0.05f);
+        Input.ReleaseKey(KeyCode.S);
+        Assert.Equal(0.95f, camera.orthographicSize, 3);
+        Assert.True(CameraControl.instance.ReturnLock());
+        Input.PressKey(KeyCode.W);
+        Host.Wait(0.05f);
+        Input.ReleaseKey(KeyCode.W);
+        Input.PressKey(KeyCode.W);
+        Host.Wait(0.05f);
+        Input.ReleaseKey(KeyCode.W);
+        Assert.False(CameraControl.instance.ReturnLock());
+
+        // A drag on the room moves its background; two fingers spreading zoom in.
+        Transform bg = Host.Find("Room6/BG").transform;
+        Input.mousePosition = new Vector3(100, 100, 0);
+        Play.Tap("Room6", "Press");
+        Input.mousePosition = new Vector3(150, 100, 0);
+        Host.Wait(0.05f);
+        Assert.True(bg.localPosition.x > 0);
+        Input.SetTouches(new Touch { position = new Vector2(0, 0), phase = TouchPhase.Began }, new Touch { fingerId = 1, position = new Vector2(100, 0), phase = TouchPhase.Began });
+        Host.Wait(0.05f);
+        Input.SetTouches(new Touch { position = new Vector2(0, 0), phase = TouchPhase.Moved }, new Touch { fingerId = 1, position = new Vector2(200, 0), phase = TouchPhase.Moved });
+        Host.Wait(0.05f);
+        Input.SetTouches();
+        Play.Tap("Room6", "Release");
+        Assert.True(camera.orthographicSize < 1f);
+
+        Play.Tap("UIManager", "ShowExitPanel");
+        Assert.Contains("panel UI Root/UIManager/exitPanel", Host.Show());
+        Play.Tap("UIManager", "GoTitle");
+        Host.Wait(3);
+        Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Equal(4, PlayerPrefs.GetInt("State"));
+        Assert.Empty(Debug.errors);
+    }
 }
