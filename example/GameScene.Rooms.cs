@@ -47,6 +47,24 @@ public static partial class Scenes
             rm.sprite.width = 2000;
         }
 
+        // The evidence panel and the pick-up alarm hold their picture and texts; the detail view
+        // lies on the evidence panel.
+        EvidenceManager evidence = GameObject.Find("Evidence").GetComponent<EvidenceManager>();
+        GameObject panel = (evidence.panel = Build.Hidden(Build.Make<UIPanel>("panel", evidence.gameObject))).gameObject;
+        evidence.sprite = Build.Make<UISprite>("sprite", panel);
+        evidence.name = Build.Make<UILabel>("name", panel);
+        evidence.description = Build.Make<UILabel>("description", panel);
+        evidence.viewBtn = Build.Button<UIButton>("viewBtn", panel);
+        evidence.returnBtn = Build.Button<UIButton>("returnBtn", panel);
+        evidence.Detail = Build.Make<UISprite>("Detail", panel);
+        evidence.Detail.alpha = 0;
+        evidence.DetailSprite = Build.Make<UISprite>("DetailSprite", evidence.Detail.gameObject);
+        EvidenceAlarmManager alarm = GameObject.Find("EvidenceAlarm").GetComponent<EvidenceAlarmManager>();
+        panel = (alarm.panel = Build.Hidden(Build.Make<UIPanel>("panel", alarm.gameObject))).gameObject;
+        alarm.sprite = Build.Make<UISprite>("sprite", panel);
+        alarm.name = Build.Make<UILabel>("name", panel);
+        alarm.description = Build.Make<UILabel>("description", panel);
+
         // The quest's text shows on a label.
         UIManager ui = GameObject.Find("UIManager").GetComponent<UIManager>();
         ui.quest = Build.Make<UILocalize>("quest", ui.gameObject, typeof(UILabel));

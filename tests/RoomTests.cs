@@ -79,6 +79,18 @@ public class RoomTests
         GameManager.instance._informationManager.isLock = true;
         Play.Tap("GoGarden", "Select");
         Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
+        // Some steps keep the map shut: 300 with message 43; at 414 opening it locks the lab and moves on.
+        GameManager.instance._informationManager.isLock = false;
+        Chapter1Control.instance.state = 300;
+        Play.Tap("Map", "ShowMap");
+        Host.Wait(3);
+        Assert.Contains("Label: system_43", Host.Show());
+        Assert.DoesNotContain("MapPanel", Host.Show());
+        GameManager.instance._mapManager.UnlockRoom(5);
+        Chapter1Control.instance.state = 413;
+        Play.Tap("GoGarden", "Select");
+        Assert.Equal(1, PlayerPrefs.GetInt("LockLab"));
+        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
         // All rooms lock, the warehouse too.
         GameManager.instance._mapManager.AllRoomLock();
         Assert.Equal(1, PlayerPrefs.GetInt("LockWarehouse"));
@@ -111,7 +123,7 @@ public class RoomTests
         Host.Wait(4);
         Reach(4);
         Play.Tap("Information/4204", "OnClick");
-        Assert.Contains("label UI Root/EvidenceAlarm/name: item_name_1106", Host.Show());
+        Assert.Contains("label UI Root/EvidenceAlarm/panel/name: item_name_1106", Host.Show());
         Assert.Contains("panel UI Root/EvidenceAlarm/panel", Host.Show());
         Host.Wait(3);
         Assert.DoesNotContain("panel UI Root/EvidenceAlarm/panel", Host.Show());
@@ -121,12 +133,11 @@ public class RoomTests
         Play.Tap("Slot0", "SelectItem");
         Play.Tap("Slot0", "SelectItem");
         Assert.Contains("panel UI Root/Evidence/panel", Host.Show());
-        Assert.Contains("label UI Root/Evidence/name: item_name_1106", Host.Show());
+        Assert.Contains("label UI Root/Evidence/panel/name: item_name_1106", Host.Show());
         Play.Tap("Evidence", "ShowDetail");
-        Assert.True(FlagManager.instance.isItemDetailView);
-        Assert.Contains("sprite UI Root/Evidence/DetailSprite: evidence_1106_Detail", Host.Show());
+        Assert.Contains("sprite UI Root/Evidence/panel/Detail/DetailSprite: evidence_1106_Detail", Host.Show());
         Play.Tap("Evidence", "HidePanel");
-        Assert.False(FlagManager.instance.isItemDetailView);
+        Assert.DoesNotContain("DetailSprite", Host.Show());
         Assert.Contains("panel UI Root/Evidence/panel", Host.Show());
         Play.Tap("Evidence", "Return");
         Assert.False(Inventory.FindItem(1106));
