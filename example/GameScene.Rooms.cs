@@ -1,0 +1,105 @@
+// The rooms' part of the game scene: hotspots named by their information codes, the doors and map
+// buttons, the tutorial computer popup and the checkpoint item places.
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static partial void Rooms(GameObject root)
+    {
+        InformationManager information = GameObject.Find("Information").GetComponent<InformationManager>();
+        string[] codes = information.informationDataAsset.text.Split('\n').Where(l => l.Trim().Length > 0).Select(l => l.Split(',')[0]).ToArray();
+        foreach (string code in codes) Build.Button<InformationControl>(code, information.gameObject);
+
+        // The tutorial's computer (a popup that types its text once opened), the diary, and the
+        // popups of the items that have one, each with pages and dots.
+        GameObject popups = Build.Obj("Popups", root);
+        Build.Make<HiddenEndingProcess>("HiddenEndingProcess", root);
+        PopupControl computer = Popup("0000", 2, popups);
+        computer.module = computer.gameObject.AddComponent<TypingEffectModule>();
+        computer.module.control = computer;
+        information.Popup = new UIPanel[] { computer.GetComponent<UIPanel>(), Popup("4604", 4, popups).GetComponent<UIPanel>() };
+        computer.gameObject.SetActive(false);
+        GameObject.Find("PopupManager").GetComponent<PopupManager>().Popup = new[] { "1002", "1004", "1103", "1204", "1205", "1303", "1501" }
+            .Select(c => Popup(c, 2, popups).GetComponent<UIPanel>()).ToArray();
+        foreach (UISprite slot in GameObject.Find("Inventory").GetComponent<InventoryManager>().uiInventory)
+            slot.transform.parent.gameObject.AddComponent<InventoryItem>();
+
+        // Doors in the rooms and the room buttons on the map, one for each room.
+        MapManager map = GameObject.Find("Map").GetComponent<MapManager>();
+        GameObject doors = Build.Obj("Doors", root);
+        for (Room r = Room.My_Room; r <= Room.AirLock; r++)
+        {
+            Build.Button<MoveRoom>(r.ToString(), doors).type = r;
+            Build.Button<MoveDirect>("Go" + r, map.mapPanel.gameObject).RoomIndex = r;
+        }
+
+        // Pan and zoom: the scene camera and each room's background.
+        Camera camera = GameObject.Find("Camera").GetComponent<Camera>();
+        if (camera.GetComponent<CameraControl>() == null) camera.gameObject.AddComponent<CameraControl>();
+        map.cam = camera;
+        for (int i = 0; i < map.RoomPanel.Length; i++)
+        {
+            RoomManager rm = map.RoomPanel[i].gameObject.AddComponent<RoomManager>();
+            rm.BG = map.roomBG[i].gameObject;
+            rm.sprite = map.roomBG[i].GetComponent<UISprite>();
+            rm.uiCamera = camera;
+            rm.sprite.width = 2000;
+        }
+
+        // The evidence panel and the pick-up alarm hold their picture and texts; the detail view
+        // lies on the evidence panel.
+        EvidenceManager evidence = GameObject.Find("Evidence").GetComponent<EvidenceManager>();
+        GameObject panel = (evidence.panel = Build.Hidden(Build.Make<UIPanel>("panel", evidence.gameObject))).gameObject;
+        evidence.sprite = Build.Make<UISprite>("sprite", panel);
+        evidence.name = Build.Make<UILabel>("name", panel);
+        evidence.description = Build.Make<UILabel>("description", panel);
+        evidence.viewBtn = Build.Button<UIButton>("viewBtn", panel);
+        evidence.returnBtn = Build.Button<UIButton>("returnBtn", panel);
+        evidence.Detail = Build.Make<UISprite>("Detail", panel);
+        evidence.Detail.alpha = 0;
+        evidence.DetailSprite = Build.Make<UISprite>("DetailSprite", evidence.Detail.gameObject);
+        EvidenceAlarmManager alarm = GameObject.Find("EvidenceAlarm").GetComponent<EvidenceAlarmManager>();
+        panel = (alarm.panel = Build.Hidden(Build.Make<UIPanel>("panel", alarm.gameObject))).gameObject;
+        alarm.sprite = Build.Make<UISprite>("sprite", panel);
+        alarm.name = Build.Make<UILabel>("name", panel);
+        alarm.description = Build.Make<UILabel>("description", panel);
+
+        // The quest's text shows on a label.
+        UIManager ui = GameObject.Find("UIManager").GetComponent<UIManager>();
+        ui.quest = Build.Make<UILocalize>("quest", ui.gameObject, typeof(UILabel));
+
+        // The lab's camera (the card key at step 13) and room C's computer panel.
+        Build.Button<CCTVInLab>("CCTV", map.RoomPanel[5].gameObject);
+        Build.Hidden(Build.Make<UIPanel>("PC", map.RoomPanel[3].gameObject)).gameObject.AddComponent<RoomCBookCaseClose>();
+
+        // The tutorial pointers a move and the map touch, unless the story's part made them.
+        Chapter1Control chapter = GameObject.Find("GameManager").GetComponent<Chapter1Control>();
+        if (chapter.ta.Length < 3) chapter.ta = Build.Many<TweenAlpha>("Pointer", 3, root);
+        if (chapter.tutorials.Length < 9) chapter.tutorials = Enumerable.Range(0, 9).Select(i => Build.Obj("Tutorial" + i, root)).ToArray();
+        foreach (TweenAlpha t in chapter.ta) t.gameObject.SetActive(false);
+        foreach (GameObject t in chapter.tutorials) t.SetActive(false);
+
+        // Five places a room for the checkpoint item, by the rooms' code ranges.
+        CheckPointItemControl check = Build.Make<CheckPointItemControl>("CheckPointItem", root);
+        System.Func<string, InformationControl[]> room = p => codes.Where(c => c.StartsWith(p)).Take(5)
+            .Select(c => information.transform.FindChild(c).GetComponent<InformationControl>()).ToArray();
+        check.dRoom = room("46"); check.aRoom = room("43"); check.bRoom = room("44"); check.cRoom = room("45");
+        check.jRoom = room("42"); check.labRoom = room("41"); check.controlRoom = room("40"); check.garden = room("50");
+    }
+
+    /// <summary>A hidden popup of some pages, the first one showing, with a dot for each.</summary>
+    static PopupControl Popup(string name, int pages, GameObject parent)
+    {
+        GameObject popup = Build.Obj(name, parent);
+        Build.Hidden(popup.AddComponent<UIPanel>());
+        PopupControl control = popup.AddComponent<PopupControl>();
+        control.Page = Enumerable.Range(0, pages).Select(i => Build.Obj("Page" + i, popup)).ToArray();
+        control.Navi = Enumerable.Range(0, pages).Select(i => Build.Make<UISprite>("Dot" + i, popup)).ToArray();
+        for (int i = 1; i < pages; i++) control.Page[i].SetActive(false);
+        control.Left = Build.Button<UISprite>("Left", popup);
+        control.Left.alpha = 0;
+        control.Right = Build.Button<UISprite>("Right", popup);
+        return control;
+    }
+}

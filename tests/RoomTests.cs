@@ -1,0 +1,338 @@
+using UnityEngine;
+using Xunit;
+
+public class RoomTests
+{
+    /// <summary>Taps through the open message boxes until the story reaches the step.</summary>
+    static void Reach(int state)
+    {
+        for (int i = 0; i < 60 && Chapter1Control.instance.state != state; i++)
+        {
+            foreach (string box in new[] { "GuideMessage", "SystemMessage" })
+                if (Host.Find(box).GetComponent<UIPanel>().alpha > 0) Host.Send(box, "TouchBG", null);
+            Host.Wait(1);
+        }
+        Assert.Equal(state, Chapter1Control.instance.state);
+    }
+
+    static void NewGame()
+    {
+        Play.ToTitle();
+        Random.InitState(1);
+        Play.Tap("New", "TitleButtonClick");
+        Host.Wait(4);
+    }
+
+    [Fact]
+    public void TutorialHotspotsOpenTheComputerAndEndTheTutorial()
+    {
+        NewGame();
+        Reach(4);
+        Play.Tap("Information/0000", "OnClick");
+        Host.Wait(3);
+        Assert.Contains("panel UI Root/Popups/0000", Host.Show());
+        Play.Tap("Popups/0000", "Close");
+        Reach(6);
+        Play.Tap("Information/0001", "OnClick");
+        Reach(0);
+        Assert.Equal("Chapter1_", PlayerPrefs.GetString("Word"));
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void MapMovesToARoomAndSaves()
+    {
+        NewGame();
+        Reach(4);
+        Play.Tap("Map", "ShowMap");
+        Assert.Contains("panel UI Root/Map/MapPanel", Host.Show());
+        Play.Tap("GoLab", "Select");
+        string shown = Host.Show();
+        Assert.Contains("panel UI Root/Room5", shown);
+        Assert.DoesNotContain("MapPanel", shown);
+        Assert.Equal(5, PlayerPrefs.GetInt("Position"));
+        Play.Tap("Map", "ShowMap");
+        Play.Tap("Map", "CloseMap");
+        Assert.Contains("panel UI Root/Room5", Host.Show());
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void DoorsKeepLocksAndStepsWaitOnRooms()
+    {
+        NewGame();
+        Reach(4);
+        // Before step 5 doors do nothing; a locked door shows message 8; the lab is where step 6 waits.
+        Play.Tap("Doors/Lab", "ClickObj");
+        Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Chapter1Control.instance.state = 6;
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        GameManager.instance._mapManager.LockRoom(5);
+        Play.Tap("Doors/Lab", "ClickObj");
+        Host.Wait(3);
+        Assert.Contains("Label: system_8", Host.Show());
+        GameManager.instance._mapManager.UnlockRoom(5);
+        Play.Tap("Doors/Lab", "ClickObj");
+        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Equal(7, Chapter1Control.instance.state);
+        // A locked information panel keeps the map buttons still.
+        GameManager.instance._informationManager.isLock = true;
+        Play.Tap("GoGarden", "Select");
+        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
+        // Some steps keep the map shut: 300 with message 43; at 414 opening it locks the lab and moves on.
+        GameManager.instance._informationManager.isLock = false;
+        Chapter1Control.instance.state = 300;
+        Play.Tap("Map", "ShowMap");
+        Host.Wait(3);
+        Assert.Contains("Label: system_43", Host.Show());
+        Assert.DoesNotContain("MapPanel", Host.Show());
+        GameManager.instance._mapManager.UnlockRoom(5);
+        Chapter1Control.instance.state = 413;
+        Play.Tap("GoGarden", "Select");
+        Assert.Equal(1, PlayerPrefs.GetInt("LockLab"));
+        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
+        // All rooms lock, the warehouse too.
+        GameManager.instance._mapManager.AllRoomLock();
+        Assert.Equal(1, PlayerPrefs.GetInt("LockWarehouse"));
+        Assert.Empty(Debug.errors);
+    }
+
+    static InventoryManager Inventory { get { return GameManager.instance._inventoryManager; } }
+
+    static bool Active(string code) { return Host.Find("Information/" + code).activeSelf; }
+
+    /// <summary>Gives a hotspot another row of the information data.</summary>
+    static void Row(string code, InformationType type, int use, int change, string next)
+    {
+        InformationManager m = GameManager.instance._informationManager;
+        int i = m.informList.FindIndex(x => x.informationCode == code);
+        InformationStruct r = m.informList[i];
+        r.type = type; r.interactionItemCode = use; r.changeItemCode = change; r.next = next;
+        m.informList[i] = r;
+        Host.Find("Information/" + code).GetComponent<InformationControl>().Init();
+    }
+
+    [Fact]
+    public void PickedItemIsViewedAndReturned()
+    {
+        string prefs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rooms-" + System.Guid.NewGuid() + ".prefs");
+        Debug.quiet = true;
+        Host.Start(prefs);
+        Host.Wait(10);
+        Play.Tap("New", "TitleButtonClick");
+        Host.Wait(4);
+        Reach(4);
+        Play.Tap("Information/4204", "OnClick");
+        Assert.Contains("label UI Root/EvidenceAlarm/panel/name: item_name_1106", Host.Show());
+        Assert.Contains("panel UI Root/EvidenceAlarm/panel", Host.Show());
+        Host.Wait(3);
+        Assert.DoesNotContain("panel UI Root/EvidenceAlarm/panel", Host.Show());
+        Play.Tap("Information/4104", "OnClick");
+        Host.Wait(3);
+        Assert.Equal("1106_1204", PlayerPrefs.GetString("Item"));
+        Play.Tap("Slot0", "SelectItem");
+        Play.Tap("Slot0", "SelectItem");
+        Assert.Contains("panel UI Root/Evidence/panel", Host.Show());
+        Assert.Contains("label UI Root/Evidence/panel/name: item_name_1106", Host.Show());
+        Play.Tap("Evidence", "ShowDetail");
+        Assert.Contains("sprite UI Root/Evidence/panel/Detail/DetailSprite: evidence_1106_Detail", Host.Show());
+        Play.Tap("Evidence", "HidePanel");
+        Assert.DoesNotContain("DetailSprite", Host.Show());
+        Assert.Contains("panel UI Root/Evidence/panel", Host.Show());
+        Play.Tap("Evidence", "Return");
+        Assert.False(Inventory.FindItem(1106));
+        Assert.Equal(1204, Inventory.Inventory[0]);
+        Assert.True(Active("4204"));
+        Host.Wait(3);
+        Assert.Contains("Label: system_6", Host.Show());
+        Play.Tap("GoLab", "Select");
+        PlayerPrefs.Save();
+
+        // Continue loads the saved inventory and room.
+        Host.Start(prefs);
+        Host.Wait(10);
+        Play.Tap("Continue", "TitleButtonClick");
+        Host.Wait(4);
+        Assert.Equal(1204, Inventory.Inventory[0]);
+        Assert.Equal(-1, Inventory.Inventory[1]);
+        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Contains("panel UI Root/Room5", Host.Show());
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void HotspotsActByTheirRow()
+    {
+        NewGame();
+        Reach(4);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        GameManager.instance._informationManager.isLock = true;
+        Play.Tap("Information/4104", "OnClick");
+        Assert.False(Inventory.FindItem(1204));
+        GameManager.instance._informationManager.isLock = false;
+        Play.Tap("Information/4104", "OnClick");
+        Assert.True(Inventory.FindItem(1204));
+        Assert.False(Active("4104"));
+
+        // Using an item: the wrong one is refused with the hotspot's message, the right one changes.
+        Row("4108", InformationType.ChangeItem, 1204, 1205, null);
+        Play.Tap("Information/4108", "OnClick");
+        Host.Wait(3);
+        Assert.Contains("Label: system_4108", Host.Show());
+        Assert.True(Inventory.FindItem(1204));
+        Play.Tap("Slot0", "SelectItem");
+        Play.Tap("Information/4108", "OnClick");
+        Assert.Equal(1205, Inventory.Inventory[0]);
+
+        Row("4110", InformationType.ChangeInformation, 0, 0, "4112");
+        Play.Tap("Information/4110", "OnClick");
+        Assert.False(Active("4110"));
+        Assert.True(Active("4112"));
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void CheckpointItemStacksWhereItWasPlaced()
+    {
+        Play.ToTitle();
+        PlayerPrefs.SetInt("AProfilePercent", 60);
+        Random.InitState(1);
+        Play.Tap("New", "TitleButtonClick");
+        Host.Wait(4);
+        Reach(4);
+        string[] lab = { "4104", "4108", "4109", "4110", "4112" };
+        string first = lab[PlayerPrefs.GetInt("SaveItemLabRoom")];
+        string other = new[] { "4000", "4001", "4002", "4004", "4005" }[PlayerPrefs.GetInt("SaveItemControlRoom")];
+        Play.Tap("Information/" + first, "OnClick");
+        Assert.Equal(1, Inventory.Inventory[0]);
+        Host.Wait(3);
+        int count = CheckPointItemControl.instance.ReturnGetItem();
+        Play.Tap("Information/" + other, "OnClick");
+        Assert.Equal(count + 1, CheckPointItemControl.instance.ReturnGetItem());
+        Assert.Equal(1, Inventory.Inventory[0]);
+        Assert.NotEqual(1, Inventory.Inventory[1]);
+        // The new game began with one (a profile at 60 %), two more were found.
+        Assert.Equal("3", Inventory.InventoryLabel[0].text);
+        Assert.Empty(Debug.errors);
+    }
+
+    static string Sprite(string path) { return Host.Find(path).GetComponent<UISprite>().spriteName; }
+
+    [Fact]
+    public void DiaryPopupTurnsPagesAndAdvancesOnce()
+    {
+        NewGame();
+        Reach(4);
+        Play.Tap("Information/4604", "OnClick");
+        Assert.Contains("panel UI Root/Popups/4604", Host.Show());
+        Assert.False(Host.Find("Popups/4604/CloseBtn").activeSelf);
+        Play.Tap("Popups/4604", "ClickRight");
+        Assert.True(Host.Find("Popups/4604/Page1").activeSelf);
+        Assert.Equal("Digital_On_Switch", Sprite("Popups/4604/Dot1"));
+        Assert.Equal("Digital_Off_Switch", Sprite("Popups/4604/Dot0"));
+        Play.Tap("Popups/4604", "ClickRight");
+        Play.Tap("Popups/4604", "ClickRight");
+        Assert.True(Host.Find("Popups/4604/CloseBtn").activeSelf);
+        Assert.Equal(0f, Host.Find("Popups/4604/Right").GetComponent<UISprite>().alpha);
+        Play.Tap("Popups/4604", "ClickLeft");
+        Assert.True(Host.Find("Popups/4604/Page2").activeSelf);
+        Play.Tap("Popups/4604", "Close");
+        Assert.DoesNotContain("Popups/4604", Host.Show());
+        Assert.Equal(5, Chapter1Control.instance.state);
+        Assert.Equal(1, PlayerPrefs.GetInt("WriteDDiary"));
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void LabCameraAndRoomCComputerMoveTheirSteps()
+    {
+        NewGame();
+        Reach(4);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Chapter1Control.instance.state = 12;
+        Play.Tap("CCTV", "ClickCCTV");
+        Assert.False(GameManager.instance._inventoryManager.FindItem(1306));
+        Chapter1Control.instance.state = 13;
+        Play.Tap("CCTV", "ClickCCTV");
+        Assert.True(GameManager.instance._inventoryManager.FindItem(1306));
+        Assert.Equal(14, Chapter1Control.instance.state);
+
+        Chapter1Control.instance.state = 300;
+        Play.Tap("PC", "Hide");
+        Assert.Equal(300, Chapter1Control.instance.state);
+        PlayerPrefs.SetInt("WriteDiary", 1);
+        Play.Tap("PC", "Hide");
+        int state = Chapter1Control.instance.state;
+        Assert.True(state > 300);
+        Play.Tap("PC", "Hide");
+        Assert.Equal(state, Chapter1Control.instance.state);
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void QuestAndHintPanels()
+    {
+        NewGame();
+        Reach(4);
+        Play.Tap("UIManager", "ShowQuestPanel");
+        Assert.Contains("label UI Root/UIManager/quest: guide_102", Host.Show());
+        Assert.Contains("panel UI Root/UIManager/questPanel", Host.Show());
+        Play.Tap("UIManager", "ShowQuestPanel");
+        Assert.DoesNotContain("panel UI Root/UIManager/questPanel", Host.Show());
+        Play.Tap("UIManager", "ShowHintBicPanel");
+        Assert.Contains("panel UI Root/UIManager/HintBicPanel", Host.Show());
+        Play.Tap("UIManager", "ShowHintPanel");
+        Play.Tap("UIManager", "ConnectHintPanel");
+        Assert.Contains("http://blog.studio.example/hint", Application.openedURLs);
+        Assert.DoesNotContain("panel UI Root/UIManager/HintPanel", Host.Show());
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void PauseZoomPanAndExitToTitle()
+    {
+        NewGame();
+        Reach(4);
+        Play.Tap("GameManager", "Pause");
+        Assert.Contains("panel UI Root/GameManager/optionPanel", Host.Show());
+        Play.Tap("GameManager", "Resume");
+        Assert.DoesNotContain("optionPanel", Host.Show());
+
+        Camera camera = Host.Find("Camera").GetComponent<Camera>();
+        Input.PressKey(KeyCode.S);
+        Host.Wait(0.05f);
+        Input.ReleaseKey(KeyCode.S);
+        Assert.Equal(0.95f, camera.orthographicSize, 3);
+        Assert.True(CameraControl.instance.ReturnLock());
+        Input.PressKey(KeyCode.W);
+        Host.Wait(0.05f);
+        Input.ReleaseKey(KeyCode.W);
+        Input.PressKey(KeyCode.W);
+        Host.Wait(0.05f);
+        Input.ReleaseKey(KeyCode.W);
+        Assert.False(CameraControl.instance.ReturnLock());
+
+        // A drag on the room moves its background; two fingers spreading zoom in.
+        Transform bg = Host.Find("Room6/BG").transform;
+        Input.mousePosition = new Vector3(100, 100, 0);
+        Play.Tap("Room6", "Press");
+        Input.mousePosition = new Vector3(150, 100, 0);
+        Host.Wait(0.05f);
+        Assert.True(bg.localPosition.x > 0);
+        Input.SetTouches(new Touch { position = new Vector2(0, 0), phase = TouchPhase.Began }, new Touch { fingerId = 1, position = new Vector2(100, 0), phase = TouchPhase.Began });
+        Host.Wait(0.05f);
+        Input.SetTouches(new Touch { position = new Vector2(0, 0), phase = TouchPhase.Moved }, new Touch { fingerId = 1, position = new Vector2(200, 0), phase = TouchPhase.Moved });
+        Host.Wait(0.05f);
+        Input.SetTouches();
+        Play.Tap("Room6", "Release");
+        Assert.True(camera.orthographicSize < 1f);
+
+        Play.Tap("UIManager", "ShowExitPanel");
+        Assert.Contains("panel UI Root/UIManager/exitPanel", Host.Show());
+        Play.Tap("UIManager", "GoTitle");
+        Host.Wait(3);
+        Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Equal(4, PlayerPrefs.GetInt("State"));
+        Assert.Empty(Debug.errors);
+    }
+}
