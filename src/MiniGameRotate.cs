@@ -26,7 +26,7 @@ public class MiniGameRotate : MonoBehaviour {
 
     public void Setting()
     {   
-        // Setting must run before OpenMiniGame, since the reset calls Init on these blocks.
+        // OpenMiniGame runs this before its reset, which calls Init on these blocks.
         blocks = new Chapter2MiniGameBlock[36];
         node = JSONNode.Parse(file.text);
         // Only the first 36 of the 54 slots are filled here.
@@ -115,6 +115,7 @@ public class MiniGameRotate : MonoBehaviour {
     public void OpenMiniGame()
     {
         GameManager.instance.CameraLock();
+        Setting();
         MiniGameReset();
         miniGamePanel.alpha = 1.0f;
         if (PlayerPrefs.GetInt("ShowMiniGameRotateInformation") == 0)

@@ -8,7 +8,7 @@ public class MiniGameSelect : MonoBehaviour {
 
     public UIPanel miniGamePanel;           //미니게임 Panel
     int[] game;
-    Chapter1MiniGameBlock[] blocks;
+    MiniGameSelectBlock[] blocks;
     public UISprite[] sprite;
     bool isComplete;
     int[] correctAnswer;
@@ -24,10 +24,10 @@ public class MiniGameSelect : MonoBehaviour {
     void Awake()
     {
         game = new int[9];
-        blocks = new Chapter1MiniGameBlock[9];
+        blocks = new MiniGameSelectBlock[9];
         for (int i = 0; i < 9; i++)
         {
-            blocks[i] = sprite[i].GetComponent<Chapter1MiniGameBlock>();
+            blocks[i] = sprite[i].GetComponent<MiniGameSelectBlock>();
         }
         // Each target is a colour index from 0 to 4 in the block cycle: 0 black, 1 white, 2 green,
         // 3 blue, 4 red.
