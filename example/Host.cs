@@ -89,7 +89,7 @@ public static class Host
             UISprite s = g.GetComponent<UISprite>();
             if (p != null) sb.AppendLine("panel " + PathOf(g));
             if (l != null && l.text.Length > 0) sb.AppendLine("label " + PathOf(g) + ": " + l.text);
-            if (s != null && s.enabled && s.spriteName.Length > 0) sb.AppendLine("sprite " + PathOf(g) + ": " + s.spriteName);
+            if (s != null && s.enabled && s.spriteName.Length > 0) sb.AppendLine("sprite " + PathOf(g) + ": " + s.spriteName + (g.transform.localEulerAngles.z != 0 ? " turned " + g.transform.localEulerAngles.z : ""));
         }
         return sb.ToString();
     }
