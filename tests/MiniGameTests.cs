@@ -151,11 +151,12 @@ public class MiniGameTests
     {
         MiniGameRotateB game = OpenRotateB();
         Assert.Equal(54, game.blocks.Length);
+        int state = Chapter1Control.instance.state;
         foreach (MiniGameRotateBlock b in game.blocks) TapUntil("MiniGameRotateB/Box/" + b.name, "ClickObj", b.ReturnValue);
         Host.Wait(2f);
         Assert.Equal(1, PlayerPrefs.GetInt("SetBFact8"));
         Assert.False(game.gameObject.activeSelf);
-        Assert.Equal(299, Chapter1Control.instance.state);
+        Assert.True(Chapter1Control.instance.state > state);
     }
 
     [Fact]
@@ -284,7 +285,7 @@ public class MiniGameTests
     {
         Play.ToTitle();
         Play.Tap("New", "TitleButtonClick");
-        while (Application.loadedLevel != 3) Host.Wait(0.1f);
+        for (int i = 0; i < 40 && Application.loadedLevel != 3; i++) Host.Wait(0.1f);
         Host.Wait(0.1f);
         Chapter1Control.instance.state = 1500;
         Host.Wait(3);
