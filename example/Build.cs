@@ -64,10 +64,14 @@ public static class Build
                 if (c.GetType().Assembly != typeof(Build).Assembly && c.GetType().Assembly != typeof(GameObject).Assembly) Fill(c);
     }
 
+    /// <summary>Fields ("Class.field") the scene leaves empty on purpose: the code fills them itself.</summary>
+    public static readonly System.Collections.Generic.HashSet<string> Unfilled = new System.Collections.Generic.HashSet<string>();
+
     public static void Fill(Component c)
     {
         foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
         {
+            if (Unfilled.Contains(c.GetType().Name + "." + f.Name)) continue;
             object v = f.GetValue(c);
             bool set = v is UnityEngine.Object ? (bool)(UnityEngine.Object)v : v != null;
             if (set) continue;

@@ -27,6 +27,9 @@ public static class Host
             case "quit": return false;
             case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return true;
             case "show": Console.Write(Show()); return true;
+            case "open": Open(words[1]); return true;
+            case "click": Input.PressMouse(0, new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0)); Engine.Frame(); Input.ReleaseMouse(0); return true;
+            case "key": KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]); Input.PressKey(k); Wait(float.Parse(words[2], CultureInfo.InvariantCulture)); Input.ReleaseKey(k); return true;
         }
         if (words.Length < 2) { Console.WriteLine("? " + line); return true; }
         Console.WriteLine(Send(words[0], words[1], words.Length > 2 ? words[2] : null));
@@ -34,6 +37,14 @@ public static class Host
     }
 
     public static void Wait(float seconds) { Engine.Run(seconds); }
+
+    /// <summary>Shows a panel as the hotspot that opens it would.</summary>
+    public static void Open(string path)
+    {
+        GameObject g = Find(path);
+        g.SetActive(true);
+        g.GetComponent<UIPanel>().alpha = 1f;
+    }
 
     /// <summary>The object by name, or by a path "Parent/Child" where names repeat; active ones first.</summary>
     public static GameObject Find(string path)

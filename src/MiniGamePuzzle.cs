@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Tile puzzle: pieces start shuffled and rotated, and the player swaps and turns them until every
-/// piece sits upright before a 180-second countdown runs out.
+/// piece sits upright in its own place before a 180-second countdown runs out.
 /// </summary>
 public class MiniGamePuzzle : MonoBehaviour {
 	public MiniGamePuzzlePiece[] pieces;
@@ -221,12 +221,13 @@ public class MiniGamePuzzle : MonoBehaviour {
 		int clearCount = 0;
 		for(int i = 0 ; i < pieces.Length; i++)
 		{
-			// A piece counts as solved only when its rotation is within one degree of zero.
+			// A piece counts as solved only when its rotation is within one degree of zero and it
+			// holds its own tile (slot i holds MiniGamePuzzle(i+1)).
 			if(pieces[i].transform.localEulerAngles.z < 1)
 			{
 				if(pieces[i].transform.localEulerAngles.z > -1)
 				{
-					if(pieces[i].name == pieces[i].name)
+					if(pieces[i].name == "MiniGamePuzzle"+(i+1))
 						clearCount++;
 				}
 			}

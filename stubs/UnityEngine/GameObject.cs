@@ -214,7 +214,9 @@ namespace UnityEngine
         readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Vector3 localEulerAngles;
+        Vector3 euler;
+        // Read back in 0..360, as the engine gives them.
+        public Vector3 localEulerAngles { get { return euler; } set { euler = Quaternion.Euler(value).eulerAngles; } }
 
         public Transform parent { get { return _parent; } set { SetParent(value); } }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
@@ -274,9 +276,10 @@ namespace UnityEngine
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
         public Vector3 TransformDirection(Vector3 d) { return d; }
-        public void Translate(Vector3 v) { localPosition += v; }
-        public void Translate(Vector2 v) { localPosition += (Vector3)v; }
-        public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
+        // A move in world units, turned into the parent's local units.
+        public void Translate(Vector3 v) { position = TransformPoint(Vector3.zero) + v; }
+        public void Translate(Vector2 v) { Translate((Vector3)v); }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 e) { localEulerAngles += e; }
         public void Rotate(float x, float y, float z) { localEulerAngles += new Vector3(x, y, z); }
 
