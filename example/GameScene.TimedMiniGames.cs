@@ -119,7 +119,8 @@ public static partial class Scenes
         for (int i = 0; i < 5; i++) Build.Button<MiniGameTimingPart>("Part" + i, timing.gameObject).script = timing;
         chapter.miniGameTiming = timing;
 
-        // J38 bullet: the player on a row of five switches under fifteen fire points 50 apart.
+        // J38 bullet (route C, opened by story step 418): the player on a row of five switches under
+        // fifteen fire points 50 apart.
         MiniGameBullet bullet = GamePanel("Bullet", root).AddComponent<MiniGameBullet>();
         bullet.player = Piece<BulletPlayerScript>("Player", bullet.gameObject, -325, -300, 24, 24, true);
         bullet.player.tag = "Player";
@@ -175,6 +176,7 @@ public static partial class Scenes
             bullet.fires[i] = fire;
         }
         information.BulletMiniGame = bullet.gameObject;
+        information.miniGameList[14] = bullet.GetComponent<UIPanel>();
 
         // J39 breathe: five waves run through the zone a tap breathes in; opened by story step 2202.
         MiniGameBreathe breathe = GamePanel("Breathe", root).AddComponent<MiniGameBreathe>();

@@ -1,0 +1,289 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The minigames on the clock, touch and collisions, played through the example's game scene.
+public class TimedMiniGameTests
+{
+    // Continues a save at the given story step (prefix "Chapter1_").
+    static void Resume(int step)
+    {
+        Play.Start();
+        PlayerPrefs.SetInt("State", step);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Host.Wait(10);
+        Play.Tap("Continue", "TitleButtonClick");
+        Host.Wait(4);
+    }
+
+    static void Click(float x, float y)
+    {
+        Input.PressMouse(0, new Vector3(x, y, 0));
+        Engine.Frame();
+        Input.ReleaseMouse(0);
+    }
+
+    static bool Until(Func<bool> done, float seconds)
+    {
+        for (float end = Time.time + seconds; Time.time < end; Engine.Frame()) if (done()) return true;
+        return done();
+    }
+
+    static void Hold(KeyCode key, Func<bool> done)
+    {
+        Input.PressKey(key);
+        Until(done, 3);
+        Input.ReleaseKey(key);
+    }
+
+    static T Game<T>(string name) { return Host.Find(name).GetComponent<T>(); }
+
+    static void CloseMessage()
+    {
+        Host.Wait(1);
+        Play.Tap("SystemMessage", "TouchBG");
+        Host.Wait(0.2f);
+        Play.Tap("SystemMessage", "TouchBG");
+        Host.Wait(1.5f);
+    }
+
+    static void Guitar()
+    {
+        Play.ToTitle();
+        Play.Tap("New", "TitleButtonClick");
+        Host.Wait(4);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Host.Open("Guitar");
+        Play.Tap("Guitar", "Init");
+    }
+
+    [Fact]
+    public void GuitarClearsWhenEveryNoteIsTappedOnItsLane()
+    {
+        Guitar();
+        Host.Wait(7);
+        foreach (int lane in Game<MiniGameGuitar>("Guitar").nodes)
+        {
+            Click(135 + 150 * (lane - 1), 220);
+            Host.Wait(0.97f);
+        }
+        Host.Wait(45);
+        Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameGuitar"));
+        Assert.Contains("label UI Root/SystemMessage/Label: system_4602", Host.Show());
+    }
+
+    [Fact]
+    public void GuitarFailsOnAWrongLaneOrAMissedNote()
+    {
+        Guitar();
+        Host.Wait(7);
+        Click(285, 220);
+        Assert.False(Host.Find("Guitar").activeSelf);
+        Host.Wait(3);
+        Assert.Contains("label UI Root/SystemMessage/Label: system_4601", Host.Show());
+
+        Host.Open("Guitar");
+        Play.Tap("Guitar", "Init");
+        Host.Wait(7.5f);
+        Assert.True(Host.Find("Guitar").activeSelf);
+        Host.Wait(1);
+        Assert.False(Host.Find("Guitar").activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGameGuitar"));
+    }
+
+    static MiniGamePuzzle Puzzle()
+    {
+        UnityEngine.Random.InitState(8);
+        Resume(2101);
+        Play.Tap("Puzzle", "HideInformation");
+        return Game<MiniGamePuzzle>("Puzzle");
+    }
+
+    [Fact]
+    public void PuzzleClearsOnlyWithEveryPieceUprightInItsPlace()
+    {
+        MiniGamePuzzle puzzle = Puzzle();
+        for (int i = 0; i < 16; i++)
+        {
+            if (puzzle.pieces[i].transform.localEulerAngles.z == 0) continue;
+            Play.Tap("Piece" + i, "SelectItem");
+            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Play.Tap("Puzzle", "TurnRight");
+            Play.Tap("Piece" + i, "SelectItem");
+        }
+        Host.Wait(2);
+        Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGamePuzzle"));
+        for (int i = 0; i < 16; i++)
+        {
+            int j = Array.FindIndex(puzzle.pieces, p => p.name == "MiniGamePuzzle" + (i + 1));
+            if (j == i) continue;
+            Play.Tap("Piece" + i, "SelectItem");
+            Play.Tap("Piece" + j, "SelectItem");
+        }
+        Host.Wait(2);
+        Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGamePuzzle"));
+        Assert.Equal(2103, Chapter1Control.instance.state);
+    }
+
+    [Fact]
+    public void PuzzleTimeOutGoesToStep2149()
+    {
+        Puzzle();
+        Host.Wait(179);
+        Assert.True(Host.Find("Puzzle").activeSelf);
+        Host.Wait(4);
+        Assert.False(Host.Find("Puzzle").activeSelf);
+        Assert.Equal(2150, Chapter1Control.instance.state);
+    }
+
+    static void Receive()
+    {
+        Resume(2301);
+        Play.Tap("Receive", "HideInformation");
+    }
+
+    [Fact]
+    public void ReceiveClearsWithTheAnswersInOrder()
+    {
+        Receive();
+        foreach (int answer in new[] { 0, 3, 1, 4 })
+        {
+            Play.Tap("Answer" + answer, "ClickBtn");
+            Play.Tap("TalkJ", "Talk");
+            Host.Wait(1);
+        }
+        Host.Wait(2);
+        Assert.Equal(4, PlayerPrefs.GetInt("AfterJDialog"));
+        Assert.Equal(2302, Chapter1Control.instance.state);
+    }
+
+    [Fact]
+    public void ReceiveFailsOnAWrongAnswerOrTheTimeOut()
+    {
+        Receive();
+        Play.Tap("Answer0", "ClickBtn");
+        Play.Tap("Answer0", "ClickBtn");
+        Play.Tap("Answer1", "ClickBtn");
+        Play.Tap("Answer1", "ClickBtn");
+        Host.Wait(1);
+        Assert.Equal(2270, Chapter1Control.instance.state);
+
+        Receive();
+        Host.Wait(59);
+        Assert.Equal(2301, Chapter1Control.instance.state);
+        Host.Wait(2);
+        Assert.Equal(2260, Chapter1Control.instance.state);
+    }
+
+    static MiniGameTiming Timing()
+    {
+        Resume(216);
+        Host.Wait(5);
+        CloseMessage();
+        Play.Tap("Timing", "HideInformation");
+        Assert.Equal(219, Chapter1Control.instance.state);
+        return Game<MiniGameTiming>("Timing");
+    }
+
+    [Fact]
+    public void TimingClearsWhenEveryBlockIsHitUnderItsCursor()
+    {
+        MiniGameTiming timing = Timing();
+        for (int part = 0; part < 5; part++)
+        {
+            Play.Tap("Part" + part, "ClickObj");
+            for (int round = 0; round < 2; round++)
+            {
+                Assert.True(Until(() => timing.isIn && timing.hpObj.ReturnDamage(), 3));
+                Click(360, 640);
+                Host.Wait(1.2f);
+            }
+        }
+        Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameTiming"));
+        Assert.Equal(220, Chapter1Control.instance.state);
+    }
+
+    [Fact]
+    public void TimingFailsWhenTheClockRunsOut()
+    {
+        MiniGameTiming timing = Timing();
+        Play.Tap("Part0", "ClickObj");
+        Click(360, 640);
+        // The clock drops by a rounded 0.03 each frame at 30 frames a second, and the miss took 3 s.
+        Host.Wait(73);
+        Assert.Equal(219, Chapter1Control.instance.state);
+        Host.Wait(3);
+        Assert.Equal(290, Chapter1Control.instance.state);
+        Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGameTiming"));
+    }
+
+    static MiniGameBullet Bullet()
+    {
+        Resume(418);
+        Play.Tap("Bullet", "HideInformation");
+        return Game<MiniGameBullet>("Bullet");
+    }
+
+    [Fact]
+    public void BulletClearsWhenTheFiveSwitchesArePressed()
+    {
+        MiniGameBullet bullet = Bullet();
+        for (int i = 0; i < 5; i++)
+            Hold(i % 2 == 0 ? KeyCode.RightArrow : KeyCode.LeftArrow, () => bullet.ReturnLevel() > i);
+        Host.Wait(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameBullet"));
+        Assert.Equal(419, Chapter1Control.instance.state);
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void BulletFailsOnTheSecondHitOrTheTimeOut()
+    {
+        MiniGameBullet bullet = Bullet();
+        Hold(KeyCode.RightArrow, () => bullet.player.transform.localPosition.x > -10);
+        float start = Time.time;
+        Assert.True(Until(() => Chapter1Control.instance.state == 490, 35));
+        Assert.True(Time.time - start < 30);
+
+        bullet = Bullet();
+        // The clock drops by a rounded 0.03 each frame at 30 frames a second.
+        Host.Wait(38);
+        Assert.Equal(418, Chapter1Control.instance.state);
+        Host.Wait(2);
+        Assert.Equal(490, Chapter1Control.instance.state);
+        Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGameBullet"));
+    }
+
+    static void Breathe()
+    {
+        UnityEngine.Random.InitState(8);
+        Resume(2201);
+        CloseMessage();
+        CloseMessage();
+        CloseMessage();
+        Play.Tap("Breathe", "HideInformation");
+    }
+
+    [Fact]
+    public void BreatheClearsWhenEveryWaveIsBreathedIn()
+    {
+        Breathe();
+        for (int i = 0; i < 31 * 10; i++)
+        {
+            Click(360, 640);
+            Host.Wait(0.1f);
+        }
+        Host.Wait(2);
+        Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameBreathe"));
+        Assert.Empty(Debug.errors);
+        Assert.Equal(2206, Chapter1Control.instance.state);
+    }
+
+    [Fact]
+    public void BreatheFailsWhenTheWavesAreMissed()
+    {
+        Breathe();
+        Host.Wait(30);
+        Assert.Equal(Chapter1State.NEW_WORLD_2249 + 1, Chapter1Control.instance.state);
+        Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGameBreathe"));
+    }
+}
