@@ -27,9 +27,9 @@ public static class Host
             case "quit": return false;
             case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return true;
             case "show": Console.Write(Show()); return true;
-            case "open": Open(words[1]); return true;
-            case "click": Input.PressMouse(0, new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0)); Engine.Frame(); Input.ReleaseMouse(0); return true;
-            case "key": KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]); Input.PressKey(k); Wait(float.Parse(words[2], CultureInfo.InvariantCulture)); Input.ReleaseKey(k); return true;
+            case "open": Console.WriteLine(Open(words[1])); return true;
+            case "click": Click(Number(words[1]), Number(words[2])); return true;
+            case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]), Number(words[2])); return true;
         }
         if (words.Length < 2) { Console.WriteLine("? " + line); return true; }
         Console.WriteLine(Send(words[0], words[1], words.Length > 2 ? words[2] : null));
@@ -38,12 +38,32 @@ public static class Host
 
     public static void Wait(float seconds) { Engine.Run(seconds); }
 
+    static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    /// <summary>A press of the screen at a point (pixels from the bottom left) for one frame.</summary>
+    public static void Click(float x, float y)
+    {
+        Input.PressMouse(0, new Vector3(x, y, 0));
+        Engine.Frame();
+        Input.ReleaseMouse(0);
+    }
+
+    /// <summary>A key held down for the given seconds.</summary>
+    public static void Key(KeyCode key, float seconds)
+    {
+        Input.PressKey(key);
+        Wait(seconds);
+        Input.ReleaseKey(key);
+    }
+
     /// <summary>Shows a panel as the hotspot that opens it would.</summary>
-    public static void Open(string path)
+    public static string Open(string path)
     {
         GameObject g = Find(path);
+        if (g == null || g.GetComponent<UIPanel>() == null) return "no panel " + path;
         g.SetActive(true);
         g.GetComponent<UIPanel>().alpha = 1f;
+        return "ok";
     }
 
     /// <summary>The object by name, or by a path "Parent/Child" where names repeat; active ones first.</summary>

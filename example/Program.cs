@@ -1,5 +1,6 @@
 // The start: `dotnet run --project example` opens the game at its first scene and reads typed lines
-// from standard input: `<object> <method> [argument]`, `wait <seconds>`, `show`, `quit`.
+// from standard input: `<object> <method> [argument]`, `wait <seconds>`, `show`, `quit`,
+// `click <x> <y>`, `key <KeyCode> <seconds>`, `open <panel>`.
 using System;
 using UnityEngine;
 

@@ -16,12 +16,7 @@ public class TimedMiniGameTests
         Host.Wait(4);
     }
 
-    static void Click(float x, float y)
-    {
-        Input.PressMouse(0, new Vector3(x, y, 0));
-        Engine.Frame();
-        Input.ReleaseMouse(0);
-    }
+    static void Click(float x, float y) { Host.Click(x, y); }
 
     static bool Until(Func<bool> done, float seconds)
     {
@@ -53,7 +48,7 @@ public class TimedMiniGameTests
         Play.Tap("New", "TitleButtonClick");
         Host.Wait(4);
         PlayerPrefs.SetString("Word", "Chapter1_");
-        Host.Open("Guitar");
+        Assert.Equal("ok", Host.Open("Guitar"));
         Play.Tap("Guitar", "Init");
     }
 
@@ -82,7 +77,7 @@ public class TimedMiniGameTests
         Host.Wait(3);
         Assert.Contains("label UI Root/SystemMessage/Label: system_4601", Host.Show());
 
-        Host.Open("Guitar");
+        Assert.Equal("ok", Host.Open("Guitar"));
         Play.Tap("Guitar", "Init");
         Host.Wait(7.5f);
         Assert.True(Host.Find("Guitar").activeSelf);
