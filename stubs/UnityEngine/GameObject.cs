@@ -277,7 +277,7 @@ namespace UnityEngine
 
         public Vector3 TransformDirection(Vector3 d) { return d; }
         // A move in world units, turned into the parent's local units.
-        public void Translate(Vector3 v) { position = TransformPoint(Vector3.zero) + v; }
+        public void Translate(Vector3 v) { position += v; }
         public void Translate(Vector2 v) { Translate((Vector3)v); }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 e) { localEulerAngles += e; }
