@@ -27,7 +27,9 @@ public static class Host
             case "quit": return false;
             case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return true;
             case "show": Console.Write(Show()); return true;
-            case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); return true;
+            case "open": Console.WriteLine(Open(words[1])); return true;
+            case "click": Click(Number(words[1]), Number(words[2])); return true;
+            case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]), words.Length > 2 ? Number(words[2]) : 0f); return true;
         }
         if (words.Length < 2) { Console.WriteLine("? " + line); return true; }
         Console.WriteLine(Send(words[0], words[1], words.Length > 2 ? words[2] : null));
@@ -36,8 +38,36 @@ public static class Host
 
     public static void Wait(float seconds) { Engine.Run(seconds); }
 
+    static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    /// <summary>A press of the screen at a point (pixels from the bottom left) for one frame.</summary>
+    public static void Click(float x, float y)
+    {
+        Input.PressMouse(0, new Vector3(x, y, 0));
+        Engine.Frame();
+        Input.ReleaseMouse(0);
+    }
+
     /// <summary>A key pressed for one frame (the device's back key is Escape).</summary>
-    public static void Key(KeyCode k) { Input.PressKey(k); Engine.Frame(); Input.ReleaseKey(k); }
+    public static void Key(KeyCode key) { Key(key, 0f); }
+
+    /// <summary>A key held down for the given seconds, or for one frame.</summary>
+    public static void Key(KeyCode key, float seconds)
+    {
+        Input.PressKey(key);
+        if (seconds > 0f) Wait(seconds); else Engine.Frame();
+        Input.ReleaseKey(key);
+    }
+
+    /// <summary>Shows a panel as the hotspot that opens it would.</summary>
+    public static string Open(string path)
+    {
+        GameObject g = Find(path);
+        if (g == null || g.GetComponent<UIPanel>() == null) return "no panel " + path;
+        g.SetActive(true);
+        g.GetComponent<UIPanel>().alpha = 1f;
+        return "ok";
+    }
 
     /// <summary>The object by name, or by a path "Parent/Child" where names repeat; active ones first.</summary>
     public static GameObject Find(string path)

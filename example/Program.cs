@@ -1,5 +1,6 @@
 // The start: `dotnet run --project example` opens the game at its first scene and reads typed lines
-// from standard input: `<object> <method> [argument]`, `wait <seconds>`, `key <KeyCode>`, `show`, `quit`.
+// from standard input: `<object> <method> [argument]`, `wait <seconds>`, `show`, `quit`,
+// `key <KeyCode> [seconds]`, `click <x> <y>`, `open <panel>`.
 using System;
 using UnityEngine;
 
