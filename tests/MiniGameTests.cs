@@ -240,7 +240,8 @@ public class MiniGameTests
     {
         InGame();
         Play.Tap("MiniGamePassword2", "Show");
-        for (int i = 0; i < 5; i++) TapUntil("MiniGamePassword2/" + i, "Up", () => Get<UISprite>("MiniGamePassword2/" + i).spriteName == "0");
+        MiniGamePassword2 box = Get<MiniGamePassword2>("MiniGamePassword2");
+        for (int i = 0; i < 5; i++) TapUntil("MiniGamePassword2/" + i, "Up", () => box.isCompleted || Get<UISprite>("MiniGamePassword2/" + i).spriteName == "0");
         Host.Wait(1.6f);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGamePassword2"));
         Assert.True(GameManager.instance._inventoryManager.FindItem(1309));
