@@ -643,6 +643,7 @@ public class MapManager : MonoBehaviour {
 		{
 			if(Chapter1Control.instance.ReturnBTime() >= 60)
 			{
+				Chapter1Control.instance.StopHiddenFlag();
 				Chapter1Control.instance.state = 2909;
 				GameManager.instance.NextProcess();
 				print("GameOver in B Room");

@@ -1,0 +1,271 @@
+// Endings: the profiles after a route (J40), the hidden route D (J41), the hidden items, the SNS feed
+// and the credits (J42), from saves as play would leave them.
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using Xunit;
+
+public class EndingTests
+{
+    /// <summary>From the title, continues a save holding these keys (int, float or string values).</summary>
+    static void Continue(params object[] keys)
+    {
+        Play.Start();
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        for (int i = 0; i < keys.Length; i += 2)
+        {
+            string k = (string)keys[i];
+            if (keys[i + 1] is int) PlayerPrefs.SetInt(k, (int)keys[i + 1]);
+            else if (keys[i + 1] is float) PlayerPrefs.SetFloat(k, (float)keys[i + 1]);
+            else PlayerPrefs.SetString(k, (string)keys[i + 1]);
+        }
+        Host.Wait(10);
+        Social.localUser.Authenticate(ok => { });
+        Social.reported.Clear();
+        Play.Tap("Continue", "TitleButtonClick");
+        while (Application.loadedLevel != 3) Host.Wait(0.05f);
+        // The map wakes after GameManager has loaded the saved position into it: load it again.
+        GameManager.instance._mapManager.Load();
+        // MapManager.AllRoomLock still locks padlock 10 (issue 5's slip): give it one to lock.
+        MapManager map = GameManager.instance._mapManager;
+        // Moving hides the tutorial arrow ta[2], which the story's part (issue 4) brings.
+        Chapter1Control chapter = Chapter1Control.instance;
+        if (chapter.ta.Length < 3) chapter.ta = new[] { Build.Add<TweenAlpha>(new GameObject("ta0")), Build.Add<TweenAlpha>(new GameObject("ta1")), Build.Add<TweenAlpha>(new GameObject("ta2")) };
+        if (map.LockRoomSprite.Length < 11) map.LockRoomSprite = new[] { map.LockRoomSprite[0], map.LockRoomSprite[1], map.LockRoomSprite[2],
+            map.LockRoomSprite[3], map.LockRoomSprite[4], map.LockRoomSprite[5], map.LockRoomSprite[6], map.LockRoomSprite[7],
+            map.LockRoomSprite[8], map.LockRoomSprite[9], new GameObject("Lock10") };
+        Host.Wait(3);
+    }
+
+    /// <summary>The system message once typed; a tap then closes it.</summary>
+    static string Read()
+    {
+        Host.Wait(3.5f);
+        string text = Host.Find("SystemMessage/Label").GetComponent<UILabel>().text;
+        Play.Tap("SystemMessage", "TouchBG");
+        Host.Wait(1.5f);
+        return text;
+    }
+
+    static int State { get { return Chapter1Control.instance.state; } }
+
+    static float Alpha(string path) { return Host.Find(path).GetComponent<UIRect>().alpha; }
+
+    [Fact]
+    public void RouteAProfileUncoversItsFactsAndOpensTheHiddenItems()
+    {
+        Continue("State", 999, "ARoute", 1, "SetAFactTemp6", 1, "SetAFactTemp7", 1, "SetAFact9", 1,
+            "BProfilePercent", 100, "CProfilePercent", 100);
+        int[] found = { 1001, 1004, 1107, 1103, 1104, 1501 };
+        for (int i = 0; i < found.Length; i++) GameManager.instance._inventoryManager.Inventory[i] = found[i];
+        Read();
+        Read();
+        Read();
+        Assert.Equal(1003, State);
+        Assert.Equal("Line does not take taps", Host.Send("Line", "OnClick", null));
+        Play.Tap("ProfileSprite", "OnClick");
+        Host.Wait(1.5f);
+        Play.Tap("Line", "OnClick");
+        Host.Wait(4);
+        Assert.True(Host.Find("Line").GetComponent<UISprite>().fillAmount <= 0f);
+        Play.Tap("Line", "OnClick");
+        Assert.Equal(1004, State);
+        Host.Wait(8);
+        Assert.Equal(1005, State);
+        Play.Tap("AProfile", "Prev");
+        Assert.Equal(0, PlayerPrefs.GetInt("AClearCount"));
+        Host.Wait(25);
+        Assert.Equal(100, PlayerPrefs.GetInt("AProfilePercent"));
+        Assert.Equal(1, PlayerPrefs.GetInt("AClearCount"));
+        Assert.Equal(1, PlayerPrefs.GetInt("SetAFact8"));
+        Assert.True(Alpha("AProfile/factBlack70") <= 0f);
+        Assert.True(Alpha("AProfile/face2") >= 1f);
+        Assert.Contains("ACHIEVEMENT_ID_PROFILE_A_COMPLETE:100", Social.reported);
+        Assert.Contains("ACHIEVEMENT_ID_ALL_PROFILES_COMPLETE:100", Social.reported);
+
+        Play.Tap("AProfile", "Prev");
+        Host.Wait(12);
+        Assert.Equal(1, PlayerPrefs.GetInt("GetHiddenItemE"));
+        Assert.Equal(1, PlayerPrefs.GetInt("GetHiddenItemA"));
+        Assert.Equal(1f, Alpha("HiddenItem"));
+        Assert.True(Alpha("HiddenItem/Piece0") >= 1f && Alpha("HiddenItem/Piece1") >= 1f);
+        Assert.Equal(0f, Alpha("HiddenItem/Piece2"));
+        Assert.True(Host.Find("HiddenItem/CloseBtn").activeSelf);
+        Play.Tap("HiddenItem/CloseBtn", "OnClick");
+        Host.Wait(2);
+        Assert.Equal("Title", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void ProfilePrevFollowsItsRules()
+    {
+        // Below 100 percent the C profile returns to the title.
+        Continue("State", 1005, "CRoute", 1, "SetCFact1", 1);
+        Assert.Contains("panel UI Root/CProfile", Host.Show());
+        Host.Wait(8);
+        Assert.Equal(9, PlayerPrefs.GetInt("CProfilePercent"));
+        Assert.Equal(1, PlayerPrefs.GetInt("CClearCount"));
+        Play.Tap("CProfile", "Prev");
+        Host.Wait(2);
+        Assert.Equal("Title", Application.loadedLevelName);
+        Assert.False(PlayerPrefs.HasKey("State"));
+
+        // With pieces A to D held, B's Prev goes on to the true ending with an empty inventory.
+        Continue("State", 1005, "BRoute", 1, "GetHiddenItemA", 1, "GetHiddenItemB", 1, "GetHiddenItemC", 1, "GetHiddenItemD", 1);
+        Host.Wait(5);
+        Play.Tap("BProfile", "Prev");
+        Assert.Equal("0", PlayerPrefs.GetString("Item"));
+        Assert.Equal(2404, State); // 2403 finds the player in room 0 already
+        Assert.False(Host.Find("BProfile").activeSelf);
+
+        // Japanese players go back to the title even at 100 percent.
+        Continue("State", 1005, "ARoute", 1, "BProfilePercent", 100, "CProfilePercent", 100,
+            "SetAReason", 1, "SetAHow1", 1, "SetAHow2", 1, "SetAFact1", 1, "SetAFact2", 1, "SetAFact3", 1, "SetAFact4", 1,
+            "SetAFact5", 1, "SetAFact6", 1, "SetAFact7", 1, "SetAFact9", 1);
+        Host.Wait(6);
+        Assert.Equal(100, PlayerPrefs.GetInt("AProfilePercent"));
+        PlayerPrefs.SetString("Language", "Japanese");
+        Play.Tap("AProfile", "Prev");
+        Host.Wait(2);
+        Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Equal(0, PlayerPrefs.GetInt("GetHiddenItemE"));
+    }
+
+    [Fact]
+    public void HiddenRouteDTasksLeadToTheDEnding()
+    {
+        Continue("State", 2001, "ATime", 10f, "BTime", 10f);
+        Assert.True(Chapter1Control.instance.ReturnCheckHiddenTime());
+        Assert.Contains("system_51", Read());
+        Assert.Contains("system_52", Read());
+        Assert.Equal(2003, State);
+        Assert.True(Host.Find("Room1/APosition0").activeSelf);
+
+        // The three tasks: each check waits for the other two.
+        Chapter1Control.instance.state = 2110;
+        GameManager.instance.NextProcess();
+        Assert.Contains("system_6011", Read());
+        Assert.Equal(2112, State);
+        Assert.Equal(2112, PlayerPrefs.GetInt("State"));
+        Assert.False(GameManager.instance._informationManager.isLock);
+        Chapter1Control.instance.state = 2211;
+        GameManager.instance.NextProcess();
+        GameManager.instance.NextProcess();
+        Host.Wait(1);
+        Assert.Equal(2213, PlayerPrefs.GetInt("State"));
+        Chapter1Control.instance.state = 2304;
+        GameManager.instance.NextProcess();
+        Assert.Contains("system_6034", Read());
+        Assert.Equal(1, PlayerPrefs.GetInt("ClearCReadyInHidden"));
+        Host.Wait(8);
+        Assert.Equal(2401, State);
+        Assert.Equal(0, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Equal(1, PlayerPrefs.GetInt("DClearCount"));
+        Assert.Contains("ACHIEVEMENT_ID_D:100", Social.reported);
+        Assert.Equal(1f, Alpha("DRoomPC"));
+        Assert.Equal(1f, Alpha("4604_1"));
+        Assert.True(Host.Find("4604_1/CloseBtn").activeSelf);
+
+        // Without the three profiles complete, the D ending shows its hidden piece and goes back.
+        Play.Tap("4604_1/CloseBtn", "OnClick");
+        Host.Wait(3);
+        Assert.Equal(2499, State);
+        Read();
+        Host.Wait(1.5f);
+        Assert.Equal(1f, Alpha("HiddenItem"));
+        Host.Wait(10);
+        Assert.Equal("Title", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TrueEndingTypesThePeopleSpaceCodeIntoTheSnsFeed()
+    {
+        Continue("State", 2402, "DClearCount", 1, "AProfilePercent", 100, "BProfilePercent", 100, "CProfilePercent", 100, "Position", 3);
+        Host.Wait(6);
+        Assert.Equal(0, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Read();
+        Assert.Equal(2405, State);
+        Assert.Equal(1f, Alpha("DRoomPC"));
+        Assert.False(Host.Find("DRoomPCCloseBtn").activeSelf);
+
+        MiniGamePeopleSpace people = Object.FindObjectOfType<MiniGamePeopleSpace>();
+        if (people == null)
+        {
+            // The people-space keypad is the minigames' part (issue 7); a bare one stands in until it lands.
+            people = Build.Make<MiniGamePeopleSpace>("PeopleSpace", Host.Find("DRoomPC"), typeof(UIPanel));
+            people.label = Build.Many<UILabel>("Digit", 10, people.gameObject);
+            people.Sns = Host.Find("SNS").GetComponent<UIPanel>();
+            Host.Wait(0.1f);
+        }
+        foreach (int digit in new[] { 4, 0, 1, 3, 2, 0, 4, 2, 1, 3 }) people.InputPassword(digit);
+        Assert.Equal(1f, Alpha("SNS"));
+        Assert.Equal(0f, Alpha("DRoomPC"));
+
+        Play.Tap("ScrollBar", "OnDrag", "0.9");
+        Host.Wait(0.1f);
+        Assert.True(Host.Find("SNS/Part0").activeSelf);
+        Assert.Equal(-2322f, Host.Find("SNS/Part1").transform.localPosition.y);
+        Play.Tap("NewPostingAlarm", "OnClick");
+        Host.Wait(0.1f);
+        Assert.Equal(0f, Host.Find("ScrollBar").GetComponent<UIScrollBar>().value);
+        Assert.False(Host.Find("NewPostingAlarm").activeSelf);
+        Play.Tap("HomeBtn", "OnClick");
+        Host.Wait(2);
+        Assert.Equal("Title", Application.loadedLevelName);
+        Assert.False(PlayerPrefs.HasKey("State"));
+    }
+
+    [Fact]
+    public void RoomTimersRefuseTheDoorsOfClosingRooms()
+    {
+        Continue("State", 2010, "Position", 6, "ATime", 113f, "BTime", 50f, "LockRoomA", 0, "LockRoomB", 0);
+        MoveRoom door = new GameObject("Door").AddComponent<MoveRoom>();
+        foreach (object[] c in new[] { new object[] { Room.A_Room, "6005" }, new object[] { Room.B_Room, "6006" }, new object[] { Room.A_Room, "6001" } })
+        {
+            door.type = (Room)c[0];
+            door.ClickObj();
+            Assert.Contains("system_" + c[1], Read());
+        }
+        Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Equal(2010, State);
+    }
+
+    [Fact]
+    public void RoomTimersWarnThenEndTheGameInTheRooms()
+    {
+        // Room A: a warning before it closes, then the A game over when it closes with the player in.
+        Continue("State", 2010, "Position", 1, "ATime", 116f, "BTime", 10f);
+        Assert.Contains("system_6004", Host.Find("SystemMessage/Label").GetComponent<UILabel>().text + Read());
+        Host.Wait(1);
+        Assert.Equal(2900, State);
+        Assert.False(Chapter1Control.instance.ReturnCheckHiddenTime());
+
+        // Room B at 60 s: the timers stop too, so the step is not started again each frame.
+        Continue("State", 2010, "Position", 2, "ATime", 70f, "BTime", 59f);
+        Assert.Equal(2910, State);
+        Assert.False(Chapter1Control.instance.ReturnCheckHiddenTime());
+        Assert.True(Host.Find("Map/BPosition").activeSelf);
+
+        // Room J while A is there (60 to 110 s).
+        Continue("State", 2010, "Position", 4, "ATime", 70f, "BTime", 10f);
+        Assert.InRange(State, 2920, 2921);
+        Assert.True(Host.Find("Room1/APosition1").activeSelf);
+    }
+
+    [Fact]
+    public void CreditsScrollFasterWhilePressedThenReturnToTheTitle()
+    {
+        Play.ToTitle();
+        Application.LoadLevel("Credits");
+        Host.Wait(1);
+        Transform credits = Host.Find("Credits").transform;
+        float slow = credits.localPosition.y;
+        Assert.InRange(slow, 50f, 150f);
+        Play.Tap("Credits", "OnPress");
+        Host.Wait(1);
+        float fast = credits.localPosition.y - slow;
+        Assert.True(fast > 3 * slow);
+        Play.Tap("Credits", "OnRelease");
+        Host.Wait(80);
+        Assert.Equal("Title", Application.loadedLevelName);
+    }
+}
