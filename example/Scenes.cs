@@ -93,7 +93,8 @@ public static partial class Scenes
     {
         GameObject root = Build.Obj("UI Root", null);
         Common(root);
-        Build.Make<ScrollUp>("Credits", root);
+        // The scrolling list is held down to speed it up (OnPress, OnRelease).
+        Build.Make<ScrollUp>("Credits", root, typeof(UIPanel), typeof(BoxCollider));
         Build.FillAll();
     }
 }

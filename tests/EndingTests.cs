@@ -252,6 +252,22 @@ public class EndingTests
     }
 
     [Fact]
+    public void HiddenItemsShowThePiecesTheirKeysHold()
+    {
+        Continue("State", 2010, "GetHiddenItemA", 1, "GetHiddenItemC", 1, "GetHiddenItemE", 1);
+        Assert.Equal(new[] { 1f, 1f, 0f, 1f, 0f }, System.Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i => Alpha("HiddenItem/Piece" + i)));
+        Assert.Equal(new[] { 1f, 0f, 1f, 0f }, System.Array.ConvertAll(new[] { 0, 1, 2, 3 }, i => Alpha("HiddenItem/Item" + i)));
+
+        // Nothing new to show: the panel fades in and the game goes back to the title.
+        Chapter1Control.instance.hiddenItemControl.ShowItemPanel();
+        Host.Wait(2);
+        Assert.Equal(1f, Alpha("HiddenItem"));
+        Assert.False(Host.Find("HiddenItem/CloseBtn").activeSelf);
+        Host.Wait(4);
+        Assert.Equal("Title", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void CreditsScrollFasterWhilePressedThenReturnToTheTitle()
     {
         Play.ToTitle();
