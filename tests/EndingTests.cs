@@ -23,18 +23,22 @@ public class EndingTests
         Social.reported.Clear();
         Play.Tap("Continue", "TitleButtonClick");
         while (Application.loadedLevel != 3) Host.Wait(0.05f);
-        // The map wakes after GameManager has loaded the saved position into it: load it again.
-        GameManager.instance._mapManager.Load();
-        // MapManager.AllRoomLock still locks padlock 10 (issue 5's slip): give it one to lock.
+        // What other parts still lack: the map wakes after GameManager has loaded the saved position
+        // into it (load it again); Moving hides the tutorial arrow ta[2] (the story's part, issue 4);
+        // AllRoomLock still locks padlock 10 (the rooms' slip, issue 5).
         MapManager map = GameManager.instance._mapManager;
-        // Moving hides the tutorial arrow ta[2], which the story's part (issue 4) brings.
+        map.Load();
         Chapter1Control chapter = Chapter1Control.instance;
-        if (chapter.ta.Length < 3) chapter.ta = new[] { Build.Add<TweenAlpha>(new GameObject("ta0")), Build.Add<TweenAlpha>(new GameObject("ta1")), Build.Add<TweenAlpha>(new GameObject("ta2")) };
-        if (map.LockRoomSprite.Length < 11) map.LockRoomSprite = new[] { map.LockRoomSprite[0], map.LockRoomSprite[1], map.LockRoomSprite[2],
-            map.LockRoomSprite[3], map.LockRoomSprite[4], map.LockRoomSprite[5], map.LockRoomSprite[6], map.LockRoomSprite[7],
-            map.LockRoomSprite[8], map.LockRoomSprite[9], new GameObject("Lock10") };
+        if (chapter.ta.Length < 3) chapter.ta = new[] { Arrow(), Arrow(), Arrow() };
+        if (map.LockRoomSprite.Length < 11)
+        {
+            System.Array.Resize(ref map.LockRoomSprite, 11);
+            map.LockRoomSprite[10] = new GameObject("Lock10");
+        }
         Host.Wait(3);
     }
+
+    static TweenAlpha Arrow() { return Build.Add<TweenAlpha>(new GameObject("Arrow")); }
 
     /// <summary>The system message once typed; a tap then closes it.</summary>
     static string Read()
@@ -188,7 +192,7 @@ public class EndingTests
         Assert.False(Host.Find("DRoomPCCloseBtn").activeSelf);
 
         MiniGamePeopleSpace people = Object.FindObjectOfType<MiniGamePeopleSpace>();
-        if (people == null)
+        if (people == null || !people.gameObject.activeInHierarchy)
         {
             // The people-space keypad is the minigames' part (issue 7); a bare one stands in until it lands.
             people = Build.Make<MiniGamePeopleSpace>("PeopleSpace", Host.Find("DRoomPC"), typeof(UIPanel));
@@ -234,7 +238,7 @@ public class EndingTests
     {
         // Room A: a warning before it closes, then the A game over when it closes with the player in.
         Continue("State", 2010, "Position", 1, "ATime", 116f, "BTime", 10f);
-        Assert.Contains("system_6004", Host.Find("SystemMessage/Label").GetComponent<UILabel>().text + Read());
+        Assert.Contains("system_6004", Read());
         Host.Wait(1);
         Assert.Equal(2900, State);
         Assert.False(Chapter1Control.instance.ReturnCheckHiddenTime());
