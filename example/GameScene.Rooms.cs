@@ -65,6 +65,9 @@ public static partial class Scenes
         alarm.name = Build.Make<UILabel>("name", panel);
         alarm.description = Build.Make<UILabel>("description", panel);
 
+        // A document lying in the lab, picked up through its message.
+        evidence.EvidenceList = new Item[] { Build.Button<Item>("evidence1004", map.RoomPanel[5].gameObject) };
+
         // The quest's text shows on a label.
         UIManager ui = GameObject.Find("UIManager").GetComponent<UIManager>();
         ui.quest = Build.Make<UILocalize>("quest", ui.gameObject, typeof(UILabel));
@@ -77,6 +80,8 @@ public static partial class Scenes
         Chapter1Control chapter = GameObject.Find("GameManager").GetComponent<Chapter1Control>();
         if (chapter.ta.Length < 3) chapter.ta = Build.Many<TweenAlpha>("Pointer", 3, root);
         if (chapter.tutorials.Length < 9) chapter.tutorials = Enumerable.Range(0, 9).Select(i => Build.Obj("Tutorial" + i, root)).ToArray();
+        if (chapter.inventorySpot == null) chapter.inventorySpot = Build.Make<UIAnchor>("inventorySpot", root).gameObject;
+        chapter.inventorySpot.SetActive(false);
         foreach (TweenAlpha t in chapter.ta) t.gameObject.SetActive(false);
         foreach (GameObject t in chapter.tutorials) t.SetActive(false);
 

@@ -31,6 +31,7 @@ public class RoomTests
         Play.Tap("Information/0000", "OnClick");
         Host.Wait(3);
         Assert.Contains("panel UI Root/Popups/0000", Host.Show());
+        Assert.Contains("label UI Root/Popups/0000/nameLabel: system_62", Host.Show());
         Play.Tap("Popups/0000", "Close");
         Reach(6);
         Play.Tap("Information/0001", "OnClick");
@@ -333,6 +334,26 @@ public class RoomTests
         Host.Wait(3);
         Assert.Equal("Title", Application.loadedLevelName);
         Assert.Equal(4, PlayerPrefs.GetInt("State"));
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void ItemInTheRoomIsPutInWhenItsMessageCloses()
+    {
+        NewGame();
+        Reach(4);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Chapter1Control.instance.state = 13;
+        Play.Tap("evidence1004", "ShowSystemPopup");
+        Host.Wait(3);
+        Assert.Contains("Label: system_2004", Host.Show());
+        Play.Tap("SystemMessage", "TouchBG");
+        Assert.Equal(1004, Inventory.Inventory[0]);
+        Assert.Contains("label UI Root/EvidenceAlarm/panel/name: item_name_1004", Host.Show());
+        Assert.DoesNotContain("evidence1004: evidence_1004", Host.Show());
+        Assert.NotEqual("ok", Host.Send("evidence1004", "ShowSystemPopup", null));
+        Host.Wait(1);
+        Assert.Equal(14, Chapter1Control.instance.state);
         Assert.Empty(Debug.errors);
     }
 }
