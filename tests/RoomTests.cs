@@ -356,4 +356,41 @@ public class RoomTests
         Assert.Equal(14, Chapter1Control.instance.state);
         Assert.Empty(Debug.errors);
     }
+
+    /// <summary>The scene's minigame of this kind, or a bare inactive one where the scene has none.</summary>
+    static T MiniGame<T>(T found) where T : MonoBehaviour
+    {
+        if (found != null) return found;
+        GameObject g = new GameObject(typeof(T).Name);
+        g.SetActive(false);
+        g.AddComponent<UIPanel>().alpha = 0;
+        return g.AddComponent<T>();
+    }
+
+    [Fact]
+    public void WarehouseWaitsOnTheFindGameAndTheAirlockOpensTheTimingGame()
+    {
+        NewGame();
+        Reach(4);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Chapter1Control chapter = Chapter1Control.instance;
+        chapter.miniGameFind = MiniGame(chapter.miniGameFind);
+        chapter.miniGameTiming = MiniGame(chapter.miniGameTiming);
+        if (chapter.miniGameTiming.timerLabel == null) chapter.miniGameTiming.timerLabel = new UILabel[0];
+        Play.Tap("GoWarehouse", "Select");
+        Assert.Equal(7, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Equal(1f, chapter.miniGameFind.GetComponent<UIPanel>().alpha);
+        PlayerPrefs.SetInt("ClearMiniGameFind", 1);
+        Play.Tap("GoWarehouse", "Select");
+        Assert.Equal(9, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Contains("panel UI Root/Room9", Host.Show());
+
+        chapter.state = 22;
+        Play.Tap("Doors/AirLock", "ClickObj");
+        Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.True(chapter.miniGameTiming.gameObject.activeSelf);
+        Assert.Equal(1f, chapter.miniGameTiming.GetComponent<UIPanel>().alpha);
+        Assert.Equal(23, chapter.state);
+        Assert.Empty(Debug.errors);
+    }
 }
