@@ -90,8 +90,8 @@ public class InformationControl : MonoBehaviour
 			GameManager.instance._dialogManager.StartDialog(inform.pattern, false);
 			break;
 		default:
-			// 튜토리얼에서는 메시지를 닫으면 튜토리얼이 끝난다 ( Chapter1_Tutorial7 )
-			bool tutorial = PlayerPrefs.GetString("Word") == "Chapter1_Tutorial";
+			// 튜토리얼 6단계에서는 메시지를 닫으면 튜토리얼이 끝난다 ( Chapter1_Tutorial7 )
+			bool tutorial = PlayerPrefs.GetString("Word") == "Chapter1_Tutorial" && Chapter1Control.instance.state == 6;
 			if (tutorial) _informationManager.tutorialFlag = true;
 			GameManager.instance._systemMessageManager.Init(gameObject.name, tutorial);
 			break;

@@ -28,6 +28,12 @@ public class RoomTests
     {
         NewGame();
         Reach(4);
+        // Before step 6 the other hotspot only tells what it is.
+        Play.Tap("Information/0001", "OnClick");
+        Host.Wait(3);
+        Play.Tap("SystemMessage", "TouchBG");
+        Host.Wait(2);
+        Assert.Equal(4, Chapter1Control.instance.state);
         Play.Tap("Information/0000", "OnClick");
         Host.Wait(3);
         Assert.Contains("panel UI Root/Popups/0000", Host.Show());
