@@ -36,7 +36,9 @@ public class InformationControl : MonoBehaviour
 
 	public void SetCheckPointItem(string room)
 	{
-		checkPointRoom = room;
+		// 이미 주운 방이면 놓지 않는다 ( "GetCheckPointItemInARoom", ... "GetCheckPointItemInControlRoom" )
+		room = room.Length == 1 ? room + "Room" : room == "Con" ? "ControlRoom" : room;
+		if (PlayerPrefs.GetInt("GetCheckPointItemIn" + room) == 0) checkPointRoom = room;
 	}
 
 	/// <summary>
@@ -49,6 +51,7 @@ public class InformationControl : MonoBehaviour
 		// 체크포인트 아이템이 놓인 곳이면 한 번 넣어 준다
 		if (checkPointRoom != null)
 		{
+			PlayerPrefs.SetInt("GetCheckPointItemIn" + checkPointRoom, 1);
 			checkPointRoom = null;
 			GameManager.instance._inventoryManager.InputSaveItem();
 			CheckPointItemControl.instance.GetItem();

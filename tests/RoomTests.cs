@@ -218,8 +218,11 @@ public class RoomTests
         Assert.Equal(count + 1, CheckPointItemControl.instance.ReturnGetItem());
         Assert.Equal(1, Inventory.Inventory[0]);
         Assert.NotEqual(1, Inventory.Inventory[1]);
-        // The new game began with one (a profile at 60 %), two more were found.
+        // The new game began with one (a profile at 60 %), two more were found, once each.
         Assert.Equal("3", Inventory.InventoryLabel[0].text);
+        Assert.Equal(1, PlayerPrefs.GetInt("GetCheckPointItemInLab"));
+        Play.Tap("Information/" + first, "OnClick");
+        Assert.Equal(count + 1, CheckPointItemControl.instance.ReturnGetItem());
         Assert.Empty(Debug.errors);
     }
 
