@@ -28,9 +28,16 @@ public class RoomTests
     {
         NewGame();
         Reach(4);
+        // Before step 6 the other hotspot only tells what it is.
+        Play.Tap("Information/0001", "OnClick");
+        Host.Wait(3);
+        Play.Tap("SystemMessage", "TouchBG");
+        Host.Wait(2);
+        Assert.Equal(4, Chapter1Control.instance.state);
         Play.Tap("Information/0000", "OnClick");
         Host.Wait(3);
         Assert.Contains("panel UI Root/Popups/0000", Host.Show());
+        Assert.Contains("label UI Root/Popups/0000/nameLabel: system_62", Host.Show());
         Play.Tap("Popups/0000", "Close");
         Reach(6);
         Play.Tap("Information/0001", "OnClick");
@@ -211,8 +218,11 @@ public class RoomTests
         Assert.Equal(count + 1, CheckPointItemControl.instance.ReturnGetItem());
         Assert.Equal(1, Inventory.Inventory[0]);
         Assert.NotEqual(1, Inventory.Inventory[1]);
-        // The new game began with one (a profile at 60 %), two more were found.
+        // The new game began with one (a profile at 60 %), two more were found, once each.
         Assert.Equal("3", Inventory.InventoryLabel[0].text);
+        Assert.Equal(1, PlayerPrefs.GetInt("GetCheckPointItemInLab"));
+        Play.Tap("Information/" + first, "OnClick");
+        Assert.Equal(count + 1, CheckPointItemControl.instance.ReturnGetItem());
         Assert.Empty(Debug.errors);
     }
 
@@ -333,6 +343,63 @@ public class RoomTests
         Host.Wait(3);
         Assert.Equal("Title", Application.loadedLevelName);
         Assert.Equal(4, PlayerPrefs.GetInt("State"));
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void ItemInTheRoomIsPutInWhenItsMessageCloses()
+    {
+        NewGame();
+        Reach(4);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Chapter1Control.instance.state = 13;
+        Play.Tap("evidence1004", "ShowSystemPopup");
+        Host.Wait(3);
+        Assert.Contains("Label: system_2004", Host.Show());
+        Play.Tap("SystemMessage", "TouchBG");
+        Assert.Equal(1004, Inventory.Inventory[0]);
+        Assert.Contains("label UI Root/EvidenceAlarm/panel/name: item_name_1004", Host.Show());
+        Assert.DoesNotContain("evidence1004: evidence_1004", Host.Show());
+        Assert.NotEqual("ok", Host.Send("evidence1004", "ShowSystemPopup", null));
+        Host.Wait(1);
+        Assert.Equal(14, Chapter1Control.instance.state);
+        Assert.Empty(Debug.errors);
+    }
+
+    /// <summary>The scene's minigame of this kind, or a bare inactive one where the scene has none.</summary>
+    static T MiniGame<T>(T found) where T : MonoBehaviour
+    {
+        if (found != null) return found;
+        GameObject g = new GameObject(typeof(T).Name);
+        g.SetActive(false);
+        g.AddComponent<UIPanel>().alpha = 0;
+        return g.AddComponent<T>();
+    }
+
+    [Fact]
+    public void WarehouseWaitsOnTheFindGameAndTheAirlockOpensTheTimingGame()
+    {
+        NewGame();
+        Reach(4);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Chapter1Control chapter = Chapter1Control.instance;
+        chapter.miniGameFind = MiniGame(chapter.miniGameFind);
+        chapter.miniGameTiming = MiniGame(chapter.miniGameTiming);
+        if (chapter.miniGameTiming.timerLabel == null) chapter.miniGameTiming.timerLabel = new UILabel[0];
+        Play.Tap("GoWarehouse", "Select");
+        Assert.Equal(7, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Equal(1f, chapter.miniGameFind.GetComponent<UIPanel>().alpha);
+        PlayerPrefs.SetInt("ClearMiniGameFind", 1);
+        Play.Tap("GoWarehouse", "Select");
+        Assert.Equal(9, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Contains("panel UI Root/Room9", Host.Show());
+
+        chapter.state = 22;
+        Play.Tap("Doors/AirLock", "ClickObj");
+        Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.True(chapter.miniGameTiming.gameObject.activeSelf);
+        Assert.Equal(1f, chapter.miniGameTiming.GetComponent<UIPanel>().alpha);
+        Assert.Equal(23, chapter.state);
         Assert.Empty(Debug.errors);
     }
 }
