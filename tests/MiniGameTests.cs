@@ -302,10 +302,10 @@ public class MiniGameTests
     {
         InGame();
         Enter("MiniGamePeopleSpace", "InputPassword", "4013204210");
-        Assert.Equal(0f, Alpha("Sns"));
+        Assert.Equal(0f, Alpha("SNS"));
         Play.Tap("MiniGamePeopleSpace", "Erase");
         Play.Tap("MiniGamePeopleSpace/3", "ClickObj");
-        Assert.Equal(1f, Alpha("Sns"));
+        Assert.Equal(1f, Alpha("SNS"));
         Assert.Equal(0f, Chapter1Control.instance.DRoomPC.alpha);
     }
 
