@@ -2352,11 +2352,7 @@ public class Chapter1Control : MonoBehaviour
         yield return 0;
     }
 
-    /// <summary>
-    /// The number 2951 breaks this block's sequence, so nothing reaches it from 2150 by
-    /// StartProcess.
-    /// </summary>
-    IEnumerator Chapter1_2951()
+    IEnumerator Chapter1_2151()
     {
         GameManager.instance._dialogManager.StartDialog(22, false);
         yield return 0;
@@ -2875,7 +2871,7 @@ public class Chapter1Control : MonoBehaviour
     }
 
     /// <summary>
-    /// Final step. If hidden item D has not been taken yet, the "GetHiddenItemB" flag is set and
+    /// Final step. If hidden item D has not been taken yet, the "GetHiddenItemD" flag is set and
     /// the item panel is shown. Otherwise the game returns to the previous scene.
     /// </summary>
     IEnumerator Chapter1_2500()
@@ -2883,7 +2879,7 @@ public class Chapter1Control : MonoBehaviour
         GlobalMethod.instance.DataInit();
         if (PlayerPrefs.GetInt("GetHiddenItemD") == 0)
         {
-            PlayerPrefs.SetInt("GetHiddenItemB", 1);
+            PlayerPrefs.SetInt("GetHiddenItemD", 1);
             hiddenItemControl.ShowItemPanel();
         }
         else

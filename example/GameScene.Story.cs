@@ -1,0 +1,41 @@
+// The story's part of the game scene: the tutorial pieces Chapter1Control shows, the dialog's bubbles,
+// and the game-over screen.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static partial void Story(GameObject root)
+    {
+        Chapter1Control chapter = GameObject.Find("GameManager").GetComponent<Chapter1Control>();
+        chapter.tutorials = new GameObject[9];
+        for (int i = 0; i < chapter.tutorials.Length; i++)
+        {
+            chapter.tutorials[i] = Build.Obj("Tutorial" + i, root);
+            chapter.tutorials[i].SetActive(false);
+        }
+        chapter.ta = new TweenAlpha[3];
+        for (int i = 0; i < chapter.ta.Length; i++)
+        {
+            chapter.ta[i] = Build.Make<TweenAlpha>("TutorialFade" + i, root);
+            Build.Hidden(chapter.ta[i].GetComponent<UIPanel>());
+        }
+
+        // The black cover the steps fade (Chapter1_50 reads its sprite).
+        chapter.black = Build.Make<TweenAlpha>("Black", root, typeof(UISprite));
+
+        // The game-over picture and its line; the skip offer and the new-game panel.
+        chapter.GameOverTA = Build.Make<TweenAlpha>("GameOver", root, typeof(UISprite));
+        chapter.GameOverTA.GetComponent<UISprite>().alpha = 0f;
+        chapter.GameOverBG = Build.Make<TweenAlpha>("GameOverBG", root, typeof(UISprite));
+        chapter.GameOverBG.GetComponent<UISprite>().alpha = 0f;
+        chapter.GameOverLabel = Build.Make<UILabel>("GameOverLabel", root, typeof(UILocalize));
+        chapter.GameOverLabel.alpha = 0f;
+
+        // The dialog takes taps on its own collider (TypingEnd, Close) while the code enables it;
+        // the scene holds the pool of bubbles that Setting makes.
+        DialogDataLoader dialog = GameObject.Find("Dialog").GetComponent<DialogDataLoader>();
+        dialog.col = dialog.gameObject.AddComponent<BoxCollider>();
+        dialog.col.enabled = false;
+        dialog.Setting();
+    }
+}

@@ -1,0 +1,157 @@
+// The story: steps and messages (J11), dialogs (J12), save, checkpoint, game over and revival (J17).
+using System;
+using UnityEngine;
+using Xunit;
+
+public class StoryTests
+{
+    static Chapter1Control Story { get { return Chapter1Control.instance; } }
+
+    static void Until(Func<bool> done, float max = 20f)
+    {
+        for (float t = 0; !done(); t += 0.1f)
+        {
+            Assert.True(t < max, "waited in vain; shown:\n" + Host.Show() + string.Join("\n", Debug.errors));
+            Host.Wait(0.1f);
+        }
+    }
+
+    static bool Shown(string text) { return Host.Show().Contains(text); }
+
+    /// <summary>Waits for a system message to be typed out, then taps it closed.</summary>
+    static void Read(string key)
+    {
+        Until(() => Shown("SystemMessage/Label: system_" + key + "\n"));
+        Play.Tap("SystemMessage", "TouchBG");
+    }
+
+    /// <summary>A fresh program whose save holds these keys (as play leaves them), run into the game scene.</summary>
+    static void Resume(int state)
+    {
+        Play.Start();
+        PlayerPrefs.SetInt("State", state);
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        Host.Wait(10);
+        Play.Tap("Continue", "TitleButtonClick");
+        Until(() => Application.loadedLevel == 3 && Story != null && Story.state >= state);
+    }
+
+    [Fact]
+    public void NewGamePlaysTheTutorialIntoTheStory()
+    {
+        Play.ToTitle();
+        Play.Tap("New", "TitleButtonClick");
+        // Guide messages 100 and 101 close by themselves and go on; system message 60 waits for taps.
+        Read("60");
+        Until(() => Story.state == 4);
+        Assert.Equal("guide_102", PlayerPrefs.GetString("Quest"));
+        // The tutorial computer's popup closes (its close at state 4 goes on).
+        GameManager.instance.NextProcess();
+        // A tap while typing shows the whole message at once, the next one closes it.
+        Until(() => Shown("SystemMessage/Label: sy"));
+        Play.Tap("SystemMessage", "TouchBG");
+        Assert.Contains("SystemMessage/Label: system_64[-]\n", Host.Show());
+        Host.Wait(0.2f);
+        Play.Tap("SystemMessage", "TouchBG");
+        Until(() => Story.state == 6 && Story.DRoomTutorial[1].activeSelf);
+        Assert.Equal("0", PlayerPrefs.GetString("Quest"));
+        // Without the tutorial flag the last tutorial step waits; the hotspot that sets it ends the tutorial.
+        GameManager.instance.NextProcess();
+        Assert.Equal(6, Story.state);
+        GameManager.instance._informationManager.tutorialFlag = true;
+        GameManager.instance.NextProcess();
+        Assert.Equal("Chapter1_", PlayerPrefs.GetString("Word"));
+        Until(() => Shown("GuideMessage/Label: guide_0"));
+        Assert.Equal(0, Story.state);
+        Until(() => Story.state == 1);
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void DialogShowsBubblesAndGoesOnWhenClosed()
+    {
+        Resume(1);
+        Until(() => Shown("dialog_0/leftLabel: dialog_0_0[55][-]\n"));
+        string shown = Host.Show();
+        Assert.Contains("leftSprtie: J-1", shown);
+        Assert.Contains("leftName: J", shown);
+        Host.Wait(0.1f);
+        Play.Tap("Dialog", "TypingEnd");
+        Until(() => Shown("dialog_1/rightLabel: dialog_0_1[55][-]\n"));
+        Assert.Contains("rightSprite: A-1", Host.Show());
+        Host.Wait(0.1f);
+        Play.Tap("Dialog", "TypingEnd");
+        Assert.True(GameObject.Find("closeBtn").activeSelf);
+        Play.Tap("Dialog", "Close");
+        Read("0");
+        Until(() => Story.state == 3);
+        Assert.Equal("Dialog does not take taps", Host.Send("Dialog", "TypingEnd", null));
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void CheckpointGameOverAndRevival()
+    {
+        Resume(111);
+        // The player holds one checkpoint item and uses it up.
+        PlayerPrefs.SetString("Item", "1");
+        PlayerPrefs.SetInt("GetCheckPointItemCount", 1);
+        GameManager.instance._inventoryManager.Load();
+        Play.Tap("GlobalMethod", "TempSave");
+        Assert.Equal(111, PlayerPrefs.GetInt("TempState"));
+        Assert.False(GameManager.instance._inventoryManager.FindItem(1));
+        Read("6201");
+        // Later on, route A's game over (step 292) offers the revival.
+        Story.state = 290;
+        GameManager.instance.NextProcess();
+        Read("601");
+        Read("6202");
+        Until(() => Shown("SystemMessage/Label: system_6203"));
+        Assert.Equal(111, Story.state);
+        Assert.False(PlayerPrefs.HasKey("TempState"));
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void GameOverWithoutCheckpointEndsTheGame()
+    {
+        Resume(292);
+        Until(() => Shown("sprite UI Root/GameOver: GameOver_A"));
+        Until(() => Application.loadedLevelName == "Title");
+        Assert.False(PlayerPrefs.HasKey("State"));
+    }
+
+    [Fact]
+    public void SavesAndTheCheckpointRefusal()
+    {
+        Resume(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("State"));
+        // A room move saves the position.
+        GameManager.instance._mapManager.Move(5);
+        Assert.Equal(5, PlayerPrefs.GetInt("Position"));
+        // Below step 99 a checkpoint is refused with message 50 and no item is used.
+        PlayerPrefs.SetInt("GetCheckPointItemCount", 1);
+        Play.Tap("GlobalMethod", "TempSave");
+        Assert.False(PlayerPrefs.HasKey("TempState"));
+        Until(() => Shown("SystemMessage/Label: system_50"));
+    }
+
+    [Fact]
+    public void ReturningPlayerMaySkipTheTutorial()
+    {
+        Play.Start();
+        PlayerPrefs.SetInt("AClearCount", 1);
+        Host.Wait(10);
+        Play.Tap("New", "TitleButtonClick");
+        Until(() => Shown("panel UI Root/GameManager/skip"));
+        Assert.Contains("panel UI Root/GameManager/NewPanel", Host.Show());
+        Assert.Equal(-1, Story.state);
+        Play.Tap("GameManager", "Skip");
+        Until(() => Shown("GuideMessage/Label: guide_17"));
+        Assert.Equal(110, Story.state);
+        Assert.Equal("guide_17", PlayerPrefs.GetString("Quest"));
+        Assert.Equal(7, PlayerPrefs.GetInt("Position"));
+        Assert.DoesNotContain("UI Root/GameManager/skip", Host.Show());
+        Assert.Empty(Debug.errors);
+    }
+}
