@@ -36,6 +36,8 @@ public static partial class Scenes
         DialogDataLoader dialog = GameObject.Find("Dialog").GetComponent<DialogDataLoader>();
         dialog.col = dialog.gameObject.AddComponent<BoxCollider>();
         dialog.col.enabled = false;
+        dialog.closeBtn = Build.Obj("closeBtn", dialog.gameObject);
+        dialog.closeBtn.SetActive(false);
         dialog.Setting();
     }
 }

@@ -26,9 +26,10 @@ public class StoryTests
     }
 
     /// <summary>A fresh program whose save holds these keys (as play leaves them), run into the game scene.</summary>
-    static void Resume(int state)
+    static void Resume(int state, int aProfilePercent = 0)
     {
         Play.Start();
+        PlayerPrefs.SetInt("AProfilePercent", aProfilePercent);
         PlayerPrefs.SetInt("State", state);
         PlayerPrefs.SetString("Word", "Chapter1_");
         Host.Wait(10);
@@ -70,7 +71,8 @@ public class StoryTests
     [Fact]
     public void DialogShowsBubblesAndGoesOnWhenClosed()
     {
-        Resume(1);
+        // A's portrait follows A's profile percent (30 to 59: the second one); J's never changes.
+        Resume(1, 45);
         Until(() => Shown("dialog_0/leftLabel: dialog_0_0[55][-]\n"));
         string shown = Host.Show();
         Assert.Contains("leftSprtie: J-1", shown);
@@ -78,7 +80,7 @@ public class StoryTests
         Host.Wait(0.1f);
         Play.Tap("Dialog", "TypingEnd");
         Until(() => Shown("dialog_1/rightLabel: dialog_0_1[55][-]\n"));
-        Assert.Contains("rightSprite: A-1", Host.Show());
+        Assert.Contains("rightSprite: A-2", Host.Show());
         Host.Wait(0.1f);
         Play.Tap("Dialog", "TypingEnd");
         Assert.True(GameObject.Find("closeBtn").activeSelf);
@@ -87,6 +89,22 @@ public class StoryTests
         Until(() => Story.state == 3);
         Assert.Equal("Dialog does not take taps", Host.Send("Dialog", "TypingEnd", null));
         Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void SomeDialogsOnlyClose()
+    {
+        Resume(111);
+        GameManager.instance._dialogManager.StartDialog(13, false);
+        Until(() => Shown("dialog_0/leftLabel: dialog_13_0[55][-]\n"));
+        Host.Wait(0.1f);
+        Play.Tap("Dialog", "TypingEnd");
+        Play.Tap("Dialog", "TypingEnd");
+        Play.Tap("Dialog", "TypingEnd");
+        Play.Tap("Dialog", "Close");
+        Host.Wait(3);
+        Assert.Equal(111, Story.state);
+        Assert.DoesNotContain("Dialog/DialogPanel", Host.Show());
     }
 
     [Fact]
