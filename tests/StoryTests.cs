@@ -164,6 +164,14 @@ public class StoryTests
         Until(() => Shown("panel UI Root/GameManager/skip"));
         Assert.Contains("panel UI Root/GameManager/NewPanel", Host.Show());
         Assert.Equal(-1, Story.state);
+        // Declined, the tutorial starts and the skip offer stays; it is ignored while a message locks the room.
+        Play.Tap("GameManager", "SkipClose");
+        Until(() => Shown("GuideMessage/Label: guide_100"));
+        Assert.DoesNotContain("GameManager/NewPanel", Host.Show());
+        Play.Tap("GameManager", "Skip");
+        Assert.Equal("Chapter1_Tutorial", PlayerPrefs.GetString("Word"));
+        Read("60");
+        Until(() => Story.state == 4);
         Play.Tap("GameManager", "Skip");
         Until(() => Shown("GuideMessage/Label: guide_17"));
         Assert.Equal(110, Story.state);
