@@ -25,6 +25,13 @@ public class StoryTests
         Play.Tap("SystemMessage", "TouchBG");
     }
 
+    /// <summary>Taps through the open dialog, then closes it.</summary>
+    static void Talk()
+    {
+        Until(() => { Host.Send("Dialog", "TypingEnd", null); return Host.Find("Dialog/closeBtn").activeSelf; });
+        Play.Tap("Dialog", "Close");
+    }
+
     /// <summary>A fresh program whose save holds these keys (as play leaves them), run into the game scene.</summary>
     static void Resume(int state, int aProfilePercent = 0)
     {
@@ -96,12 +103,7 @@ public class StoryTests
     {
         Resume(111);
         GameManager.instance._dialogManager.StartDialog(13, false);
-        Until(() => Shown("dialog_0/leftLabel: dialog_13_0[55][-]\n"));
-        Host.Wait(0.1f);
-        Play.Tap("Dialog", "TypingEnd");
-        Play.Tap("Dialog", "TypingEnd");
-        Play.Tap("Dialog", "TypingEnd");
-        Play.Tap("Dialog", "Close");
+        Talk();
         Host.Wait(3);
         Assert.Equal(111, Story.state);
         Assert.DoesNotContain("Dialog/DialogPanel", Host.Show());
@@ -143,10 +145,14 @@ public class StoryTests
     public void SavesAndTheCheckpointRefusal()
     {
         Resume(1);
-        Assert.Equal(1, PlayerPrefs.GetInt("State"));
         // A room move saves the position.
         GameManager.instance._mapManager.Move(5);
         Assert.Equal(5, PlayerPrefs.GetInt("Position"));
+        // Each dialog saves the step it starts at.
+        Talk();
+        Read("0");
+        Until(() => Story.state == 3);
+        Assert.Equal(3, PlayerPrefs.GetInt("State"));
         // Below step 99 a checkpoint is refused with message 50 and no item is used.
         PlayerPrefs.SetInt("GetCheckPointItemCount", 1);
         Play.Tap("GlobalMethod", "TempSave");
