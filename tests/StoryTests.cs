@@ -28,7 +28,7 @@ public class StoryTests
     /// <summary>Taps through the open dialog, then closes it.</summary>
     static void Talk()
     {
-        Until(() => { Host.Send("Dialog", "TypingEnd", null); return Host.Find("Dialog/closeBtn").activeSelf; });
+        Until(() => Host.Send("Dialog", "TypingEnd", null) == "ok" && Host.Find("Dialog/closeBtn").activeSelf);
         Play.Tap("Dialog", "Close");
     }
 
@@ -102,11 +102,15 @@ public class StoryTests
     public void SomeDialogsOnlyClose()
     {
         Resume(111);
-        GameManager.instance._dialogManager.StartDialog(13, false);
+        // Dialog 15 replayed from the evidence panel is a flashback over the CCTV picture.
+        GameManager.instance._dialogManager.StartDialog(15, true);
+        Until(() => Shown("rememberanceBGSprite: CCTV1_BG"));
         Talk();
         Host.Wait(3);
         Assert.Equal(111, Story.state);
         Assert.DoesNotContain("Dialog/DialogPanel", Host.Show());
+        Assert.DoesNotContain("CCTV1_BG", Host.Show());
+        Assert.Empty(Debug.errors);
     }
 
     [Fact]
