@@ -121,8 +121,10 @@ public class StoryTests
         PlayerPrefs.SetString("Item", "1");
         PlayerPrefs.SetInt("GetCheckPointItemCount", 1);
         GameManager.instance._inventoryManager.Load();
+        UIManager.instance.SetQuestPanel("guide_17");
         Play.Tap("GlobalMethod", "TempSave");
         Assert.Equal(111, PlayerPrefs.GetInt("TempState"));
+        UIManager.instance.DeleteQuestPanel();
         Assert.False(GameManager.instance._inventoryManager.FindItem(1));
         Read("6201");
         // Later on, route A's game over (step 292) offers the revival.
@@ -132,6 +134,7 @@ public class StoryTests
         Read("6202");
         Until(() => Shown("SystemMessage/Label: system_6203"));
         Assert.Equal(111, Story.state);
+        Assert.Equal("guide_17", UIManager.instance.quest.key);
         Assert.False(PlayerPrefs.HasKey("TempState"));
         Assert.Empty(Debug.errors);
     }
