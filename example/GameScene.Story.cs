@@ -23,7 +23,7 @@ public static partial class Scenes
         // The black cover the steps fade (Chapter1_50 reads its sprite).
         chapter.black = Build.Make<TweenAlpha>("Black", root, typeof(UISprite));
 
-        // The game-over picture and its line; the skip offer and the new-game panel.
+        // The game-over picture, its background and its line.
         chapter.GameOverTA = Build.Make<TweenAlpha>("GameOver", root, typeof(UISprite));
         chapter.GameOverTA.GetComponent<UISprite>().alpha = 0f;
         chapter.GameOverBG = Build.Make<TweenAlpha>("GameOverBG", root, typeof(UISprite));
