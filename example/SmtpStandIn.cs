@@ -83,10 +83,12 @@ public class SmtpStandIn : IDisposable
         {
             while (true)
                 using (TcpClient client = listener.AcceptTcpClient())
-                    Talk(client.GetStream());
+                    try { Talk(client.GetStream()); }
+                    catch (IOException) { } // the game left without QUIT
         }
         catch (SocketException) { }
         catch (ObjectDisposedException) { }
+        catch (InvalidOperationException) { }
     }
 
     void Talk(Stream stream)
