@@ -121,7 +121,7 @@ public class InventoryManager : MonoBehaviour {
         {
             if (Inventory[i] == 1)
             {
-                InventoryCount[i] = PlayerPrefs.GetInt("GetCheckPointItem");
+                InventoryCount[i] = PlayerPrefs.GetInt("GetCheckPointItemCount");
                 if (InventoryCount[i] > 1)
                 {
                     InventoryLabel[i].text = InventoryCount[i].ToString();
@@ -687,8 +687,7 @@ public class InventoryManager : MonoBehaviour {
         {
             if (Inventory[i] == 1)
             {
-                // The stack count is read from "GetCheckPointItemCount", while SetSaveItemCount
-                // reads "GetCheckPointItem".
+                // The stack count is read from "GetCheckPointItemCount", as in SetSaveItemCount.
                 InventoryCount[i] = PlayerPrefs.GetInt("GetCheckPointItemCount");
                 InventoryLabel[i].text = PlayerPrefs.GetInt("GetCheckPointItemCount").ToString();
             }
