@@ -109,12 +109,12 @@ public class RoomTests
     static bool Active(string code) { return Host.Find("Information/" + code).activeSelf; }
 
     /// <summary>Gives a hotspot another row of the information data.</summary>
-    static void Row(string code, InformationType type, int use, int change, string next)
+    static void Row(string code, InformationType type, int use, int change, string next, string panel = null)
     {
         InformationManager m = GameManager.instance._informationManager;
         int i = m.informList.FindIndex(x => x.informationCode == code);
         InformationStruct r = m.informList[i];
-        r.type = type; r.interactionItemCode = use; r.changeItemCode = change; r.next = next;
+        r.type = type; r.interactionItemCode = use; r.changeItemCode = change; r.next = next; r.panel = panel;
         m.informList[i] = r;
         Host.Find("Information/" + code).GetComponent<InformationControl>().Init();
     }
@@ -195,6 +195,15 @@ public class RoomTests
         Play.Tap("Information/4110", "OnClick");
         Assert.False(Active("4110"));
         Assert.True(Active("4112"));
+
+        // A dialog hotspot starts the conversation its pattern names; a minigame one opens its game.
+        Row("4112", InformationType.Dialog, 0, 0, null);
+        Play.Tap("Information/4112", "OnClick");
+        Host.Wait(3);
+        Assert.Contains("leftLabel: dialog_0_0", Host.Show());
+        Row("4108", InformationType.MiniGame, 0, 0, null, "Color");
+        Play.Tap("Information/4108", "OnClick");
+        Assert.Equal(1f, GameManager.instance._informationManager.colorGame.GetComponent<UIPanel>().alpha);
         Assert.Empty(Debug.errors);
     }
 
