@@ -36,7 +36,7 @@ public static partial class Scenes
 
         // Pan and zoom: the scene camera and each room's background.
         Camera camera = GameObject.Find("Camera").GetComponent<Camera>();
-        if (camera.GetComponent<CameraControl>() == null) camera.gameObject.AddComponent<CameraControl>();
+        camera.gameObject.AddComponent<CameraControl>();
         map.cam = camera;
         for (int i = 0; i < map.RoomPanel.Length; i++)
         {
@@ -76,14 +76,11 @@ public static partial class Scenes
         Build.Button<CCTVInLab>("CCTV", map.RoomPanel[5].gameObject);
         Build.Hidden(Build.Make<UIPanel>("PC", map.RoomPanel[3].gameObject)).gameObject.AddComponent<RoomCBookCaseClose>();
 
-        // The tutorial pointers a move and the map touch, unless the story's part made them.
+        // The tutorial pointers (made by the story's part) wait hidden for a move and the map touch.
         Chapter1Control chapter = GameObject.Find("GameManager").GetComponent<Chapter1Control>();
-        if (chapter.ta.Length < 3) chapter.ta = Build.Many<TweenAlpha>("Pointer", 3, root);
-        if (chapter.tutorials.Length < 9) chapter.tutorials = Enumerable.Range(0, 9).Select(i => Build.Obj("Tutorial" + i, root)).ToArray();
-        if (chapter.inventorySpot == null) chapter.inventorySpot = Build.Make<UIAnchor>("inventorySpot", root).gameObject;
+        chapter.inventorySpot = Build.Make<UIAnchor>("inventorySpot", root).gameObject;
         chapter.inventorySpot.SetActive(false);
         foreach (TweenAlpha t in chapter.ta) t.gameObject.SetActive(false);
-        foreach (GameObject t in chapter.tutorials) t.SetActive(false);
 
         // Five places a room for the checkpoint item, by the rooms' code ranges.
         CheckPointItemControl check = Build.Make<CheckPointItemControl>("CheckPointItem", root);

@@ -32,7 +32,6 @@ public static partial class Scenes
         InformationManager information = (InformationManager)Build.Find(typeof(InformationManager));
         System.Array.Resize(ref information.miniGameList, System.Math.Max(20, information.miniGameList.Length));
         Chapter1Control chapter = (Chapter1Control)Build.Find(typeof(Chapter1Control));
-        if (chapter.black == null) { chapter.black = Build.Make<TweenAlpha>("Black", root, typeof(UISprite)); chapter.black.GetComponent<UISprite>().alpha = 0f; }
         // The airlock (room 10) has its padlock on the map too: the timing game locks it behind the player.
         MapManager map = (MapManager)Build.Find(typeof(MapManager));
         System.Array.Resize(ref map.LockRoomSprite, 11);
