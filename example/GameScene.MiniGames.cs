@@ -134,6 +134,7 @@ public static partial class Scenes
 
         // J31: four marks to tap before the panel opens.
         MiniGamePanel panel = Build.Button<MiniGamePanel>("MiniGamePanel", root);
+        Build.Hidden(panel.gameObject.AddComponent<UIPanel>());
         for (int i = 0; i < 4; i++) Build.Button<MiniGamePanelNasa>("Nasa" + i, panel.gameObject).script = panel;
 
         // J32: five toys; the first two stand swapped. A toy is in place when its sprite is "t_" + its name.
@@ -150,5 +151,17 @@ public static partial class Scenes
         sentence.Frame = new GameObject[4];
         for (int i = 0; i < 4; i++) sentence.Frame[i] = Build.Obj("Frame" + i, sentence.gameObject);
         for (int i = 1; i <= 4; i++) Build.Button<MiniGameSentanceBtn>("Btn" + i, sentence.gameObject).master = sentence;
+
+        // The hotspots open these by their row's pattern (the guitar is 6, the timed games 14 and up).
+        information.miniGameList[0] = password.GetComponent<UIPanel>();
+        information.miniGameList[1] = password2.GetComponent<UIPanel>();
+        information.miniGameList[2] = password3.GetComponent<UIPanel>();
+        information.miniGameList[3] = toy.GetComponent<UIPanel>();
+        information.miniGameList[4] = panel.GetComponent<UIPanel>();
+        information.miniGameList[5] = sentence.GetComponent<UIPanel>();
+        information.miniGameList[7] = logic.GetComponent<UIPanel>();
+        information.miniGameList[8] = find.GetComponent<UIPanel>();
+        information.miniGameList[9] = rotate.GetComponent<UIPanel>();
+        information.miniGameList[10] = select.GetComponent<UIPanel>();
     }
 }

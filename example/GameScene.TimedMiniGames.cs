@@ -60,6 +60,7 @@ public static partial class Scenes
             btns[l].master = guitar;
         }
         guitar.node1 = lanes[0]; guitar.node2 = lanes[1]; guitar.node3 = lanes[2]; guitar.node4 = lanes[3];
+        information.miniGameList[6] = guitar.GetComponent<UIPanel>();
         MiniGameGuitarBtnTriggerCheck touch = Build.Make<MiniGameGuitarBtnTriggerCheck>("Touch", guitar.gameObject);
         touch.cam = Camera.main ?? (Camera)Build.Find(typeof(Camera));
         touch.green = btns[0]; touch.red = btns[1]; touch.yellow = btns[2]; touch.blue = btns[3];

@@ -94,7 +94,7 @@ public static partial class Scenes
 
         InformationManager information = Build.Make<InformationManager>("Information", root);
         information.informationDataAsset = Build.Text("InformationData");
-        information.miniGameList = new UIPanel[0];
+        information.miniGameList = new UIPanel[20];
         information.Popup = new UIPanel[0];
         game._informationManager = information;
         game._popupManager = Build.Make<PopupManager>("PopupManager", root);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// 방 안의 터치할 수 있는 정보( 오브젝트 이름이 정보 코드 )
@@ -12,11 +13,46 @@ public class InformationControl : MonoBehaviour
 	// 체크포인트 아이템이 놓인 방 이름 ( 없으면 null )
 	private string checkPointRoom;
 
+	// 가져간 아이템의 저장 키 ( InventoryManager.DeleteControl 이 아이템을 돌려놓을 때 지우는 키 )
+	static readonly Dictionary<int, string> takenKeys = new Dictionary<int, string> {
+		{ 1106, "GetJPaper" }, { 1109, "GetSmallKey" }, { 1110, "GetAKey" }, { 1204, "GetRecord" }, { 1207, "GetDriver" },
+		{ 1208, "GetKnife" }, { 1209, "GetMeat" }, { 1211, "GetShovel" }, { 1212, "GetBloodScissor" }, { 1302, "GetJCMessage" },
+		{ 1303, "GetCDiary" }, { 1304, "GetLogicPaper" }, { 1307, "GetBloodyCard" }, { 1308, "WashBlood" }, { 1309, "GetCSmallKey" },
+		{ 1310, "GetBullet" }, { 1400, "GetDPen" }, { 1401, "GetDKnife" }, { 1402, "GetHiddenJCard" }, { 1403, "GetDearAPaper" },
+		{ 1404, "GetCarburetor" }, { 1405, "GetTigerPotion" }, { 1406, "GetPowerPotion" }, { 1407, "GetSleepPotion" },
+		{ 1408, "GetPainKillerPotion" }, { 1409, "GetDJoystick" }, { 1500, "GetBloodyKey" } };
+	// 미니게임 패널을 여는 메소드 ( 게임마다 이름이 다르다 )
+	static readonly string[] miniGameStarts = { "Show", "OpenMiniGame", "ShowInformation", "Init" };
+
 	public void Init()
 	{
 		_informationManager = GameManager.instance._informationManager;
 		inform = _informationManager.informList.Find(x => x.informationCode == gameObject.name);
 		itemCode = inform.itemCode;
+		// 이미 가져간 아이템과 꺼 둔 정보는 방을 불러올 때 숨긴다
+		string key = TakenKey();
+		if (key != null && PlayerPrefs.GetInt(key) != 0)
+		{
+			Taken();
+			UnactiveInformation();
+		}
+		if (PlayerPrefs.GetInt("Off" + gameObject.name) == 1) UnactiveInformation();
+	}
+
+	string TakenKey()
+	{
+		if (inform.type != InformationType.GetItem) return null;
+		if (itemCode >= 1200 && itemCode <= 1203) return "PostCard" + (itemCode - 1199);
+		if (itemCode >= 1311 && itemCode <= 1317) return "Book" + (itemCode - 1310);
+		string key;
+		return takenKeys.TryGetValue(itemCode, out key) ? key : null;
+	}
+
+	// 엽서와 책은 가진 수를 센다
+	void Taken()
+	{
+		if (itemCode >= 1200 && itemCode <= 1203) _informationManager.PostCardCounting();
+		if (itemCode >= 1311 && itemCode <= 1317) _informationManager.GetBook();
 	}
 
 	public string ReturnName()
@@ -62,6 +98,11 @@ public class InformationControl : MonoBehaviour
 		case InformationType.GetItem:
 			if (!GameManager.instance._inventoryManager.isGetItem(itemCode)) return;
 			GameManager.instance._inventoryManager.InputItem(itemCode, true);
+			if (TakenKey() != null)
+			{
+				PlayerPrefs.SetInt(TakenKey(), 1);
+				Taken();
+			}
 			UnactiveInformation();
 			break;
 		case InformationType.ChangeItem:
@@ -87,7 +128,14 @@ public class InformationControl : MonoBehaviour
 		case InformationType.MiniGame:
 			if (inform.panel == "Color") _informationManager.colorGame.OpenMiniGame();
 			else if (inform.panel == "Bullet") _informationManager.BulletMiniGame.SetActive(true);
-			else OpenPanel(_informationManager.miniGameList[inform.pattern]);
+			else
+			{
+				OpenPanel(_informationManager.miniGameList[inform.pattern]);
+				foreach (string start in miniGameStarts)
+				{
+					_informationManager.miniGameList[inform.pattern].SendMessage(start, SendMessageOptions.DontRequireReceiver);
+				}
+			}
 			break;
 		case InformationType.Dialog:
 			GameManager.instance._dialogManager.StartDialog(inform.pattern, false);

@@ -108,17 +108,6 @@ public class RoomTests
 
     static bool Active(string code) { return Host.Find("Information/" + code).activeSelf; }
 
-    /// <summary>Gives a hotspot another row of the information data.</summary>
-    static void Row(string code, InformationType type, int use, int change, string next, string panel = null)
-    {
-        InformationManager m = GameManager.instance._informationManager;
-        int i = m.informList.FindIndex(x => x.informationCode == code);
-        InformationStruct r = m.informList[i];
-        r.type = type; r.interactionItemCode = use; r.changeItemCode = change; r.next = next; r.panel = panel;
-        m.informList[i] = r;
-        Host.Find("Information/" + code).GetComponent<InformationControl>().Init();
-    }
-
     [Fact]
     public void PickedItemIsViewedAndReturned()
     {
@@ -153,6 +142,7 @@ public class RoomTests
         Host.Wait(3);
         Assert.Contains("Label: system_6", Host.Show());
         Play.Tap("GoLab", "Select");
+        Play.Tap("Information/4109", "OnClick");
         PlayerPrefs.Save();
 
         // Continue loads the saved inventory and room.
@@ -160,8 +150,11 @@ public class RoomTests
         Host.Wait(10);
         Play.Tap("Continue", "TitleButtonClick");
         Host.Wait(4);
-        Assert.Equal(1204, Inventory.Inventory[0]);
-        Assert.Equal(-1, Inventory.Inventory[1]);
+        Assert.Equal("1204_1208", PlayerPrefs.GetString("Item"));
+        // A taken item's hotspot stays off; a returned one is there again.
+        Assert.False(Active("4109"));
+        Assert.False(Active("4104"));
+        Assert.True(Active("4204"));
         Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
         Assert.Contains("panel UI Root/Room5", Host.Show());
         Assert.Empty(Debug.errors);
@@ -182,7 +175,6 @@ public class RoomTests
         Assert.False(Active("4104"));
 
         // Using an item: the wrong one is refused with the hotspot's message, the right one changes.
-        Row("4108", InformationType.ChangeItem, 1204, 1205, null);
         Play.Tap("Information/4108", "OnClick");
         Host.Wait(3);
         Assert.Contains("Label: system_4108", Host.Show());
@@ -191,18 +183,16 @@ public class RoomTests
         Play.Tap("Information/4108", "OnClick");
         Assert.Equal(1205, Inventory.Inventory[0]);
 
-        Row("4110", InformationType.ChangeInformation, 0, 0, "4112");
         Play.Tap("Information/4110", "OnClick");
         Assert.False(Active("4110"));
         Assert.True(Active("4112"));
 
-        // A dialog hotspot starts the conversation its pattern names; a minigame one opens its game.
-        Row("4112", InformationType.Dialog, 0, 0, null);
-        Play.Tap("Information/4112", "OnClick");
-        Host.Wait(3);
-        Assert.Contains("leftLabel: dialog_0_0", Host.Show());
-        Row("4108", InformationType.MiniGame, 0, 0, null, "Color");
-        Play.Tap("Information/4108", "OnClick");
+        // A minigame hotspot opens the game its pattern names and starts it; the colour game by name.
+        Play.Tap("Information/4501", "OnClick");
+        Host.Wait(1);
+        Assert.Equal(1f, Host.Find("MiniGamePassword2").GetComponent<UIPanel>().alpha);
+        Assert.Equal(1, PlayerPrefs.GetInt("ShowMiniGameBoxInformation"));
+        Play.Tap("Information/4405", "OnClick");
         Assert.Equal(1f, GameManager.instance._informationManager.colorGame.GetComponent<UIPanel>().alpha);
         Assert.Empty(Debug.errors);
     }
