@@ -1337,12 +1337,14 @@ public class Chapter1Control : MonoBehaviour
         yield return 0;
     }
     /// <summary>
-    /// Start of the B room sequence. Saves first and shows the room timer.
+    /// Start of the B room sequence. Saves first, reads the rotate B board (a Continue from this
+    /// save does not pass MiniGameColor.ChangePhaseB) and shows the room timer.
     /// </summary>
     IEnumerator Chapter1_298()
     {
         UIManager.instance.DeleteQuestPanel();
         GlobalMethod.instance.Save();
+        miniGameRotateB.Setting();
         GameManager.instance._informationManager.isLock = true;
         BRoomTimer.alpha = 1.0f;
         GameManager.instance._systemMessageManager.Init("4404b", true);

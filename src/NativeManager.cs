@@ -93,7 +93,5 @@ public class NativeManager : MonoBehaviour {
 		
 		string idStr = os_id+"_"+email_id+"_"+m_number;
 		PlayerPrefs.SetString("id", idStr);
-		// Runs last, so Korean is stored whatever server picked above.
-		PlayerPrefs.SetString("Language", "한국어");
 	}
 }

@@ -134,12 +134,21 @@ public class MiniGameTests
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameColor"));
     }
 
-    /// <summary>Route B at 60 percent: the colour game readies the timed board, opened with its instructions.</summary>
-    static MiniGameRotateB OpenRotateB()
+    /// <summary>Route B at 60 percent: the colour game readies the timed board (or step 298's save is
+    /// continued), opened with its instructions.</summary>
+    static MiniGameRotateB OpenRotateB(bool resumed = false)
     {
         InGame();
         PlayerPrefs.SetInt("BProfilePercent", 60);
         PaintColour("Black");
+        if (resumed)
+        {
+            PlayerPrefs.Save();
+            Host.Start(PlayerPrefs.FilePath);
+            Host.Wait(10);
+            Play.Tap("Continue", "TitleButtonClick");
+            Host.Wait(4);
+        }
         Assert.Equal(298, Chapter1Control.instance.state);
         Play.Tap("MiniGameRotateB", "OpenMiniGame");
         Play.Tap("MiniGameRotateB", "HideInformation");
@@ -157,6 +166,18 @@ public class MiniGameTests
         Assert.Equal(1, PlayerPrefs.GetInt("SetBFact8"));
         Assert.False(game.gameObject.activeSelf);
         Assert.True(Chapter1Control.instance.state > state);
+    }
+
+    [Fact]
+    public void RotateBHasItsBoardAfterAContinueFromStep298()
+    {
+        MiniGameRotateB game = OpenRotateB(true);
+        Host.Wait(1);
+        Assert.Equal("119", game.timerLabel.text);
+        foreach (MiniGameRotateBlock b in game.blocks) TapUntil("MiniGameRotateB/Box/" + b.name, "ClickObj", b.ReturnValue);
+        Host.Wait(2f);
+        Assert.Equal(1, PlayerPrefs.GetInt("SetBFact8"));
+        Assert.Empty(Debug.errors);
     }
 
     [Fact]

@@ -252,6 +252,22 @@ public class TitleTests
     }
 
     [Fact]
+    public void NativeLanguageChoosesTheTitleSprites()
+    {
+        ToTitle();
+        Play.Tap("NativeManager", "CallReceive", "kim_ja");
+        Assert.Equal("Japanese", PlayerPrefs.GetString("Language"));
+        Play.Tap("NativeManager", "CallReceive", "kim_ko");
+        Assert.Equal("한국어", PlayerPrefs.GetString("Language"));
+        Play.Tap("NativeManager", "CallReceive", "player_en");
+        Play.Tap("New", "TitleButtonClick");
+        Host.Wait(4);
+        Play.Tap("GameManager", "GameFinish");
+        Host.Wait(4);
+        Assert.Contains("sprite UI Root/BasePanel/New: New_en", Host.Show());
+    }
+
+    [Fact]
     public void AnalyticsEventsCarryTheNativeId()
     {
         Application.bundleIdentifier = "com.valravel.paranoia";
