@@ -20,6 +20,8 @@ public static partial class Scenes
         computer.module.control = computer;
         information.Popup = new UIPanel[] { computer.GetComponent<UIPanel>(), Popup("4604", 4, popups).GetComponent<UIPanel>() };
         computer.gameObject.SetActive(false);
+        // The diary's last page, new at step 2005, holds the button that writes the profile.
+        ButtonMessage.Add(Build.Button<UISprite>("Write", information.Popup[1].GetComponent<PopupControl>().Page[3]).gameObject, GameObject.Find("GameManager"), "WriteProfile");
         GameObject.Find("PopupManager").GetComponent<PopupManager>().Popup = new[] { "1002", "1004", "1103", "1204", "1205", "1303", "1501" }
             .Select(c => Popup(c, 2, popups).GetComponent<UIPanel>()).ToArray();
         foreach (UISprite slot in GameObject.Find("Inventory").GetComponent<InventoryManager>().uiInventory)

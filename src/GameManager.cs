@@ -103,7 +103,8 @@ public class GameManager : MonoBehaviour
     public void WriteProfile()
     {
         // Goes through the shared instance, which is this object when only one manager exists.
-        instance.NextProcess();
+        // The diary's new page writes only at step 2005; the page shows at its other readings too.
+        if (Chapter1Control.instance.state == 2005) instance.NextProcess();
     }
 
     public void CameraLock()

@@ -57,6 +57,19 @@ public class InformationControl : MonoBehaviour
 			CheckPointItemControl.instance.GetItem();
 		}
 
+		// 숨겨진 루트 D: 기다리는 단계에서 과제의 곳을 누르면 과제가 시작된다 ( 퍼즐 4209a, A 방, 숨쉬기, B 방, J 방의 대화 17 )
+		int task = System.Array.IndexOf(new[] { "4209", "4306", "4607", "4019", "4110" }, gameObject.name);
+		if (task >= 0 && Chapter1Control.instance.state == new[] { 2009, 2104, 2112, 2207, 2212 }[task])
+		{
+			if (task == 4) GameManager.instance._dialogManager.StartDialog(17, false);
+			else
+			{
+				Chapter1Control.instance.state = new[] { 2099, 2109, 2200, 2209 }[task];
+				GameManager.instance.NextProcess();
+			}
+			return;
+		}
+
 		switch (inform.type)
 		{
 		case InformationType.GetItem:

@@ -50,6 +50,14 @@ public class EndingTests
         return text;
     }
 
+    /// <summary>Taps through the open dialog, then closes it.</summary>
+    static void Talk()
+    {
+        for (int i = 0; i < 200 && !Host.Find("Dialog/closeBtn").activeSelf; i++) { Host.Send("Dialog", "TypingEnd", null); Host.Wait(0.5f); }
+        Play.Tap("Dialog", "Close");
+        Host.Wait(1.5f);
+    }
+
     static int State { get { return Chapter1Control.instance.state; } }
 
     static float Alpha(string path) { return Host.Find(path).GetComponent<UIRect>().alpha; }
@@ -137,27 +145,92 @@ public class EndingTests
     [Fact]
     public void HiddenRouteDTasksLeadToTheDEnding()
     {
-        Continue("State", 2001, "ATime", 10f, "BTime", 10f);
+        // Route D from the title once A, B and C are cleared; the room timers run.
+        Play.Start();
+        foreach (string k in new[] { "AClearCount", "BClearCount", "CClearCount" }) PlayerPrefs.SetInt(k, 1);
+        Host.Wait(10);
+        Social.localUser.Authenticate(ok => { });
+        Social.reported.Clear();
+        Play.Tap("D", "TitleButtonClick");
+        Host.Wait(8);
         Assert.True(Chapter1Control.instance.ReturnCheckHiddenTime());
         Assert.Contains("system_51", Read());
         Assert.Contains("system_52", Read());
         Assert.Equal(2003, State);
         Assert.True(Host.Find("Room1/APosition0").activeSelf);
 
-        // The three tasks: each check waits for the other two.
-        Chapter1Control.instance.state = 2110;
-        GameManager.instance.NextProcess();
+        // The diary read once, then its new page at step 2005 writes the profile.
+        Play.Tap("Information/4604", "OnClick");
+        foreach (string turn in new[] { "ClickRight", "ClickRight", "ClickRight", "Close" }) Play.Tap("Popups/4604", turn);
+        Assert.Contains("system_53", Read());
+        Play.Tap("Information/4604", "OnClick");
+        foreach (string turn in new[] { "ClickLeft", "ClickLeft", "ClickRight" }) Play.Tap("Popups/4604", turn);
+        Host.Wait(2);
+        Play.Tap("Popups/4604", "ClickRight");
+        Play.Tap("Popups/4604/Page3/Write", "OnClick");
+        Play.Tap("Popups/4604", "Close");
+        Assert.Contains("system_54", Read());
+        Host.Wait(7);
+        Assert.Contains("system_55", Read());
+        Assert.Equal(2009, State);
+
+        // The puzzle from hotspot 4209 (its message 4209a), solved.
+        Play.Tap("Information/4209", "OnClick");
+        Assert.Contains("system_4209a", Read());
+        Play.Tap("Puzzle", "HideInformation");
+        MiniGamePuzzle puzzle = Host.Find("Puzzle").GetComponent<MiniGamePuzzle>();
+        for (int i = 0; i < 16; i++)
+        {
+            Play.Tap("Piece" + i, "SelectItem");
+            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Play.Tap("Puzzle", "TurnRight");
+            Play.Tap("Piece" + i, "SelectItem");
+        }
+        for (int i = 0; i < 16; i++)
+        {
+            int j = System.Array.FindIndex(puzzle.pieces, p => p.name == "MiniGamePuzzle" + (i + 1));
+            if (j != i) foreach (int k in new[] { i, j }) Play.Tap("Piece" + k, "SelectItem");
+        }
+        Host.Wait(2);
+        Assert.Contains("system_4209b", Read());
+        Assert.Equal(2104, State);
+
+        // Room A's task from 4306: each check waits for the other two.
+        Play.Tap("Information/4306", "OnClick");
         Assert.Contains("system_6011", Read());
-        Assert.Equal(2112, State);
         Assert.Equal(2112, PlayerPrefs.GetInt("State"));
         Assert.False(GameManager.instance._informationManager.isLock);
-        Chapter1Control.instance.state = 2211;
-        GameManager.instance.NextProcess();
-        GameManager.instance.NextProcess();
-        Host.Wait(1);
-        Assert.Equal(2213, PlayerPrefs.GetInt("State"));
-        Chapter1Control.instance.state = 2304;
-        GameManager.instance.NextProcess();
+
+        // The breathe game from 4607, then room B's task from 4019.
+        Play.Tap("Information/4607", "OnClick");
+        foreach (string key in new[] { "6020", "6021", "6022" }) Assert.Contains("system_" + key, Read());
+        Play.Tap("Breathe", "HideInformation");
+        for (int i = 0; i < 31 * 10; i++)
+        {
+            Host.Click(360, 640);
+            Host.Wait(0.1f);
+        }
+        Host.Wait(2);
+        Assert.Contains("system_6025", Read());
+        Play.Tap("Information/4019", "OnClick");
+        Assert.Contains("system_6027", Read());
+        Assert.Contains("system_6028", Read());
+        Assert.Equal(1, PlayerPrefs.GetInt("ClearBReadyInHidden"));
+
+        // Room J: dialog 17 from 4110, then the receive game and dialog 18.
+        Play.Tap("Information/4110", "OnClick");
+        Talk();
+        Assert.Contains("system_6030", Read());
+        Play.Tap("Receive", "HideInformation");
+        foreach (int answer in new[] { 0, 3, 1, 4 })
+        {
+            Play.Tap("Answer" + answer, "ClickBtn");
+            Play.Tap("TalkJ", "Talk");
+            Host.Wait(1);
+        }
+        Host.Wait(2);
+        Assert.Contains("system_6032", Read());
+        Talk();
+        Assert.Contains("system_6033", Read());
         Assert.Contains("system_6034", Read());
         Assert.Equal(1, PlayerPrefs.GetInt("ClearCReadyInHidden"));
         Host.Wait(8);
