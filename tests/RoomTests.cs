@@ -183,9 +183,12 @@ public class RoomTests
         Play.Tap("Information/4108", "OnClick");
         Assert.Equal(1205, Inventory.Inventory[0]);
 
-        Play.Tap("Information/4110", "OnClick");
-        Assert.False(Active("4110"));
-        Assert.True(Active("4112"));
+        Play.Tap("Information/4413", "OnClick");
+        Assert.False(Active("4413"));
+        Assert.True(Active("4414"));
+        // The opened box only tells of itself: its key came with the password's clear.
+        Play.Tap("Information/4502", "OnClick");
+        Assert.False(Inventory.FindItem(1309));
 
         // A minigame hotspot opens the game its pattern names and starts it; the colour game by name.
         Play.Tap("Information/4501", "OnClick");
