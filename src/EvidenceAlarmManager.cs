@@ -50,7 +50,7 @@ public class EvidenceAlarmManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Moves the story on only in early states 14, 20 and 24. It also shows a one-time system
+    /// Moves the story on only in early states 14, 20, 24 and 25 (item 1300 from 4203). It also shows a one-time system
     /// message the first time item 1205 is shown after the pen was touched.
     /// </summary>
     private void HidePanel()
@@ -60,7 +60,7 @@ public class EvidenceAlarmManager : MonoBehaviour {
         if(Chapter1Control.instance.state < 100)
         {
             print("state : " + Chapter1Control.instance.state);
-            if(Chapter1Control.instance.state == 14 || Chapter1Control.instance.state == 20 || Chapter1Control.instance.state == 24)
+            if(Chapter1Control.instance.state == 14 || Chapter1Control.instance.state == 20 || Chapter1Control.instance.state == 24 || Chapter1Control.instance.state == 25)
             {
                 GameManager.instance.NextProcess();
             }
