@@ -41,6 +41,14 @@ public static class Build
         return typeof(T) == typeof(UISprite) ? g.GetComponent<T>() : g.AddComponent<T>();
     }
 
+    /// <summary>A button's onClick as the scene's UIButton names it: the receiver's method, run by a tap `<button> OnClick`.</summary>
+    public static GameObject OnClick(Component button, EventDelegate.Callback receiver)
+    {
+        UIButton b = button.GetComponent<UIButton>() ?? button.gameObject.AddComponent<UIButton>();
+        b.onClick.Add(new EventDelegate(receiver));
+        return button.gameObject;
+    }
+
     public static T[] Many<T>(string prefix, int count, GameObject parent) where T : Component
     {
         T[] list = new T[count];

@@ -44,6 +44,9 @@ public static partial class Scenes
         UILabel label = Build.Make<UILabel>("Fact8", g);
         label.alpha = 0f;
         typeof(T).GetField("label").SetValue(profile, label);
+        UISprite home = Build.Button<UISprite>("homeBtn", g);
+        typeof(T).GetField("homeBtn").SetValue(profile, home);
+        Build.OnClick(home, (EventDelegate.Callback)System.Delegate.CreateDelegate(typeof(EventDelegate.Callback), profile, "Prev"));
         return profile;
     }
 
@@ -95,6 +98,9 @@ public static partial class Scenes
         foreach (GameObject g in new[] { feed.NewPosting, feed.NewPostingAlarm, feed.homeBtn }) g.SetActive(false);
         MiniGamePeopleSpace people = Build.Find(typeof(MiniGamePeopleSpace)) as MiniGamePeopleSpace;
         if (people != null) people.Sns = sns;
+        // The keypad lies on the D room PC and shows with it.
+        if (people != null) people.transform.parent = chapter.DRoomPC.transform;
+        if (people != null) people.GetComponent<UIPanel>().alpha = 1f;
 
         // The D ending popup (11), closed by its button once typed; the popups before it are the rooms'.
         PopupManager popups = (PopupManager)Build.Find(typeof(PopupManager));
@@ -106,6 +112,7 @@ public static partial class Scenes
             control.Page = new GameObject[0];
             control.Navi = new UISprite[0];
             control.CloseBtn = ButtonMessage.Add(Build.Button<UISprite>("CloseBtn", p.gameObject).gameObject, p.gameObject, "Close");
+            control.CloseBtn.SetActive(false);
             control.module = p.gameObject.AddComponent<TypingEffectModule>();
             control.module.control = control;
         }

@@ -15,6 +15,12 @@ public static partial class Scenes
         ui.sentenceLabel = Build.Make<UILabel>("sentenceLabel", ui.EmailPanel.gameObject, typeof(TextInput));
         ui.EmailSendErrorPanel = Build.Hidden(Build.Make<UIPanel>("EmailSendErrorPanel", root));
         ui.EmailSendErrorLabel = Build.Make<UILabel>("EmailSendErrorLabel", ui.EmailSendErrorPanel.gameObject, typeof(UILocalize));
+        // The option panel's mail button opens the inquiry; its send button asks, the confirm panel sends.
+        Build.OnClick(Build.Button<UISprite>("EmailBtn", root.GetComponentInChildren<GameManager>().optionPanel.gameObject), ui.ShowEmailPanel);
+        Build.OnClick(Build.Button<UISprite>("EmailSendBtn", ui.EmailPanel.gameObject), ui.ReadySendMail);
+        ui.EmailConfirmPanel = Build.Hidden(Build.Make<UIPanel>("EmailConfirmPanel", ui.gameObject));
+        ButtonMessage.Add(Build.Button<UISprite>("EmailYesBtn", ui.EmailConfirmPanel.gameObject).gameObject, ui.gameObject, "SendMail");
+        Build.OnClick(Build.Button<UISprite>("EmailErrorOkBtn", ui.EmailSendErrorPanel.gameObject), ui.HideSendEmailErrorPanel);
         ui.loading = Build.Make<UIPanel>("Loading", root).gameObject;
         ui.loading.SetActive(false);
     }

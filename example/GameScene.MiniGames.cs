@@ -82,13 +82,16 @@ public static partial class Scenes
         color.script = rotateB;
         information.colorGame = color;
 
-        // J25: the first layer's five finds, the second layer's ten, then the poison.
+        // J25: the first layer's five finds, the second layer's ten, then the poison; the later
+        // layers start hidden and MiniGameFind fades each in.
         MiniGameFind find = MiniPanel<MiniGameFind>("MiniGameFind", root).GetComponent<MiniGameFind>();
-        find.layer = new TweenAlpha[] { Fade(Build.Make<UISprite>("Layer1", find.gameObject).gameObject), Fade(Build.Make<UISprite>("Layer2", find.gameObject).gameObject) };
+        find.layer = new TweenAlpha[] { Build.Make<TweenAlpha>("Layer2", find.gameObject), Build.Make<TweenAlpha>("Layer3", find.gameObject) };
+        foreach (TweenAlpha t in find.layer) { Build.Hidden(t.GetComponent<UIPanel>()); t.from = 0f; t.to = 1f; }
         string[] finds = { "Shoes0", "Shoes1", "Label0", "Label1", "Mask", "Toy0", "Toy1", "Toy2", "Toy3", "Toy4", "Girl0", "Girl1", "Bird", "Bug", "Air", "Poison" };
         foreach (string name in finds)
         {
-            MiniGameFindBlock block = Build.Button<MiniGameFindBlock>(name, find.gameObject);
+            int layer = System.Array.IndexOf(finds, name) < 5 ? -1 : name == "Poison" ? 1 : 0;
+            MiniGameFindBlock block = Build.Button<MiniGameFindBlock>(name, layer < 0 ? find.gameObject : find.layer[layer].gameObject);
             block.script = find;
             block.ta = Fade(block.gameObject);
             block.type = (MiniGameFindBlockType)System.Enum.Parse(typeof(MiniGameFindBlockType), name.TrimEnd('0', '1', '2', '3', '4'));

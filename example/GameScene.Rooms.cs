@@ -16,6 +16,7 @@ public static partial class Scenes
         GameObject popups = Build.Obj("Popups", root);
         Build.Make<HiddenEndingProcess>("HiddenEndingProcess", root);
         PopupControl computer = Popup("0000", 2, popups);
+        computer.CloseBtn.SetActive(false);
         computer.module = computer.gameObject.AddComponent<TypingEffectModule>();
         computer.module.control = computer;
         information.Popup = new UIPanel[] { computer.GetComponent<UIPanel>(), Popup("4604", 4, popups).GetComponent<UIPanel>() };
@@ -31,7 +32,10 @@ public static partial class Scenes
         for (Room r = Room.My_Room; r <= Room.AirLock; r++)
         {
             Build.Button<MoveRoom>(r.ToString(), doors).type = r;
-            Build.Button<MoveDirect>("Go" + r, map.mapPanel.gameObject).RoomIndex = r;
+            MoveDirect go = Build.Button<MoveDirect>("Go" + r, map.mapPanel.gameObject);
+            go.RoomIndex = r;
+            Build.OnClick(go, go.Select);
+            go.transform.localPosition = new Vector3(2 * (int)r, 0, 0);
         }
 
         // Pan and zoom: the scene camera and each room's background.
@@ -56,6 +60,9 @@ public static partial class Scenes
         evidence.description = Build.Make<UILabel>("description", panel);
         evidence.viewBtn = Build.Button<UIButton>("viewBtn", panel);
         evidence.returnBtn = Build.Button<UIButton>("returnBtn", panel);
+        Build.OnClick(evidence.viewBtn, evidence.ShowDetail);
+        Build.OnClick(evidence.returnBtn, evidence.Return);
+        Build.OnClick(Build.Button<UISprite>("closeBtn", panel), evidence.HidePanel);
         evidence.Detail = Build.Make<UISprite>("Detail", panel);
         evidence.Detail.alpha = 0;
         evidence.DetailSprite = Build.Make<UISprite>("DetailSprite", evidence.Detail.gameObject);
@@ -68,9 +75,12 @@ public static partial class Scenes
         // A document lying in the lab, picked up through its message.
         evidence.EvidenceList = new Item[] { Build.Button<Item>("evidence1004", map.RoomPanel[5].gameObject) };
 
-        // The quest's text shows on a label.
+        // The quest's text shows on a label in the quest panel, which its icon opens and closes.
         UIManager ui = GameObject.Find("UIManager").GetComponent<UIManager>();
-        ui.quest = Build.Make<UILocalize>("quest", ui.gameObject, typeof(UILabel));
+        ui.questPanel = Build.Hidden(Build.Make<UIPanel>("questPanel", ui.gameObject));
+        ui.quest = Build.Make<UILocalize>("quest", ui.questPanel.gameObject, typeof(UILabel));
+        ui.QuestIcon = Build.Button<UISprite>("QuestIcon", ui.gameObject);
+        Build.OnClick(ui.QuestIcon, ui.ShowQuestPanel);
 
         // The lab's camera (the card key at step 13) and room C's computer panel.
         Build.Button<CCTVInLab>("CCTV", map.RoomPanel[5].gameObject);
@@ -102,6 +112,9 @@ public static partial class Scenes
         control.Left = Build.Button<UISprite>("Left", popup);
         control.Left.alpha = 0;
         control.Right = Build.Button<UISprite>("Right", popup);
+        Build.OnClick(control.Left, control.ClickLeft);
+        Build.OnClick(control.Right, control.ClickRight);
+        control.CloseBtn = Build.OnClick(Build.Button<UISprite>("CloseBtn", popup), control.Close);
         return control;
     }
 }

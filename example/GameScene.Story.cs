@@ -36,7 +36,7 @@ public static partial class Scenes
         DialogDataLoader dialog = GameObject.Find("Dialog").GetComponent<DialogDataLoader>();
         dialog.col = dialog.gameObject.AddComponent<BoxCollider>();
         dialog.col.enabled = false;
-        dialog.closeBtn = Build.Obj("closeBtn", dialog.gameObject);
+        dialog.closeBtn = Build.OnClick(Build.Button<UISprite>("closeBtn", dialog.gameObject), dialog.Close);
         dialog.closeBtn.SetActive(false);
         dialog.Setting();
     }

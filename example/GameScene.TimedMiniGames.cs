@@ -35,7 +35,7 @@ public static partial class Scenes
         // The airlock (room 10) has its padlock on the map too: the timing game locks it behind the player.
         MapManager map = (MapManager)Build.Find(typeof(MapManager));
         System.Array.Resize(ref map.LockRoomSprite, 11);
-        if (map.LockRoomSprite[10] == null) map.LockRoomSprite[10] = Build.Obj("Lock10", map.mapPanel.gameObject);
+        if (map.LockRoomSprite[10] == null) map.LockRoomSprite[10] = Padlock(10, map.mapPanel.gameObject);
 
         // J33 guitar: four lanes of seven pooled notes, the lane buttons on layer NodeBtn.
         MiniGameGuitar guitar = GamePanel("Guitar", root).AddComponent<MiniGameGuitar>();

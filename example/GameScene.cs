@@ -25,6 +25,15 @@ public static partial class Scenes
         return manager;
     }
 
+    /// <summary>A room's padlock on the map, drawn over the room's button (both at x = 2 * room): shown, it takes the tap.</summary>
+    static GameObject Padlock(int room, GameObject mapPanel)
+    {
+        UISprite s = Build.Button<UISprite>("Lock" + room, mapPanel);
+        s.depth = 1;
+        s.transform.localPosition = new Vector3(2 * room, 0, 0);
+        return s.gameObject;
+    }
+
     static void Game()
     {
         GameObject root = Build.Obj("UI Root", null);
@@ -56,7 +65,7 @@ public static partial class Scenes
         {
             map.RoomPanel[i] = Build.Hidden(Build.Make<UIPanel>("Room" + i, root));
             map.roomBG[i] = Build.Make<UISprite>("BG", map.RoomPanel[i].gameObject).transform;
-            map.LockRoomSprite[i] = Build.Obj("Lock" + i, map.mapPanel.gameObject);
+            map.LockRoomSprite[i] = Padlock(i, map.mapPanel.gameObject);
             map.CheckCurrentPosition[i] = Build.Obj("Position" + i, map.mapPanel.gameObject);
         }
         for (int i = 0; i < 2; i++) map.APosition[i] = Build.Obj("APosition" + i, map.RoomPanel[1].gameObject);
@@ -79,6 +88,15 @@ public static partial class Scenes
         game._inventoryManager = inventory;
 
         game._mapManager = map;
+        Build.OnClick(Build.Button<UISprite>("CloseBtn", map.mapPanel.gameObject), map.CloseMap).transform.localPosition = new Vector3(0, 2, 0);
+
+        // The option panel (opened by the pause icon) holds the sound switches; the back key closes it.
+        game.optionPanel = Build.Hidden(Build.Make<UIPanel>("optionPanel", gm));
+        game.sfxOnOff = Build.Button<UISprite>("sfxOnOff", game.optionPanel.gameObject);
+        game.bgmOnOff = Build.Button<UISprite>("bgmOnOff", game.optionPanel.gameObject);
+        Build.OnClick(game.sfxOnOff, game.ClickSFXBtn);
+        Build.OnClick(game.bgmOnOff, game.ClickBGMBtn);
+        Build.Make<EscapeManager>("EscapeManager", root);
 
         DialogDataLoader dialog = Build.Make<DialogDataLoader>("Dialog", root);
         dialog.file = Build.Text("DialogData");
@@ -103,7 +121,9 @@ public static partial class Scenes
 
         UIManager ui = Build.Make<UIManager>("UIManager", root);
         ui.mapPanel = Build.Make<UIPanel>("MapButton", root);
-        Build.Button<UISprite>("MapIcon", ui.mapPanel.gameObject);
+        Build.OnClick(Build.Button<UISprite>("MapIcon", ui.mapPanel.gameObject), map.ShowMap);
+        ui.optionPanel = Build.Make<UIPanel>("OptionButton", root);
+        Build.OnClick(Build.Button<UISprite>("OptionIcon", ui.optionPanel.gameObject), game.Pause);
         EvidenceManager evidence = Build.Make<EvidenceManager>("Evidence", root);
         evidence.EvidenceList = new Item[0];
         Build.Make<EvidenceAlarmManager>("EvidenceAlarm", root);

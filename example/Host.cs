@@ -30,6 +30,7 @@ public static class Host
             case "open": Console.WriteLine(Open(words[1])); return true;
             case "click": Click(Number(words[1]), Number(words[2])); return true;
             case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]), words.Length > 2 ? Number(words[2]) : 0f); return true;
+            case "touch": Touch(line.Trim().Substring(6)); return true;
         }
         if (words.Length < 2) { Console.WriteLine("? " + line); return true; }
         Console.WriteLine(Send(words[0], words[1], words.Length > 2 ? words[2] : null));
@@ -46,6 +47,27 @@ public static class Host
         Input.PressMouse(0, new Vector3(x, y, 0));
         Engine.Frame();
         Input.ReleaseMouse(0);
+    }
+
+    /// <summary>
+    /// Fingers on the screen for one frame, each "phase x y dx dy" (phase Began, Moved, Stationary,
+    /// Ended; pixels from the bottom left; dx dy its movement since the last frame).
+    /// </summary>
+    public static void Touch(string fingers)
+    {
+        string[] w = fingers.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        Touch[] t = new Touch[w.Length / 5];
+        for (int i = 0; i < t.Length; i++)
+        {
+            t[i].fingerId = i;
+            t[i].phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[5 * i]);
+            t[i].position = new Vector2(Number(w[5 * i + 1]), Number(w[5 * i + 2]));
+            t[i].deltaPosition = new Vector2(Number(w[5 * i + 3]), Number(w[5 * i + 4]));
+            t[i].tapCount = 1;
+        }
+        Input.SetTouches(t);
+        Engine.Frame();
+        Input.SetTouches();
     }
 
     /// <summary>A key pressed for one frame (the device's back key is Escape).</summary>
@@ -90,6 +112,9 @@ public static class Host
         if (!g.activeInHierarchy) return target + " is not active";
         Collider c = g.GetComponent<Collider>();
         if (c != null && !c.enabled) return target + " does not take taps";
+        if (!Visible(g)) return target + " is not visible";
+        GameObject over = Over(g, c);
+        if (over != null) return target + " lies under " + PathOf(over);
         g.SendMessage(method, argument, SendMessageOptions.DontRequireReceiver);
         return "ok";
     }
@@ -99,6 +124,22 @@ public static class Host
         string p = g.name;
         for (Transform t = g.transform.parent; t != null; t = t.parent) p = t.name + "/" + p;
         return p;
+    }
+
+    /// <summary>NGUI's tap goes to the deepest widget under the finger: a visible one drawn above g and covering it.</summary>
+    static GameObject Over(GameObject g, Collider c)
+    {
+        if (c == null) return null;
+        UIWidget w = g.GetComponent<UIWidget>();
+        Bounds b = c.bounds;
+        foreach (GameObject o in Engine.Objects())
+        {
+            Collider k = o.GetComponent<Collider>();
+            UIWidget ow = o.GetComponent<UIWidget>();
+            if (k != null && k.enabled && ow != null && ow.depth > (w != null ? w.depth : 0) && Visible(o)
+                && k.bounds.Contains(b.min) && k.bounds.Contains(b.max)) return o;
+        }
+        return null;
     }
 
     static bool Visible(GameObject g)

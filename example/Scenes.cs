@@ -64,21 +64,22 @@ public static partial class Scenes
         UIPanel profilePanel = Build.Hidden(Build.Make<UIPanel>("ProfilePanel", root));
         UIPanel newPanel = Build.Hidden(Build.Make<UIPanel>("NewPanel", root));
         UIPanel dNewPanel = Build.Hidden(Build.Make<UIPanel>("DNewPanel", root));
-        TitleButtonControl newButton = null;
+        TitleButtonControl newButton = null, dButton = null;
         foreach (string name in new[] { "New", "Continue", "Profile", "Option", "D" })
         {
             TitleButtonControl b = Build.Button<TitleButtonControl>(name, buttons);
             b.ProfilePanel = profilePanel; b.NewPanel = newPanel; b.DNewPanel = dNewPanel; b.loadingSprite = loading;
             if (name == "New") newButton = b;
+            if (name == "D") dButton = b;
         }
         title.startBtn = GameObject.Find("New").GetComponent<UISprite>();
         title.continueBtn = GameObject.Find("Continue").GetComponent<UISprite>();
         title.hiddenBtn = GameObject.Find("D").GetComponent<UISprite>();
         // The confirmation panels answer through the New and D buttons' own methods.
-        Build.Button<UISprite>("NewYes", newPanel.gameObject);
-        Build.Button<UISprite>("NewNo", newPanel.gameObject);
-        Build.Button<UISprite>("DYes", dNewPanel.gameObject);
-        Build.Button<UISprite>("DNo", dNewPanel.gameObject);
+        Build.OnClick(Build.Button<UISprite>("NewYes", newPanel.gameObject), newButton.NewGame);
+        Build.OnClick(Build.Button<UISprite>("NewNo", newPanel.gameObject), newButton.HideNewPanel);
+        Build.OnClick(Build.Button<UISprite>("DYes", dNewPanel.gameObject), dButton.DNewGame);
+        Build.OnClick(Build.Button<UISprite>("DNo", dNewPanel.gameObject), dButton.HideDNewPanel);
         Build.Make<EscapeManager>("EscapeManager", root).btn = newButton;
 
         // Three profile pages (A left, B centre, C right) slide together; each has its cover.
@@ -94,8 +95,12 @@ public static partial class Scenes
             Build.Make<ProfileRandomLine>("Line", page, typeof(UISprite));
             covers[i] = Build.Make<TweenAlpha>("ABC"[i] + "Cover", page, typeof(UISprite));
             covers[i].from = 1f; covers[i].to = 0f;
+            covers[i].gameObject.AddComponent<BoxCollider>();
         }
         profiles.ACover = covers[0]; profiles.BCover = covers[1]; profiles.CCover = covers[2];
+        Build.OnClick(covers[0], profiles.TouchACover);
+        Build.OnClick(covers[1], profiles.TouchBCover);
+        Build.OnClick(covers[2], profiles.TouchCCover);
 
         // The option panel holds the sound switches; the update and notice panels their tick marks
         // (the update mark starts off, the notice mark on: HideNoticePanel reads it the other way).
@@ -103,6 +108,7 @@ public static partial class Scenes
         title.sfxOnOff = Build.Button<UISprite>("sfxOnOff", title.OptionPanel.gameObject);
         title.bgmOnOff = Build.Button<UISprite>("bgmOnOff", title.OptionPanel.gameObject);
         Build.Make<SettingEffectSound>("SettingEffectSound", title.OptionPanel.gameObject);
+        Build.OnClick(Build.Button<UISprite>("CreditsBtn", title.OptionPanel.gameObject), () => GlobalMethod.instance.MoveScene("Credits"));
         title.UpdatePanel = Build.Hidden(Build.Make<UIPanel>("UpdatePanel", root));
         title.UpdateCheck = Build.Obj("UpdateCheck", title.UpdatePanel.gameObject);
         title.UpdateCheck.SetActive(false);

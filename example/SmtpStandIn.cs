@@ -1,5 +1,5 @@
 // Stands in for the mail server the inquiry goes to: a plain SMTP server on 127.0.0.1:587 that speaks
-// STARTTLS and keeps the last message it received. Its certificate comes from a test authority made
+// STARTTLS, serves each connection on its own thread and keeps the last message it received. Its certificate comes from a test authority made
 // here and trusted by this process only (OpenSSL's SSL_CERT_FILE, set before .NET first reads it).
 using System;
 using System.Collections.Generic;
@@ -33,12 +33,15 @@ public class SmtpStandIn : IDisposable
         }
     }
 
-    /// <summary>The body, its quoted-printable encoding undone.</summary>
+    /// <summary>The body, its Content-Transfer-Encoding (base64 or quoted-printable) undone.</summary>
     public string Body
     {
         get
         {
-            string b = Message.Substring(Message.IndexOf("\r\n\r\n") + 4).Replace("=\r\n", "");
+            string b = Message.Substring(Message.IndexOf("\r\n\r\n") + 4);
+            if (Regex.IsMatch(Message, "^Content-Transfer-Encoding: base64", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                return Encoding.UTF8.GetString(Convert.FromBase64String(b.Replace("\r\n", ""))).TrimEnd('\r', '\n');
+            b = b.Replace("=\r\n", "");
             b = Regex.Replace(b, "=([0-9A-F]{2})", m => ((char)Convert.ToByte(m.Groups[1].Value, 16)).ToString());
             return Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(b)).TrimEnd('\r', '\n');
         }
@@ -82,9 +85,15 @@ public class SmtpStandIn : IDisposable
         try
         {
             while (true)
-                using (TcpClient client = listener.AcceptTcpClient())
-                    try { Talk(client.GetStream()); }
-                    catch (IOException) { } // the game left without QUIT
+            {
+                TcpClient client = listener.AcceptTcpClient();
+                new Thread(() =>
+                {
+                    using (client)
+                        try { Talk(client.GetStream()); }
+                        catch (IOException) { } // the game left without QUIT
+                }) { IsBackground = true }.Start();
+            }
         }
         catch (SocketException) { }
         catch (ObjectDisposedException) { }

@@ -29,6 +29,13 @@ public class MiniGameTests
         Assert.True(right());
     }
 
+    /// <summary>Shows the game's panel as its hotspot would, then starts it with the game's own method.</summary>
+    static void Open(string game, string method = null)
+    {
+        Assert.Equal("ok", Host.Open(game));
+        if (method != null) Play.Tap(game, method);
+    }
+
     static void Enter(string game, string method, string code)
     {
         foreach (char c in code) Play.Tap(game, method, c.ToString());
@@ -39,7 +46,7 @@ public class MiniGameTests
     {
         InGame();
         int state = Chapter1Control.instance.state;
-        Play.Tap("MainComputer", "OpenMiniGame");
+        Open("MainComputer", "OpenMiniGame");
         int[] code = { 0, 4, 0, 1, 0, 3, 0, 2, 1 };
         for (int i = 0; i < 9; i++) TapTimes("MainComputer/" + i, "ClickObj", code[i]);
         Host.Wait(2.5f);
@@ -54,7 +61,7 @@ public class MiniGameTests
     {
         InGame();
         GameManager.instance._inventoryManager.InputItem(1305, false);
-        Play.Tap("MiniGameSelect", "OpenMiniGame");
+        Open("MiniGameSelect", "OpenMiniGame");
         int[] code = { 4, 0, 1, 2, 3, 2, 1, 0, 1 };
         for (int i = 0; i < 9; i++) TapTimes("MiniGameSelect/" + i, "ClickObj", code[i]);
         Host.Wait(2.5f);
@@ -70,7 +77,7 @@ public class MiniGameTests
     {
         InGame();
         // Eight of nine on the console is not a clear.
-        Play.Tap("MainComputer", "OpenMiniGame");
+        Open("MainComputer", "OpenMiniGame");
         TapTimes("MainComputer/1", "ClickObj", 4);
         TapTimes("MainComputer/3", "ClickObj", 1);
         TapTimes("MainComputer/5", "ClickObj", 3);
@@ -78,8 +85,9 @@ public class MiniGameTests
         Host.Wait(2.5f);
         Assert.False(Get<MainComputerInControlRoom>("MainComputer").ReturnComplete());
         // Reopening the select game puts its buttons back to black, then a wrong colour keeps it open.
+        Open("MiniGameSelect");
         TapTimes("MiniGameSelect/0", "ClickObj", 3);
-        Play.Tap("MiniGameSelect", "OpenMiniGame");
+        Open("MiniGameSelect", "OpenMiniGame");
         Assert.Equal("BlackButtonInMiniGame", Get<UISprite>("MiniGameSelect/0").spriteName);
         int[] code = { 3, 0, 1, 2, 3, 2, 1, 0, 1 };
         for (int i = 0; i < 9; i++) TapTimes("MiniGameSelect/" + i, "ClickObj", code[i]);
@@ -91,7 +99,7 @@ public class MiniGameTests
     public void RotateBoardIsReadWhenOpenedAndClears()
     {
         InGame();
-        Play.Tap("MiniGameRotate", "OpenMiniGame");
+        Open("MiniGameRotate", "OpenMiniGame");
         MiniGameRotate rotate = Get<MiniGameRotate>("MiniGameRotate");
         Assert.Equal(36, rotate.blocks.Length);
         Assert.Equal(RotateMiniGameBlockType.Clamp, rotate.blocks[5 * 6 + 2].type);
@@ -105,7 +113,7 @@ public class MiniGameTests
     /// <summary>Paints the colour game's ten dots and waits for its clear.</summary>
     static void PaintColour(string pallet)
     {
-        Play.Tap("MiniGameColor", "OpenMiniGame");
+        Open("MiniGameColor", "OpenMiniGame");
         Play.Tap("MiniGameColor/" + pallet, "ClickObj");
         for (int i = 0; i < 10; i++) Play.Tap("MiniGameColor/Paper/" + i, "ClickObj");
         Host.Wait(1.6f);
@@ -141,7 +149,7 @@ public class MiniGameTests
         PlayerPrefs.SetInt("BProfilePercent", 60);
         PaintColour("Black");
         Assert.Equal(298, Chapter1Control.instance.state);
-        Play.Tap("MiniGameRotateB", "OpenMiniGame");
+        Open("MiniGameRotateB", "OpenMiniGame");
         Play.Tap("MiniGameRotateB", "HideInformation");
         return Get<MiniGameRotateB>("MiniGameRotateB");
     }
@@ -180,11 +188,13 @@ public class MiniGameTests
         Assert.Equal(1f, Alpha("MiniGameFind"));
         foreach (string name in new[] { "Shoes0", "Shoes1", "Label0", "Label1", "Mask" }) Play.Tap("MiniGameFind/" + name, "ClickObj");
         Assert.True(Host.Find("ToyLabel").activeSelf);
-        foreach (string name in new[] { "Toy0", "Toy1", "Toy2", "Toy3", "Toy4", "Girl0", "Girl1", "Bird", "Bug" }) Play.Tap("MiniGameFind/" + name, "ClickObj");
+        Host.Wait(1);
+        foreach (string name in new[] { "Toy0", "Toy1", "Toy2", "Toy3", "Toy4", "Girl0", "Girl1", "Bird", "Bug" }) Play.Tap("Layer2/" + name, "ClickObj");
         Assert.False(Host.Find("PoisonLabel").activeSelf);
-        Play.Tap("MiniGameFind/Air", "ClickObj");
+        Play.Tap("Layer2/Air", "ClickObj");
         Assert.True(Host.Find("PoisonLabel").activeSelf);
-        Play.Tap("MiniGameFind/Poison", "ClickObj");
+        Host.Wait(1);
+        Play.Tap("Layer3/Poison", "ClickObj");
         Host.Wait(0.6f);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameFind"));
         Assert.Equal(204, Chapter1Control.instance.state);
@@ -197,6 +207,7 @@ public class MiniGameTests
     public void FindCountsAFoundItemOnce()
     {
         InGame();
+        Open("MiniGameFind");
         Play.Tap("MiniGameFind/Shoes0", "ClickObj");
         Host.Wait(0.1f);
         Play.Tap("MiniGameFind/Shoes0", "ClickObj");
@@ -207,6 +218,7 @@ public class MiniGameTests
     public void LogicPictureClearsAndCrossesAreOnlyMarks()
     {
         InGame();
+        Open("MiniGameLogic");
         Play.Tap("MiniGameLogic", "CleanSquare");
         Play.Tap("MiniGameLogic", "CleanStar");
         Host.Wait(1.1f);
@@ -228,7 +240,7 @@ public class MiniGameTests
     public void PasswordOpensAtSixZeros()
     {
         InGame();
-        Play.Tap("MiniGamePassword", "Show");
+        Open("MiniGamePassword", "Show");
         for (int i = 0; i < 6; i++) TapUntil("MiniGamePassword/" + i, "Up", () => Get<UILabel>("MiniGamePassword/" + i + "/Digit").text == "0");
         Host.Wait(1.6f);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGamePassword"));
@@ -239,7 +251,7 @@ public class MiniGameTests
     public void Password2BoxOpensAtFiveOfSix()
     {
         InGame();
-        Play.Tap("MiniGamePassword2", "Show");
+        Open("MiniGamePassword2", "Show");
         MiniGamePassword2 box = Get<MiniGamePassword2>("MiniGamePassword2");
         for (int i = 0; i < 5; i++) TapUntil("MiniGamePassword2/" + i, "Up", () => box.isCompleted || Get<UISprite>("MiniGamePassword2/" + i).spriteName == "0");
         Host.Wait(1.6f);
@@ -252,10 +264,12 @@ public class MiniGameTests
     {
         InGame();
         // Five of six wheels do not open the first lock.
+        Open("MiniGamePassword");
         TapUntil("MiniGamePassword/5", "Up", () => Get<UILabel>("MiniGamePassword/5/Digit").text == "1");
         for (int i = 0; i < 5; i++) TapUntil("MiniGamePassword/" + i, "Up", () => Get<UILabel>("MiniGamePassword/" + i + "/Digit").text == "0");
         Assert.False(Get<MiniGamePassword>("MiniGamePassword").isCompleted);
         // The lookup tells a wrong code and clears nothing.
+        Open("MiniGamePassword3");
         Play.Tap("MiniGamePassword3", "Search");
         Assert.Equal("MiniGamePassword3Fail", Get<UILocalize>("MiniGamePassword3/Notice/label").key);
         Assert.False(Get<MiniGamePassword3>("MiniGamePassword3").isCompleted);
@@ -264,7 +278,7 @@ public class MiniGameTests
     /// <summary>Turns the lookup's six wheels (each from 0) to the code and searches.</summary>
     static void Search(string code)
     {
-        Play.Tap("MiniGamePassword3", "Show");
+        Open("MiniGamePassword3", "Show");
         for (int i = 0; i < 6; i++) TapTimes("MiniGamePassword3/" + i, "Up", code[i] - '0');
         Play.Tap("MiniGamePassword3", "Search");
         Host.Wait(1.6f);
@@ -301,6 +315,7 @@ public class MiniGameTests
     public void PeopleSpaceOpensTheFeedOnTheTenDigits()
     {
         InGame();
+        Open("DRoomPC");
         Enter("MiniGamePeopleSpace", "InputPassword", "4013204210");
         Assert.Equal(0f, Alpha("SNS"));
         Play.Tap("MiniGamePeopleSpace", "Erase");
@@ -326,7 +341,7 @@ public class MiniGameTests
     public void ToysSortedBySwapping()
     {
         InGame();
-        Play.Tap("MiniGameToy", "Show");
+        Open("MiniGameToy", "Show");
         Play.Tap("MiniGameToy/0", "ClickObj");
         Play.Tap("MiniGameToy/0", "ClickObj");
         Assert.False(Get<MiniGameToy>("MiniGameToy").isSelect);
@@ -343,6 +358,7 @@ public class MiniGameTests
     {
         InGame();
         GameManager.instance._inventoryManager.InputItem(1010, false);
+        Open("MiniGameSentance");
         foreach (char c in "1342") Play.Tap("MiniGameSentance/Btn" + c, "BtnClicked");
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameSentence"));
         Assert.True(GameManager.instance._inventoryManager.FindItem(1011));
@@ -352,6 +368,7 @@ public class MiniGameTests
     public void SentenceOutOfOrderStartsAgain()
     {
         InGame();
+        Open("MiniGameSentance");
         foreach (char c in "1324") Play.Tap("MiniGameSentance/Btn" + c, "BtnClicked");
         Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGameSentence"));
         Assert.Equal("", Get<UILabel>("MiniGameSentance/Master0").text);

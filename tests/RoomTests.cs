@@ -51,15 +51,18 @@ public class RoomTests
     {
         NewGame();
         Reach(4);
-        Play.Tap("Map", "ShowMap");
+        // The tutorial's step 7 opens the lab and the map icon.
+        GameManager.instance._mapManager.UnlockRoom(5);
+        UIManager.instance.ShowMapPanel();
+        Play.Tap("MapIcon", "OnClick");
         Assert.Contains("panel UI Root/Map/MapPanel", Host.Show());
-        Play.Tap("GoLab", "Select");
+        Play.Tap("GoLab", "OnClick");
         string shown = Host.Show();
         Assert.Contains("panel UI Root/Room5", shown);
         Assert.DoesNotContain("MapPanel", shown);
         Assert.Equal(5, PlayerPrefs.GetInt("Position"));
-        Play.Tap("Map", "ShowMap");
-        Play.Tap("Map", "CloseMap");
+        Play.Tap("MapIcon", "OnClick");
+        Play.Tap("MapPanel/CloseBtn", "OnClick");
         Assert.Contains("panel UI Root/Room5", Host.Show());
         Assert.Empty(Debug.errors);
     }
@@ -84,8 +87,11 @@ public class RoomTests
         Assert.Equal(7, Chapter1Control.instance.state);
         // A locked information panel keeps the map buttons still.
         GameManager.instance._informationManager.isLock = true;
+        GameManager.instance._mapManager.UnlockRoom(7);
+        Play.Tap("Map", "ShowMap");
         Play.Tap("GoGarden", "Select");
         Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Play.Tap("Map", "CloseMap");
         // Some steps keep the map shut: 300 with message 43; at 414 opening it locks the lab and moves on.
         GameManager.instance._informationManager.isLock = false;
         Chapter1Control.instance.state = 300;
@@ -95,6 +101,7 @@ public class RoomTests
         Assert.DoesNotContain("MapPanel", Host.Show());
         GameManager.instance._mapManager.UnlockRoom(5);
         Chapter1Control.instance.state = 413;
+        Play.Tap("Map", "ShowMap");
         Play.Tap("GoGarden", "Select");
         Assert.Equal(1, PlayerPrefs.GetInt("LockLab"));
         Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
@@ -141,17 +148,19 @@ public class RoomTests
         Play.Tap("Slot0", "SelectItem");
         Assert.Contains("panel UI Root/Evidence/panel", Host.Show());
         Assert.Contains("label UI Root/Evidence/panel/name: item_name_1106", Host.Show());
-        Play.Tap("Evidence", "ShowDetail");
+        Play.Tap("viewBtn", "OnClick");
         Assert.Contains("sprite UI Root/Evidence/panel/Detail/DetailSprite: evidence_1106_Detail", Host.Show());
-        Play.Tap("Evidence", "HidePanel");
+        Play.Tap("Evidence/panel/closeBtn", "OnClick");
         Assert.DoesNotContain("DetailSprite", Host.Show());
         Assert.Contains("panel UI Root/Evidence/panel", Host.Show());
-        Play.Tap("Evidence", "Return");
+        Play.Tap("returnBtn", "OnClick");
         Assert.False(Inventory.FindItem(1106));
         Assert.Equal(1204, Inventory.Inventory[0]);
         Assert.True(Active("4204"));
         Host.Wait(3);
         Assert.Contains("Label: system_6", Host.Show());
+        GameManager.instance._mapManager.UnlockRoom(5);
+        Play.Tap("Map", "ShowMap");
         Play.Tap("GoLab", "Select");
         PlayerPrefs.Save();
 
@@ -269,6 +278,7 @@ public class RoomTests
         Reach(4);
         PlayerPrefs.SetString("Word", "Chapter1_");
         Chapter1Control.instance.state = 12;
+        Play.Tap("Map", "Move", "5");
         Play.Tap("CCTV", "ClickCCTV");
         Assert.False(GameManager.instance._inventoryManager.FindItem(1306));
         Chapter1Control.instance.state = 13;
@@ -276,13 +286,18 @@ public class RoomTests
         Assert.True(GameManager.instance._inventoryManager.FindItem(1306));
         Assert.Equal(14, Chapter1Control.instance.state);
 
+        Play.Tap("Map", "Move", "3");
+        Host.Open("PC");
         Chapter1Control.instance.state = 300;
         Play.Tap("PC", "Hide");
         Assert.Equal(300, Chapter1Control.instance.state);
         PlayerPrefs.SetInt("WriteDiary", 1);
+        Host.Open("PC");
         Play.Tap("PC", "Hide");
         int state = Chapter1Control.instance.state;
         Assert.True(state > 300);
+        Play.Tap("Map", "Move", "3");
+        Host.Open("PC");
         Play.Tap("PC", "Hide");
         Assert.Equal(state, Chapter1Control.instance.state);
         Assert.Empty(Debug.errors);
@@ -293,10 +308,11 @@ public class RoomTests
     {
         NewGame();
         Reach(4);
-        Play.Tap("UIManager", "ShowQuestPanel");
-        Assert.Contains("label UI Root/UIManager/quest: guide_102", Host.Show());
+        Assert.DoesNotContain("quest: guide_102", Host.Show());
+        Play.Tap("QuestIcon", "OnClick");
+        Assert.Contains("label UI Root/UIManager/questPanel/quest: guide_102", Host.Show());
         Assert.Contains("panel UI Root/UIManager/questPanel", Host.Show());
-        Play.Tap("UIManager", "ShowQuestPanel");
+        Play.Tap("QuestIcon", "OnClick");
         Assert.DoesNotContain("panel UI Root/UIManager/questPanel", Host.Show());
         Play.Tap("UIManager", "ShowHintBicPanel");
         Assert.Contains("panel UI Root/UIManager/HintBicPanel", Host.Show());
@@ -312,10 +328,14 @@ public class RoomTests
     {
         NewGame();
         Reach(4);
-        Play.Tap("GameManager", "Pause");
+        Play.Tap("OptionIcon", "OnClick");
         Assert.Contains("panel UI Root/GameManager/optionPanel", Host.Show());
-        Play.Tap("GameManager", "Resume");
+        Host.Key(KeyCode.Escape);
         Assert.DoesNotContain("optionPanel", Host.Show());
+        Host.Key(KeyCode.Escape);
+        Assert.Contains("panel UI Root/UIManager/exitPanel", Host.Show());
+        Host.Key(KeyCode.Escape);
+        Assert.DoesNotContain("exitPanel", Host.Show());
 
         Camera camera = Host.Find("Camera").GetComponent<Camera>();
         Input.PressKey(KeyCode.S);
@@ -332,6 +352,7 @@ public class RoomTests
         Assert.False(CameraControl.instance.ReturnLock());
 
         // A drag on the room moves its background; two fingers spreading zoom in.
+        Play.Tap("Map", "Move", "6");
         Transform bg = Host.Find("Room6/BG").transform;
         Input.mousePosition = new Vector3(100, 100, 0);
         Play.Tap("Room6", "Press");
@@ -362,6 +383,7 @@ public class RoomTests
         Reach(4);
         PlayerPrefs.SetString("Word", "Chapter1_");
         Chapter1Control.instance.state = 13;
+        Play.Tap("Map", "Move", "5");
         Play.Tap("evidence1004", "ShowSystemPopup");
         Host.Wait(3);
         Assert.Contains("Label: system_2004", Host.Show());
@@ -395,10 +417,13 @@ public class RoomTests
         chapter.miniGameFind = MiniGame(chapter.miniGameFind);
         chapter.miniGameTiming = MiniGame(chapter.miniGameTiming);
         if (chapter.miniGameTiming.timerLabel == null) chapter.miniGameTiming.timerLabel = new UILabel[0];
+        GameManager.instance._mapManager.UnlockRoom(9);
+        Play.Tap("Map", "ShowMap");
         Play.Tap("GoWarehouse", "Select");
         Assert.Equal(7, GameManager.instance._mapManager.ReturnCurrentPosition());
         Assert.Equal(1f, chapter.miniGameFind.GetComponent<UIPanel>().alpha);
         PlayerPrefs.SetInt("ClearMiniGameFind", 1);
+        Play.Tap("Map", "ShowMap");
         Play.Tap("GoWarehouse", "Select");
         Assert.Equal(9, GameManager.instance._mapManager.ReturnCurrentPosition());
         Assert.Contains("panel UI Root/Room9", Host.Show());

@@ -77,6 +77,9 @@ public class UIButton : MonoBehaviour
     public bool isEnabled = true;
     public Color defaultColor = Color.white;
     public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    /// <summary>The tap NGUI sends to the button's object runs the receivers the scene names.</summary>
+    void OnClick() { if (isEnabled) EventDelegate.Execute(onClick); }
 }
 
 public class UIPlaySound : MonoBehaviour
