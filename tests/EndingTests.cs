@@ -75,7 +75,7 @@ public class EndingTests
         Assert.Equal(1004, State);
         Host.Wait(8);
         Assert.Equal(1005, State);
-        Play.Tap("AProfile", "Prev");
+        Play.Tap("AProfile/homeBtn", "OnClick");
         Assert.Equal(0, PlayerPrefs.GetInt("AClearCount"));
         Host.Wait(25);
         Assert.Equal(100, PlayerPrefs.GetInt("AProfilePercent"));
@@ -86,7 +86,7 @@ public class EndingTests
         Assert.Contains("ACHIEVEMENT_ID_PROFILE_A_COMPLETE:100", Social.reported);
         Assert.Contains("ACHIEVEMENT_ID_ALL_PROFILES_COMPLETE:100", Social.reported);
 
-        Play.Tap("AProfile", "Prev");
+        Play.Tap("AProfile/homeBtn", "OnClick");
         Host.Wait(12);
         Assert.Equal(1, PlayerPrefs.GetInt("GetHiddenItemE"));
         Assert.Equal(1, PlayerPrefs.GetInt("GetHiddenItemA"));
@@ -108,7 +108,7 @@ public class EndingTests
         Host.Wait(8);
         Assert.Equal(9, PlayerPrefs.GetInt("CProfilePercent"));
         Assert.Equal(1, PlayerPrefs.GetInt("CClearCount"));
-        Play.Tap("CProfile", "Prev");
+        Play.Tap("CProfile/homeBtn", "OnClick");
         Host.Wait(2);
         Assert.Equal("Title", Application.loadedLevelName);
         Assert.False(PlayerPrefs.HasKey("State"));
@@ -116,7 +116,7 @@ public class EndingTests
         // With pieces A to D held, B's Prev goes on to the true ending with an empty inventory.
         Continue("State", 1005, "BRoute", 1, "GetHiddenItemA", 1, "GetHiddenItemB", 1, "GetHiddenItemC", 1, "GetHiddenItemD", 1);
         Host.Wait(5);
-        Play.Tap("BProfile", "Prev");
+        Play.Tap("BProfile/homeBtn", "OnClick");
         Assert.Equal("0", PlayerPrefs.GetString("Item"));
         Assert.Equal(2404, State); // 2403 finds the player in room 0 already
         Assert.False(Host.Find("BProfile").activeSelf);
@@ -128,7 +128,7 @@ public class EndingTests
         Host.Wait(6);
         Assert.Equal(100, PlayerPrefs.GetInt("AProfilePercent"));
         PlayerPrefs.SetString("Language", "Japanese");
-        Play.Tap("AProfile", "Prev");
+        Play.Tap("AProfile/homeBtn", "OnClick");
         Host.Wait(2);
         Assert.Equal("Title", Application.loadedLevelName);
         Assert.Equal(0, PlayerPrefs.GetInt("GetHiddenItemE"));
@@ -143,6 +143,7 @@ public class EndingTests
         Assert.Contains("system_52", Read());
         Assert.Equal(2003, State);
         Assert.True(Host.Find("Room1/APosition0").activeSelf);
+        Assert.Equal("4604_1/CloseBtn is not active", Host.Send("4604_1/CloseBtn", "OnClick", null));
 
         // The three tasks: each check waits for the other two.
         Chapter1Control.instance.state = 2110;
@@ -275,8 +276,10 @@ public class EndingTests
     public void CreditsScrollFasterWhilePressedThenReturnToTheTitle()
     {
         Play.ToTitle();
-        Application.LoadLevel("Credits");
+        Play.Tap("Option", "TitleButtonClick");
+        Play.Tap("CreditsBtn", "OnClick");
         Host.Wait(1);
+        Assert.Equal("Credits", Application.loadedLevelName);
         Transform credits = Host.Find("Credits").transform;
         float slow = credits.localPosition.y;
         Assert.InRange(slow, 50f, 150f);

@@ -9,10 +9,17 @@ public class MailTests
         Play.ToTitle();
         Play.Tap("New", "TitleButtonClick");
         Host.Wait(4);
-        Play.Tap("UIManager", "ShowEmailPanel");
+        Ask(address, "Where is the key?");
+    }
+
+    /// <summary>The option panel's mail button, the address and text typed in, then the send button.</summary>
+    static void Ask(string address, string text)
+    {
+        Play.Tap("OptionIcon", "OnClick");
+        Play.Tap("EmailBtn", "OnClick");
         Play.Tap("emailLabel", "Type", address);
-        Play.Tap("sentenceLabel", "Type", "Where is the key?");
-        Play.Tap("UIManager", "ReadySendMail");
+        Play.Tap("sentenceLabel", "Type", text);
+        Play.Tap("EmailSendBtn", "OnClick");
     }
 
     [Fact]
@@ -22,7 +29,7 @@ public class MailTests
         {
             Inquiry("player@example.com");
             Assert.Contains("panel UI Root/UIManager/EmailConfirmPanel", Host.Show());
-            Play.Tap("UIManager", "SendMail");
+            Play.Tap("EmailYesBtn", "OnClick");
             Host.Wait(1);
             Assert.Equal("sender@studio.example", server.From);
             Assert.Equal("support@publisher.example", server.To);
@@ -34,13 +41,29 @@ public class MailTests
     }
 
     [Fact]
+    public void TwoInquiriesInOneRunBothArriveAndKoreanReads()
+    {
+        using (SmtpStandIn server = new SmtpStandIn())
+        {
+            Inquiry("player@example.com");
+            Play.Tap("EmailYesBtn", "OnClick");
+            Host.Wait(1);
+            Ask("player@example.com", "안녕하세요");
+            Play.Tap("EmailYesBtn", "OnClick");
+            Host.Wait(1);
+            Assert.EndsWith("안녕하세요", server.Body);
+            Assert.DoesNotContain("Email_Error", Host.Show());
+        }
+    }
+
+    [Fact]
     public void BadAddressOfflineAndFailedSendShowErrors()
     {
         Inquiry("");
         Assert.Contains("EmailSendErrorLabel: Email_Error1", Host.Show());
-        Play.Tap("UIManager", "HideSendEmailErrorPanel");
+        Play.Tap("EmailErrorOkBtn", "OnClick");
         Play.Tap("emailLabel", "Type", "player.example.com");
-        Play.Tap("UIManager", "ReadySendMail");
+        Play.Tap("EmailSendBtn", "OnClick");
         Assert.Contains("EmailSendErrorLabel: Email_Error1", Host.Show());
         Assert.DoesNotContain("EmailConfirmPanel", Host.Show());
 

@@ -186,6 +186,9 @@ public class MiniGameTests
         PlayerPrefs.SetInt("ARoute", 1);
         Play.Tap("Map", "Move", "9");
         Assert.Equal(1f, Alpha("MiniGameFind"));
+        // The second layer and the poison take no tap before their layers fade in.
+        Assert.Equal("Layer2/Toy0 is not visible", Host.Send("Layer2/Toy0", "ClickObj", null));
+        Assert.Equal("Layer3/Poison is not visible", Host.Send("Layer3/Poison", "ClickObj", null));
         foreach (string name in new[] { "Shoes0", "Shoes1", "Label0", "Label1", "Mask" }) Play.Tap("MiniGameFind/" + name, "ClickObj");
         Assert.True(Host.Find("ToyLabel").activeSelf);
         Host.Wait(1);

@@ -35,10 +35,12 @@ public class RoomTests
         Host.Wait(2);
         Assert.Equal(4, Chapter1Control.instance.state);
         Play.Tap("Information/0000", "OnClick");
-        Host.Wait(3);
+        Host.Wait(0.5f);
+        Assert.Equal("0000/CloseBtn is not active", Host.Send("0000/CloseBtn", "OnClick", null));
+        Host.Wait(2.5f);
         Assert.Contains("panel UI Root/Popups/0000", Host.Show());
         Assert.Contains("label UI Root/Popups/0000/nameLabel: system_62", Host.Show());
-        Play.Tap("Popups/0000", "Close");
+        Play.Tap("0000/CloseBtn", "OnClick");
         Reach(6);
         Play.Tap("Information/0001", "OnClick");
         Reach(0);
@@ -65,6 +67,22 @@ public class RoomTests
         Play.Tap("MapPanel/CloseBtn", "OnClick");
         Assert.Contains("panel UI Root/Room5", Host.Show());
         Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void TapsReachOnlyVisibleUncoveredButtons()
+    {
+        NewGame();
+        Reach(4);
+        // The diary's left arrow is hidden on its first page.
+        Host.Open("4604");
+        Assert.Equal("4604/Left is not visible", Host.Send("4604/Left", "OnClick", null));
+        // A locked room's padlock lies over its button on the map.
+        GameManager.instance._mapManager.LockRoom(8);
+        UIManager.instance.ShowMapPanel();
+        Play.Tap("MapIcon", "OnClick");
+        Assert.Equal("GoToilet lies under UI Root/Map/MapPanel/Lock8", Host.Send("GoToilet", "OnClick", null));
+        Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
     }
 
     [Fact]

@@ -29,7 +29,7 @@ public class StoryTests
     static void Talk()
     {
         Until(() => Host.Send("Dialog", "TypingEnd", null) == "ok" && Host.Find("Dialog/closeBtn").activeSelf);
-        Play.Tap("Dialog", "Close");
+        Play.Tap("Dialog/closeBtn", "OnClick");
     }
 
     /// <summary>A fresh program whose save holds these keys (as play leaves them), run into the game scene.</summary>
@@ -91,7 +91,7 @@ public class StoryTests
         Host.Wait(0.1f);
         Play.Tap("Dialog", "TypingEnd");
         Assert.True(GameObject.Find("closeBtn").activeSelf);
-        Play.Tap("Dialog", "Close");
+        Play.Tap("Dialog/closeBtn", "OnClick");
         Read("0");
         Until(() => Story.state == 3);
         Assert.Equal("Dialog does not take taps", Host.Send("Dialog", "TypingEnd", null));

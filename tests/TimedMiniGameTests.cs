@@ -231,6 +231,16 @@ public class TimedMiniGameTests
     }
 
     [Fact]
+    public void BulletPlayerSteersByATypedTouch()
+    {
+        MiniGameBullet bullet = Bullet();
+        float x = bullet.player.transform.localPosition.x;
+        Host.Command("touch Began 360 640 0 0");
+        for (int i = 1; i <= 5; i++) Host.Command("touch Moved " + (360 + 10 * i) + " 640 10 0");
+        Assert.True(bullet.player.transform.localPosition.x > x);
+    }
+
+    [Fact]
     public void BulletFailsOnTheSecondHitOrTheTimeOut()
     {
         MiniGameBullet bullet = Bullet();

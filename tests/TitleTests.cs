@@ -108,6 +108,26 @@ public class TitleTests
         Play.Tap("D", "TitleButtonClick");
         Assert.Equal(1f, Alpha("DNewPanel"));
         Assert.Equal(2, Application.loadedLevel);
+        Play.Tap("DNo", "OnClick");
+        Assert.Equal(0f, Alpha("DNewPanel"));
+        Play.Tap("D", "TitleButtonClick");
+        Play.Tap("DYes", "OnClick");
+        Host.Wait(4);
+        Assert.Equal(2000, Chapter1Control.instance.state);
+    }
+
+    [Fact]
+    public void NewGameOverASaveAsksFirst()
+    {
+        ToTitle(() => PlayerPrefs.SetInt("State", 5));
+        Play.Tap("New", "TitleButtonClick");
+        Play.Tap("NewNo", "OnClick");
+        Assert.Equal(0f, Alpha("NewPanel"));
+        Play.Tap("New", "TitleButtonClick");
+        Play.Tap("NewYes", "OnClick");
+        Host.Wait(4);
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.NotEqual(5, Chapter1Control.instance.state);
     }
 
     [Fact]
@@ -129,8 +149,8 @@ public class TitleTests
         Host.Wait(1.2f);
         Assert.True(Host.Find("LeftArrow").activeSelf);
         // Only a cleared route's cover lifts.
-        Play.Tap("TitleProfileManager", "TouchACover");
-        Play.Tap("TitleProfileManager", "TouchBCover");
+        Play.Tap("ACover", "OnClick");
+        Play.Tap("BCover", "OnClick");
         Host.Wait(1.2f);
         Assert.Equal(0f, Alpha("ACover"));
         Assert.Equal(1f, Alpha("BCover"));
