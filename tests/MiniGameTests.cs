@@ -352,6 +352,7 @@ public class MiniGameTests
     public void PanelOpensAfterFourMarks()
     {
         InGame();
+        Open("MiniGamePanel");
         for (int i = 0; i < 3; i++) Play.Tap("MiniGamePanel/Nasa" + i, "ClickNasa");
         Assert.Equal("MiniGamePanel/Nasa0 is not active", Host.Send("MiniGamePanel/Nasa0", "ClickNasa", null));
         Play.Tap("MiniGamePanel", "OpenPanel");

@@ -218,12 +218,16 @@ public class RoomTests
         Assert.False(Inventory.FindItem(1309));
 
         // A minigame hotspot opens the game its pattern names and starts it; the colour game by name.
-        Play.Tap("Information/4501", "OnClick");
+        string[] games = { "4200 MiniGamePassword", "4501 MiniGamePassword2", "4007 MiniGamePassword3", "4500 MiniGameToy",
+            "4408 MiniGamePanel", "4608 MiniGameSentance", "4513 MiniGameLogic", "4912 MiniGameFind", "4302 MiniGameRotate",
+            "4005 MiniGameSelect", "4405 MiniGameColor", "4601 Guitar" };
+        foreach (string game in games)
+        {
+            Play.Tap("Information/" + game.Split(' ')[0], "OnClick");
+            Assert.Equal(1f, Host.Find(game.Split(' ')[1]).GetComponent<UIPanel>().alpha);
+        }
         Host.Wait(1);
-        Assert.Equal(1f, Host.Find("MiniGamePassword2").GetComponent<UIPanel>().alpha);
         Assert.Equal(1, PlayerPrefs.GetInt("ShowMiniGameBoxInformation"));
-        Play.Tap("Information/4405", "OnClick");
-        Assert.Equal(1f, GameManager.instance._informationManager.colorGame.GetComponent<UIPanel>().alpha);
         Assert.Empty(Debug.errors);
     }
 
