@@ -22,4 +22,30 @@ public static class Play
     {
         Xunit.Assert.Equal("ok", Host.Send(target, method, argument));
     }
+
+    /// <summary>
+    /// Plays typed lines split by ';': a number taps through open messages and dialogs until the
+    /// story is at that step; else a wait or a tap.
+    /// </summary>
+    public static void Steps(string script)
+    {
+        foreach (string line in script.Split(';'))
+        {
+            string[] w = line.Split(' ');
+            if (w.Length == 1)
+                for (float t = 0; Chapter1Control.instance.state != int.Parse(w[0]); t += 0.1f)
+                {
+                    Xunit.Assert.True(t < 60, "step " + w[0] + " not reached:\n" + Host.Show());
+                    if (Host.Find("SystemMessage").GetComponent<UIPanel>().alpha > 0) Host.Send("SystemMessage", "TouchBG", null);
+                    if (Host.Send("Dialog", "TypingEnd", null) == "ok" && Host.Find("Dialog/closeBtn").activeSelf) Host.Send("Dialog", "Close", null);
+                    Host.Wait(0.1f);
+                }
+            else if (w[0] == "wait") Host.Wait(float.Parse(w[1]));
+            else Tap(w[0], w[1]);
+        }
+    }
+
+    /// <summary>A new game played to step 17: the map icon is on and the control room open.</summary>
+    public const string ToStep17 = "4;Information/0000 OnClick;wait 3;Popups/0000/CloseBtn OnClick;6;Information/0001 OnClick;0;6;Lab ClickObj;"
+        + "13;CCTV ClickCCTV;EvidenceAlarm TouchBG;17";
 }

@@ -52,20 +52,18 @@ public class RoomTests
     public void MapMovesToARoomAndSaves()
     {
         NewGame();
-        Reach(4);
-        // The tutorial's step 7 opens the lab and the map icon.
-        GameManager.instance._mapManager.UnlockRoom(5);
-        UIManager.instance.ShowMapPanel();
+        // Step 16 turns the map icon on and opens the control room.
+        Play.Steps(Play.ToStep17);
         Play.Tap("MapIcon", "OnClick");
         Assert.Contains("panel UI Root/Map/MapPanel", Host.Show());
-        Play.Tap("GoLab", "OnClick");
+        Play.Tap("GoControl_Room", "OnClick");
         string shown = Host.Show();
-        Assert.Contains("panel UI Root/Room5", shown);
+        Assert.Contains("panel UI Root/Room6", shown);
         Assert.DoesNotContain("MapPanel", shown);
-        Assert.Equal(5, PlayerPrefs.GetInt("Position"));
+        Assert.Equal(6, PlayerPrefs.GetInt("Position"));
         Play.Tap("MapIcon", "OnClick");
         Play.Tap("MapPanel/CloseBtn", "OnClick");
-        Assert.Contains("panel UI Root/Room5", Host.Show());
+        Assert.Contains("panel UI Root/Room6", Host.Show());
         Assert.Empty(Debug.errors);
     }
 

@@ -81,27 +81,12 @@ public class StoryTests
         Play.ToTitle();
         Play.Tap("New", "TitleButtonClick");
         Host.Wait(4);
-        // A number: tap through open messages and dialogs until that step; else a wait or a tap.
-        foreach (string line in ("4;Information/0000 OnClick;wait 3;Popups/0000 Close;6;Information/0001 OnClick;0;6;Map ShowMap;GoLab Select;"
-            + "13;CCTV ClickCCTV;EvidenceAlarm TouchBG;17;Map ShowMap;GoControl_Room Select;wait 6;Slot0 SelectItem;Information/4002 OnClick;"
-            + "20;Map ShowMap;GoLab Select;23;Map ShowMap;GoJ_Room Select;25;Information/4203 OnClick;wait 1;EvidenceAlarm TouchBG;"
-            + "27;Slot1 SelectItem;Slot1 SelectItem;Evidence ShowDetail;Evidence HidePanel;Evidence HidePanel;29;Map ShowMap;GoControl_Room Select;"
-            + "31;Slot0 SelectItem;Information/4002 OnClick;33;Slot0 SelectItem;Slot0 SelectItem").Split(';'))
-        {
-            string[] w = line.Split(' ');
-            if (w.Length == 1)
-                Until(() =>
-                {
-                    if (Host.Find("SystemMessage").GetComponent<UIPanel>().alpha > 0) Host.Send("SystemMessage", "TouchBG", null);
-                    if (Host.Send("Dialog", "TypingEnd", null) == "ok" && Host.Find("Dialog/closeBtn").activeSelf) Host.Send("Dialog", "Close", null);
-                    return Story.state == int.Parse(w[0]);
-                }, 60);
-            else if (w[0] == "wait") Host.Wait(float.Parse(w[1]));
-            else Play.Tap(w[0], w[1]);
-        }
+        Play.Steps(Play.ToStep17 + ";Control_Room ClickObj;wait 6;Slot0 SelectItem;Information/4002 OnClick;"
+            + "20;Lab ClickObj;23;J_Room ClickObj;25;Information/4203 OnClick;wait 1;EvidenceAlarm TouchBG;"
+            + "27;Slot1 SelectItem;Slot1 SelectItem;viewBtn OnClick;Evidence/panel/closeBtn OnClick;Evidence/panel/closeBtn OnClick;29;Control_Room ClickObj;"
+            + "31;Slot0 SelectItem;Information/4002 OnClick;33;Slot0 SelectItem;Slot0 SelectItem");
         // The record's view button shows; its view is dialog 6, whose close moves the story on.
-        Assert.True(Host.Find("Evidence/panel/viewBtn").activeSelf);
-        Play.Tap("Evidence", "ShowDetail");
+        Play.Tap("viewBtn", "OnClick");
         Until(() => Shown("dialog_6_0"));
         Talk();
         Until(() => Story.state > 33);
