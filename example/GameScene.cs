@@ -124,6 +124,10 @@ public static partial class Scenes
         Build.OnClick(Build.Button<UISprite>("MapIcon", ui.mapPanel.gameObject), map.ShowMap);
         ui.optionPanel = Build.Make<UIPanel>("OptionButton", root);
         Build.OnClick(Build.Button<UISprite>("OptionIcon", ui.optionPanel.gameObject), game.Pause);
+        // The back key's exit panel: to the title (saving first) or back to the game.
+        ui.exitPanel = Build.Hidden(Build.Make<UIPanel>("exitPanel", ui.gameObject));
+        Build.OnClick(Build.Button<UISprite>("ExitYes", ui.exitPanel.gameObject), ui.GoTitle);
+        Build.OnClick(Build.Button<UISprite>("ExitNo", ui.exitPanel.gameObject), ui.HideExitPanel);
         EvidenceManager evidence = Build.Make<EvidenceManager>("Evidence", root);
         evidence.EvidenceList = new Item[0];
         Build.Make<EvidenceAlarmManager>("EvidenceAlarm", root);

@@ -380,9 +380,8 @@ public class RoomTests
         Play.Tap("Room6", "Release");
         Assert.True(camera.orthographicSize < 1f);
 
-        Play.Tap("UIManager", "ShowExitPanel");
-        Assert.Contains("panel UI Root/UIManager/exitPanel", Host.Show());
-        Play.Tap("UIManager", "GoTitle");
+        Host.Key(KeyCode.Escape);
+        Play.Tap("ExitYes", "OnClick");
         Host.Wait(3);
         Assert.Equal("Title", Application.loadedLevelName);
         Assert.Equal(4, PlayerPrefs.GetInt("State"));
