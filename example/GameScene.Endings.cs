@@ -46,7 +46,7 @@ public static partial class Scenes
         typeof(T).GetField("label").SetValue(profile, label);
         UISprite home = Build.Button<UISprite>("homeBtn", g);
         typeof(T).GetField("homeBtn").SetValue(profile, home);
-        Build.OnClick(home, (EventDelegate.Callback)System.Delegate.CreateDelegate(typeof(EventDelegate.Callback), profile, "Prev"));
+        ButtonMessage.Add(home.gameObject, g, "Prev");
         return profile;
     }
 

@@ -33,7 +33,7 @@ public class InformationControl : MonoBehaviour
 		string key = TakenKey();
 		if (key != null && PlayerPrefs.GetInt(key) != 0)
 		{
-			Taken();
+			Taken(key);
 			UnactiveInformation();
 		}
 		if (PlayerPrefs.GetInt("Off" + gameObject.name) == 1) UnactiveInformation();
@@ -49,10 +49,10 @@ public class InformationControl : MonoBehaviour
 	}
 
 	// 엽서와 책은 가진 수를 센다
-	void Taken()
+	void Taken(string key)
 	{
-		if (itemCode >= 1200 && itemCode <= 1203) _informationManager.PostCardCounting();
-		if (itemCode >= 1311 && itemCode <= 1317) _informationManager.GetBook();
+		if (key.StartsWith("PostCard")) _informationManager.PostCardCounting();
+		if (key.StartsWith("Book")) _informationManager.GetBook();
 	}
 
 	public string ReturnName()
@@ -111,10 +111,11 @@ public class InformationControl : MonoBehaviour
 		case InformationType.GetItem:
 			if (!GameManager.instance._inventoryManager.isGetItem(itemCode)) return;
 			GameManager.instance._inventoryManager.InputItem(itemCode, true);
-			if (TakenKey() != null)
+			string taken = TakenKey();
+			if (taken != null)
 			{
-				PlayerPrefs.SetInt(TakenKey(), 1);
-				Taken();
+				PlayerPrefs.SetInt(taken, 1);
+				Taken(taken);
 			}
 			UnactiveInformation();
 			break;
