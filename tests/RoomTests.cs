@@ -4,16 +4,7 @@ using Xunit;
 public class RoomTests
 {
     /// <summary>Taps through the open message boxes until the story reaches the step.</summary>
-    static void Reach(int state)
-    {
-        for (int i = 0; i < 60 && Chapter1Control.instance.state != state; i++)
-        {
-            foreach (string box in new[] { "GuideMessage", "SystemMessage" })
-                if (Host.Find(box).GetComponent<UIPanel>().alpha > 0) Host.Send(box, "TouchBG", null);
-            Host.Wait(1);
-        }
-        Assert.Equal(state, Chapter1Control.instance.state);
-    }
+    static void Reach(int state) { Play.Steps(state.ToString()); }
 
     static void NewGame()
     {
