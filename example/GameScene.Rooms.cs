@@ -9,7 +9,12 @@ public static partial class Scenes
     {
         InformationManager information = GameObject.Find("Information").GetComponent<InformationManager>();
         string[] codes = information.informationDataAsset.text.Split('\n').Where(l => l.Trim().Length > 0).Select(l => l.Split(',')[0]).ToArray();
-        foreach (string code in codes) Build.Button<InformationControl>(code, information.gameObject);
+        // Each hotspot lies in its room's panel (the rooms' panels sit under Information, which collects
+        // the hotspots among its children), so it takes taps only while its room is shown.
+        MapManager map = GameObject.Find("Map").GetComponent<MapManager>();
+        foreach (UIPanel r in map.RoomPanel) r.transform.parent = information.transform;
+        map.RoomPanel[(int)Room.Control_Room].alpha = 1f; // MapManager's first position, shown until a move
+        foreach (string code in codes) Build.Button<InformationControl>(code, map.RoomPanel[RoomOf(code)].gameObject);
 
         // The tutorial's computer (a popup that types its text once opened), the diary, and the
         // popups of the items that have one, each with pages and dots.
@@ -29,7 +34,6 @@ public static partial class Scenes
             slot.transform.parent.gameObject.AddComponent<InventoryItem>();
 
         // Doors in the rooms and the room buttons on the map, one for each room.
-        MapManager map = GameObject.Find("Map").GetComponent<MapManager>();
         GameObject doors = Build.Obj("Doors", root);
         for (Room r = Room.My_Room; r <= Room.AirLock; r++)
         {
@@ -69,7 +73,8 @@ public static partial class Scenes
         evidence.Detail.alpha = 0;
         evidence.DetailSprite = Build.Make<UISprite>("DetailSprite", evidence.Detail.gameObject);
         EvidenceAlarmManager alarm = GameObject.Find("EvidenceAlarm").GetComponent<EvidenceAlarmManager>();
-        panel = (alarm.panel = Build.Hidden(Build.Make<UIPanel>("panel", alarm.gameObject))).gameObject;
+        panel = (alarm.panel = Build.Hidden(Build.Make<UIPanel>("panel", alarm.gameObject, typeof(BoxCollider)))).gameObject;
+        ButtonMessage.Add(panel, alarm.gameObject, "TouchBG");
         alarm.sprite = Build.Make<UISprite>("sprite", panel);
         alarm.name = Build.Make<UILabel>("name", panel);
         alarm.description = Build.Make<UILabel>("description", panel);
@@ -97,9 +102,22 @@ public static partial class Scenes
         // Five places a room for the checkpoint item, by the rooms' code ranges.
         CheckPointItemControl check = Build.Make<CheckPointItemControl>("CheckPointItem", root);
         System.Func<string, InformationControl[]> room = p => codes.Where(c => c.StartsWith(p)).Take(5)
-            .Select(c => information.transform.FindChild(c).GetComponent<InformationControl>()).ToArray();
+            .Select(c => map.RoomPanel[RoomOf(c)].transform.FindChild(c).GetComponent<InformationControl>()).ToArray();
         check.dRoom = room("46"); check.aRoom = room("43"); check.bRoom = room("44"); check.cRoom = room("45");
         check.jRoom = room("42"); check.labRoom = room("41"); check.controlRoom = room("40"); check.garden = room("50");
+    }
+
+    /// <summary>
+    /// A hotspot's room by its code's range, as the checkpoint places read them (46 D's own room, 43 A,
+    /// 44 B, 45 C, 42 J, 41 lab, 40 control room, 50 garden, 49 warehouse); the tutorial's lie in the
+    /// control room where the game starts, and route D's tasks of B and J in the room each one starts.
+    /// </summary>
+    static int RoomOf(string code)
+    {
+        if (code == "4019") return (int)Room.B_Room;
+        if (code == "4110") return (int)Room.J_Room;
+        int room = System.Array.IndexOf(new[] { "46", "43", "44", "45", "42", "41", "40", "50", "", "49" }, code.Substring(0, 2));
+        return room < 0 ? (int)Room.Control_Room : room;
     }
 
     /// <summary>A hidden popup of some pages, the first one showing, with a dot for each.</summary>

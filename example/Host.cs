@@ -31,6 +31,10 @@ public static class Host
             case "click": Click(Number(words[1]), Number(words[2])); return true;
             case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]), words.Length > 2 ? Number(words[2]) : 0f); return true;
             case "touch": Touch(line.Trim().Substring(6)); return true;
+            case "device":
+                words = line.Trim().Substring(7).Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                Console.WriteLine(Device(words[0], words[1], words.Length > 2 ? words[2] : null));
+                return true;
         }
         if (words.Length < 2) { Console.WriteLine("? " + line); return true; }
         Console.WriteLine(Send(words[0], words[1], words.Length > 2 ? words[2] : null));
@@ -104,17 +108,25 @@ public static class Host
         return found;
     }
 
-    /// <summary>Sends a message as a tap on the object's button would.</summary>
+    /// <summary>Sends a message as a tap on the object's button would: only what a finger can hit takes it.</summary>
     public static string Send(string target, string method, string argument)
     {
         GameObject g = Find(target);
         if (g == null) return "no object " + target;
         if (!g.activeInHierarchy) return target + " is not active";
         Collider c = g.GetComponent<Collider>();
-        if (c != null && !c.enabled) return target + " does not take taps";
+        if (c == null || !c.enabled) return target + " does not take taps";
         if (!Visible(g)) return target + " is not visible";
         GameObject over = Over(g, c);
         if (over != null) return target + " lies under " + PathOf(over);
+        return Device(target, method, argument);
+    }
+
+    /// <summary>The device's own call into the game (the native side's message, the app's pause): no finger, so no tap's checks.</summary>
+    public static string Device(string target, string method, string argument)
+    {
+        GameObject g = Find(target);
+        if (g == null) return "no object " + target;
         g.SendMessage(method, argument, SendMessageOptions.DontRequireReceiver);
         return "ok";
     }
@@ -129,7 +141,6 @@ public static class Host
     /// <summary>NGUI's tap goes to the deepest widget under the finger: a visible one drawn above g and covering it.</summary>
     static GameObject Over(GameObject g, Collider c)
     {
-        if (c == null) return null;
         UIWidget w = g.GetComponent<UIWidget>();
         Bounds b = c.bounds;
         foreach (GameObject o in Engine.Objects())

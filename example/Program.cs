@@ -1,6 +1,7 @@
 // The start: `dotnet run --project example` opens the game at its first scene and reads typed lines
 // from standard input: `<object> <method> [argument]`, `wait <seconds>`, `show`, `quit`,
-// `key <KeyCode> [seconds]`, `click <x> <y>`, `touch <phase> <x> <y> <dx> <dy> ...`, `open <panel>`.
+// `key <KeyCode> [seconds]`, `click <x> <y>`, `touch <phase> <x> <y> <dx> <dy> ...`, `open <panel>`,
+// `device <object> <method> [argument]` (the phone's own call into the game).
 using System;
 using UnityEngine;
 

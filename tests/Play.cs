@@ -46,6 +46,6 @@ public static class Play
     }
 
     /// <summary>A new game played to step 17: the map icon is on and the control room open.</summary>
-    public const string ToStep17 = "4;Information/0000 OnClick;wait 3;Popups/0000/CloseBtn OnClick;6;Information/0001 OnClick;0;6;Lab ClickObj;"
-        + "13;CCTV ClickCCTV;EvidenceAlarm TouchBG;17";
+    public const string ToStep17 = "4;Room6/0000 OnClick;wait 3;Popups/0000/CloseBtn OnClick;6;Room6/0001 OnClick;0;6;Lab ClickObj;"
+        + "13;CCTV ClickCCTV;EvidenceAlarm/panel OnClick;17";
 }
