@@ -59,6 +59,13 @@ public static partial class Scenes
         title.AddPanel = Build.Make<TweenPosition>("AddPanel", root);
         title.AddPanel.transform.localPosition = new Vector3(720, 0, 0);
         GameObject buttons = title.BasePanel.gameObject;
+        // The slide: a button on each panel; the way back also fades in what Move greyed out.
+        Build.OnClick(Build.Button<UISprite>("MoveBtn", buttons), title.Move);
+        GameObject back = Build.OnClick(Build.Button<UISprite>("BackBtn", title.AddPanel.gameObject), title.Reposition);
+        Build.OnClick(back.transform, title.Reset);
+        title.achievementIcon = Build.OnClick(Build.Button<UISprite>("achievementIcon", title.AddPanel.gameObject), title.OpenAchievement);
+        Build.OnClick(Build.Button<UISprite>("LeaderboardBtn", title.AddPanel.gameObject), title.OpenLeaderboard);
+        Build.OnClick(Build.Button<UISprite>("LoginBtn", title.AddPanel.gameObject), title.Login);
         UISprite loading = Build.Hidden(Build.Make<UIPanel>("Loading", root)).gameObject.AddComponent<UISprite>();
         loading.alpha = 0f;
         UIPanel profilePanel = Build.Hidden(Build.Make<UIPanel>("ProfilePanel", root));
@@ -98,6 +105,7 @@ public static partial class Scenes
             covers[i].gameObject.AddComponent<BoxCollider>();
         }
         profiles.ACover = covers[0]; profiles.BCover = covers[1]; profiles.CCover = covers[2];
+        Build.OnClick(Build.Button<UISprite>("CloseBtn", profilePanel.gameObject), profiles.Close);
         Build.OnClick(covers[0], profiles.TouchACover);
         Build.OnClick(covers[1], profiles.TouchBCover);
         Build.OnClick(covers[2], profiles.TouchCCover);
@@ -107,17 +115,32 @@ public static partial class Scenes
         title.OptionPanel = Build.Hidden(Build.Make<UIPanel>("OptionPanel", root));
         title.sfxOnOff = Build.Button<UISprite>("sfxOnOff", title.OptionPanel.gameObject);
         title.bgmOnOff = Build.Button<UISprite>("bgmOnOff", title.OptionPanel.gameObject);
-        Build.Make<SettingEffectSound>("SettingEffectSound", title.OptionPanel.gameObject);
+        Build.OnClick(title.sfxOnOff, title.ClickSFXBtn);
+        Build.OnClick(title.bgmOnOff, title.ClickBGMBtn);
+        SettingEffectSound effect = Build.Make<SettingEffectSound>("SettingEffectSound", title.OptionPanel.gameObject);
         Build.OnClick(Build.Button<UISprite>("CreditsBtn", title.OptionPanel.gameObject), () => GlobalMethod.instance.MoveScene("Credits"));
+        Build.OnClick(Build.Button<UISprite>("CloseBtn", title.OptionPanel.gameObject), title.HideOptionPanel);
         title.UpdatePanel = Build.Hidden(Build.Make<UIPanel>("UpdatePanel", root));
-        title.UpdateCheck = Build.Obj("UpdateCheck", title.UpdatePanel.gameObject);
+        GameObject tick = Build.OnClick(Build.Button<UISprite>("UpdateCheckBtn", title.UpdatePanel.gameObject), title.ClickUpdateCheckBtn);
+        title.UpdateCheck = Build.Obj("UpdateCheck", tick);
         title.UpdateCheck.SetActive(false);
+        Build.OnClick(Build.Button<UISprite>("UpdateBtn", title.UpdatePanel.gameObject), title.ConnectUpdatePage);
+        Build.OnClick(Build.Button<UISprite>("CloseBtn", title.UpdatePanel.gameObject), title.HideUpdatePanel);
         title.NoticePanel = Build.Hidden(Build.Make<UIPanel>("NoticePanel", root));
         title.NoticeLabel = Build.Make<UILabel>("NoticeLabel", title.NoticePanel.gameObject);
-        title.NoticeCheck = Build.Obj("NoticeCheck", title.NoticePanel.gameObject);
+        tick = Build.OnClick(Build.Button<UISprite>("NoticeCheckBtn", title.NoticePanel.gameObject), title.ClickNoticeCheckBtn);
+        title.NoticeCheck = Build.Obj("NoticeCheck", tick);
+        Build.OnClick(Build.Button<UISprite>("CloseBtn", title.NoticePanel.gameObject), title.HideNoticePanel);
         Build.Make<VersionLabel>("Version", root);
         Build.FillAll();
         title.ExitPanel.gameObject.name = "ExitPanel";
+        Build.OnClick(Build.Button<UISprite>("ExitYes", title.ExitPanel.gameObject), title.Exit);
+        Build.OnClick(Build.Button<UISprite>("ExitNo", title.ExitPanel.gameObject), title.HideExitPanel);
+        Build.OnClick(effect.btnon, effect.ButtonOnClick);
+        Build.OnClick(effect.btnoff, effect.ButtonOnClick);
+        // An arrow turns to the page on its side: MoveFinish hides RightArrow on the right end page (f -720).
+        Build.OnClick(profiles.RightArrow, profiles.LeftMove);
+        Build.OnClick(profiles.LeftArrow, profiles.RightMove);
     }
 
     static void Credits()

@@ -141,11 +141,11 @@ public class TitleTests
         });
         Play.Tap("Profile", "TitleButtonClick");
         Assert.Equal(1f, Alpha("ProfilePanel"));
-        Play.Tap("TitleProfileManager", "RightMove");
+        Play.Tap("LeftArrow", "OnClick");
         Host.Wait(1.2f);
         Assert.Equal(720f, Host.Find("Pages").transform.localPosition.x);
         Assert.False(Host.Find("LeftArrow").activeSelf);
-        Play.Tap("TitleProfileManager", "LeftMove");
+        Play.Tap("RightArrow", "OnClick");
         Host.Wait(1.2f);
         Assert.True(Host.Find("LeftArrow").activeSelf);
         // Only a cleared route's cover lifts.
@@ -154,20 +154,19 @@ public class TitleTests
         Host.Wait(1.2f);
         Assert.Equal(0f, Alpha("ACover"));
         Assert.Equal(1f, Alpha("BCover"));
-        Play.Tap("TitleProfileManager", "Close");
+        Play.Tap("ProfilePanel/CloseBtn", "OnClick");
 
         // All three profiles full: the first slide greys the buttons out, once.
-        Play.Tap("TitleManager", "Move");
+        Play.Tap("MoveBtn", "OnClick");
         Host.Wait(1.2f);
         Assert.Equal(-720f, Host.Find("BasePanel").transform.localPosition.x);
         Assert.Equal("New does not take taps", Host.Send("New", "TitleButtonClick", null));
-        Play.Tap("TitleManager", "Reposition");
-        Play.Tap("TitleManager", "Reset");
+        Play.Tap("BackBtn", "OnClick");
         Host.Wait(8);
         Assert.Equal(0f, Host.Find("BasePanel").transform.localPosition.x);
         Assert.True(Host.Find("New").GetComponent<BoxCollider>().enabled);
         Assert.True(Host.Find("Continue").GetComponent<BoxCollider>().enabled);
-        Play.Tap("TitleManager", "Move");
+        Play.Tap("MoveBtn", "OnClick");
         Assert.True(Host.Find("New").GetComponent<BoxCollider>().enabled);
     }
 
@@ -176,12 +175,14 @@ public class TitleTests
     {
         ToTitle();
         Play.Tap("Option", "TitleButtonClick");
-        Play.Tap("TitleManager", "ClickSFXBtn");
-        Play.Tap("TitleManager", "ClickBGMBtn");
-        Play.Tap("SettingEffectSound", "ButtonOnClick");
+        Play.Tap("sfxOnOff", "OnClick");
+        Play.Tap("bgmOnOff", "OnClick");
+        Play.Tap("SettingEffectSound/btnoff", "OnClick");
         Assert.Contains("sprite UI Root/OptionPanel/sfxOnOff: SoundOffSprite", Host.Show());
         Assert.Equal(0f, Host.Find("EffectSoundControl/Click").GetComponent<UIPlaySound>().volume);
         Assert.Equal(1f, Alpha("SettingEffectSound/btnon"));
+        Play.Tap("OptionPanel/CloseBtn", "OnClick");
+        Assert.Equal("sfxOnOff is not visible", Host.Send("sfxOnOff", "OnClick", null));
         Restart();
         Play.Tap("Option", "TitleButtonClick");
         Assert.Contains("sprite UI Root/OptionPanel/bgmOnOff: SoundOffSprite", Host.Show());
@@ -200,12 +201,12 @@ public class TitleTests
         {
             ToTitle();
             Assert.Contains("panel UI Root/UpdatePanel", Host.Show());
-            Play.Tap("TitleManager", "ClickUpdateCheckBtn");
-            Play.Tap("TitleManager", "ConnectUpdatePage");
+            Play.Tap("UpdateCheckBtn", "OnClick");
+            Play.Tap("UpdateBtn", "OnClick");
             Assert.Single(Application.openedURLs);
             Assert.Contains("label UI Root/NoticePanel/NoticeLabel: notice-1", Host.Show());
-            Play.Tap("TitleManager", "ClickNoticeCheckBtn");
-            Play.Tap("TitleManager", "HideNoticePanel");
+            Play.Tap("NoticeCheckBtn", "OnClick");
+            Play.Tap("NoticePanel/CloseBtn", "OnClick");
             // Both ticked: hidden for the rest of the day.
             Restart();
             Assert.Equal(2, server.asked);
@@ -239,7 +240,7 @@ public class TitleTests
     public void BackKeyClosesTheTopPanelThenAsksToExit()
     {
         ToTitle(() => PlayerPrefs.SetInt("AClearCount", 1));
-        Play.Tap("TitleManager", "Move");
+        Play.Tap("MoveBtn", "OnClick");
         Play.Tap("Profile", "TitleButtonClick");
         Host.Key(KeyCode.Escape);
         Assert.Equal(0f, Alpha("ProfilePanel"));
@@ -250,7 +251,7 @@ public class TitleTests
         Host.Key(KeyCode.Escape);
         Assert.DoesNotContain("ExitPanel", Host.Show());
         Host.Key(KeyCode.Escape);
-        Play.Tap("TitleManager", "Exit");
+        Play.Tap("ExitYes", "OnClick");
         Assert.True(Application.quitRequested);
     }
 
@@ -261,13 +262,16 @@ public class TitleTests
         Social.shown.Clear();
         Social.reported.Clear();
         // Not signed in: the achievements button signs in first.
-        Play.Tap("TitleManager", "OpenAchievement");
+        Play.Tap("MoveBtn", "OnClick");
+        Play.Tap("achievementIcon", "OnClick");
         Assert.Empty(Social.shown);
         Assert.True(MadnessLeaderBoardControl.instance.isLogin);
-        Play.Tap("TitleManager", "OpenAchievement");
-        Play.Tap("TitleManager", "OpenLeaderboard");
+        Play.Tap("achievementIcon", "OnClick");
+        Play.Tap("LeaderboardBtn", "OnClick");
         Assert.Equal(new[] { "achievements", "leaderboard" }, Social.shown);
-        Play.Tap("AchievementManager", "ClearAchievement", "ACHIEVEMENT_ID_PLACEHOLDER");
+        // Routes A, B and C cleared: the title reports the achievement as route D opens.
+        foreach (string p in new[] { "A", "B", "C" }) PlayerPrefs.SetInt(p + "ClearCount", 1);
+        Restart();
         Assert.Equal(new[] { "ACHIEVEMENT_ID_PLACEHOLDER:100" }, Social.reported);
     }
 
@@ -275,14 +279,15 @@ public class TitleTests
     public void NativeLanguageChoosesTheTitleSprites()
     {
         ToTitle();
-        Play.Tap("NativeManager", "CallReceive", "kim_ja");
+        Host.Device("NativeManager", "CallReceive", "kim_ja");
         Assert.Equal("Japanese", PlayerPrefs.GetString("Language"));
-        Play.Tap("NativeManager", "CallReceive", "kim_ko");
+        Host.Device("NativeManager", "CallReceive", "kim_ko");
         Assert.Equal("한국어", PlayerPrefs.GetString("Language"));
-        Play.Tap("NativeManager", "CallReceive", "player_en");
+        Host.Device("NativeManager", "CallReceive", "player_en");
         Play.Tap("New", "TitleButtonClick");
         Host.Wait(4);
-        Play.Tap("GameManager", "GameFinish");
+        Host.Key(KeyCode.Escape);
+        Play.Tap("ExitYes", "OnClick");
         Host.Wait(4);
         Assert.Contains("sprite UI Root/BasePanel/New: New_en", Host.Show());
     }
@@ -295,12 +300,13 @@ public class TitleTests
         finally { Application.bundleIdentifier = "com.game"; }
         Assert.Contains("sprite UI Root/BasePanel/New: New_jp", Host.Show());
         UnityEngine.Random.InitState(1);
-        Play.Tap("NativeManager", "CallReceive", "player_ko");
+        Host.Device("NativeManager", "CallReceive", "player_ko");
         string id = PlayerPrefs.GetString("id");
         Assert.Matches("^android_player_[0-9]{10}$", id);
-        Play.Tap("TitleManager", "OnApplicationPause", "true");
-        Play.Tap("TitleManager", "OnApplicationPause", "false");
-        Play.Tap("TitleManager", "Exit");
+        Host.Device("TitleManager", "OnApplicationPause", "true");
+        Host.Device("TitleManager", "OnApplicationPause", "false");
+        Host.Key(KeyCode.Escape);
+        Play.Tap("ExitYes", "OnClick");
         string events = string.Join("\n", Host.Find("GAv3").GetComponent<GoogleAnalyticsV3>().events);
         foreach (string e in new[] { "App Pause", "App Resume", "User clicked Quit Btn", "App Quit" })
             Assert.Contains("event " + id + " " + e + " ", events);
