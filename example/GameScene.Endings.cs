@@ -38,9 +38,14 @@ public static partial class Scenes
             if (f.FieldType == typeof(UISprite[])) f.SetValue(profile, Build.Many<UISprite>(f.Name, f.Name == "face" ? 3 : 1, g));
         UISprite[] face = (UISprite[])typeof(T).GetField("face").GetValue(profile);
         face[1].alpha = face[2].alpha = 0f;
-        UISprite behind = Build.Make<UISprite>("Paper_Behind", g);
+        // The paper's back (shown with its fact) shows the paper; a tap on the paper hides it.
+        UISprite behind = Build.Button<UISprite>("Paper_Behind", g);
         behind.alpha = 0f;
         typeof(T).GetField("Paper_Behind").SetValue(profile, behind);
+        ButtonMessage.Add(behind.gameObject, g, "ShowPaper");
+        TweenAlpha paper = Build.Add<TweenAlpha>(ButtonMessage.Add(Build.Button<UISprite>("Paper", g).gameObject, g, "HidePaper"));
+        paper.alpha = 0f;
+        typeof(T).GetField("Paper").SetValue(profile, paper);
         UILabel label = Build.Make<UILabel>("Fact8", g);
         label.alpha = 0f;
         typeof(T).GetField("label").SetValue(profile, label);
@@ -91,7 +96,7 @@ public static partial class Scenes
         feed.Parts = new GameObject[6];
         for (int i = 0; i < 6; i++) feed.Parts[i] = Build.Make<UISprite>("Part" + i, sns.gameObject).gameObject;
         feed.Parts[0].SetActive(false);
-        feed.scrollBar = Build.Make<UIScrollBar>("ScrollBar", sns.gameObject, typeof(ScrollDrag));
+        feed.scrollBar = Build.Make<UIScrollBar>("ScrollBar", sns.gameObject, typeof(ScrollDrag), typeof(BoxCollider));
         feed.NewPosting = Build.Make<UISprite>("NewPosting", sns.gameObject).gameObject;
         feed.NewPostingAlarm = ButtonMessage.Add(Build.Button<UISprite>("NewPostingAlarm", sns.gameObject).gameObject, sns.gameObject, "MoveTopBar");
         feed.homeBtn = ButtonMessage.Add(Build.Button<UISprite>("HomeBtn", sns.gameObject).gameObject, sns.gameObject, "Prev");
@@ -115,6 +120,10 @@ public static partial class Scenes
             control.CloseBtn.SetActive(false);
             control.module = p.gameObject.AddComponent<TypingEffectModule>();
             control.module.control = control;
+            // The hidden ending's title and description lie on its popup; a button shows the description.
+            HiddenEndingProcess ending = (HiddenEndingProcess)Build.Find(typeof(HiddenEndingProcess));
+            ending.transform.parent = p.transform;
+            Build.OnClick(Build.Button<UISprite>("DescriptionBtn", ending.gameObject), ending.ShowDescription);
         }
     }
 }

@@ -54,7 +54,7 @@ public class EndingTests
     static void Talk()
     {
         for (int i = 0; i < 200 && !Host.Find("Dialog/closeBtn").activeSelf; i++) { Host.Send("Dialog", "TypingEnd", null); Host.Wait(0.5f); }
-        Play.Tap("Dialog", "Close");
+        Play.Tap("Dialog/closeBtn", "OnClick");
         Host.Wait(1.5f);
     }
 
@@ -142,8 +142,10 @@ public class EndingTests
         Assert.Equal(0, PlayerPrefs.GetInt("GetHiddenItemE"));
     }
 
-    [Fact]
-    public void HiddenRouteDTasksLeadToTheDEnding()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void HiddenRouteDTasksLeadToTheDEnding(bool guitarFirst)
     {
         // Route D from the title once A, B and C are cleared; the room timers run.
         Play.Start();
@@ -160,30 +162,33 @@ public class EndingTests
         Assert.True(Host.Find("Room1/APosition0").activeSelf);
         Assert.Equal("4604_1/CloseBtn is not active", Host.Send("4604_1/CloseBtn", "OnClick", null));
 
-        // The diary read once, then its new page at step 2005 writes the profile.
-        Play.Tap("Information/4604", "OnClick");
-        foreach (string turn in new[] { "ClickRight", "ClickRight", "ClickRight", "Close" }) Play.Tap("Popups/4604", turn);
-        Assert.Contains("system_53", Read());
-        Play.Tap("Information/4604", "OnClick");
-        foreach (string turn in new[] { "ClickLeft", "ClickLeft", "ClickRight" }) Play.Tap("Popups/4604", turn);
-        Host.Wait(2);
-        Play.Tap("Popups/4604", "ClickRight");
-        Play.Tap("Popups/4604/Page3/Write", "OnClick");
-        Play.Tap("Popups/4604", "Close");
-        Assert.Contains("system_54", Read());
-        Host.Wait(7);
-        Assert.Contains("system_55", Read());
+        // The guitar cleared, or the diary read once, moves on to 2005; there the diary's new page
+        // writes the profile (or its first close does), and the story reaches 2009 once. After the
+        // guitar's minute room J opens again at 110 s of room A's cycle.
+        if (guitarFirst)
+        {
+            Play.Steps("Room0/4601 OnClick;wait 7");
+            foreach (int lane in Host.Find("Guitar").GetComponent<MiniGameGuitar>().nodes)
+            {
+                Host.Click(135 + 150 * (lane - 1), 220);
+                Host.Wait(0.97f);
+            }
+        }
+        string open = "Room0/4604 OnClick;", right = "Popups/4604/Right OnClick;", left = "Popups/4604/Left OnClick;";
+        Play.Steps((guitarFirst ? "2005;" + open + right : open + right + right + right + "Popups/4604/CloseBtn OnClick;2005;" + open + left + left)
+            + right + "wait 2;" + right + "Popups/4604/Page3/Write OnClick;Popups/4604/CloseBtn OnClick;2009;wait " + (guitarFirst ? 25 : 8));
         Assert.Equal(2009, State);
 
         // The puzzle from hotspot 4209 (its message 4209a), solved.
-        Play.Tap("Information/4209", "OnClick");
+        Play.Steps("J_Room ClickObj;wait 3;Room4/4209 OnClick");
         Assert.Contains("system_4209a", Read());
-        Play.Tap("Puzzle", "HideInformation");
+        if (guitarFirst) return;
+        Host.Device("Puzzle", "HideInformation", null);
         MiniGamePuzzle puzzle = Host.Find("Puzzle").GetComponent<MiniGamePuzzle>();
         for (int i = 0; i < 16; i++)
         {
             Play.Tap("Piece" + i, "SelectItem");
-            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Play.Tap("Puzzle", "TurnRight");
+            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Host.Device("Puzzle", "TurnRight", null);
             Play.Tap("Piece" + i, "SelectItem");
         }
         for (int i = 0; i < 16; i++)
@@ -196,15 +201,15 @@ public class EndingTests
         Assert.Equal(2104, State);
 
         // Room A's task from 4306: each check waits for the other two.
-        Play.Tap("Information/4306", "OnClick");
+        Play.Steps("A_Room ClickObj;wait 3;Room1/4306 OnClick");
         Assert.Contains("system_6011", Read());
         Assert.Equal(2112, PlayerPrefs.GetInt("State"));
         Assert.False(GameManager.instance._informationManager.isLock);
 
         // The breathe game from 4607, then room B's task from 4019.
-        Play.Tap("Information/4607", "OnClick");
+        Play.Steps("My_Room ClickObj;wait 3;Room0/4607 OnClick");
         foreach (string key in new[] { "6020", "6021", "6022" }) Assert.Contains("system_" + key, Read());
-        Play.Tap("Breathe", "HideInformation");
+        Host.Device("Breathe", "HideInformation", null);
         for (int i = 0; i < 31 * 10; i++)
         {
             Host.Click(360, 640);
@@ -212,16 +217,16 @@ public class EndingTests
         }
         Host.Wait(2);
         Assert.Contains("system_6025", Read());
-        Play.Tap("Information/4019", "OnClick");
+        Play.Steps("wait 30;B_Room ClickObj;wait 3;Room2/4019 OnClick"); // room B opens once its 110 s cycle starts again
         Assert.Contains("system_6027", Read());
         Assert.Contains("system_6028", Read());
         Assert.Equal(1, PlayerPrefs.GetInt("ClearBReadyInHidden"));
 
         // Room J: dialog 17 from 4110, then the receive game and dialog 18.
-        Play.Tap("Information/4110", "OnClick");
+        Play.Steps("J_Room ClickObj;wait 3;Room4/4110 OnClick");
         Talk();
         Assert.Contains("system_6030", Read());
-        Play.Tap("Receive", "HideInformation");
+        Host.Device("Receive", "HideInformation", null);
         foreach (int answer in new[] { 0, 3, 1, 4 })
         {
             Play.Tap("Answer" + answer, "ClickBtn");
