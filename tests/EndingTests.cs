@@ -23,22 +23,8 @@ public class EndingTests
         Social.reported.Clear();
         Play.Tap("Continue", "TitleButtonClick");
         while (Application.loadedLevel != 3) Host.Wait(0.05f);
-        // What other parts still lack: the map wakes after GameManager has loaded the saved position
-        // into it (load it again); Moving hides the tutorial arrow ta[2] (the story's part, issue 4);
-        // AllRoomLock still locks padlock 10 (the rooms' slip, issue 5).
-        MapManager map = GameManager.instance._mapManager;
-        map.Load();
-        Chapter1Control chapter = Chapter1Control.instance;
-        if (chapter.ta.Length < 3) chapter.ta = new[] { Arrow(), Arrow(), Arrow() };
-        if (map.LockRoomSprite.Length < 11)
-        {
-            System.Array.Resize(ref map.LockRoomSprite, 11);
-            map.LockRoomSprite[10] = new GameObject("Lock10");
-        }
         Host.Wait(3);
     }
-
-    static TweenAlpha Arrow() { return Build.Add<TweenAlpha>(new GameObject("Arrow")); }
 
     /// <summary>The system message once typed; a tap then closes it.</summary>
     static string Read()
@@ -66,9 +52,7 @@ public class EndingTests
     public void RouteAProfileUncoversItsFactsAndOpensTheHiddenItems()
     {
         Continue("State", 999, "ARoute", 1, "SetAFactTemp6", 1, "SetAFactTemp7", 1, "SetAFact9", 1,
-            "BProfilePercent", 100, "CProfilePercent", 100);
-        int[] found = { 1001, 1004, 1107, 1103, 1104, 1501 };
-        for (int i = 0; i < found.Length; i++) GameManager.instance._inventoryManager.Inventory[i] = found[i];
+            "BProfilePercent", 100, "CProfilePercent", 100, "Item", "1001_1004_1107_1103_1104_1501");
         Read();
         Read();
         Read();
@@ -93,6 +77,10 @@ public class EndingTests
         Assert.True(Alpha("AProfile/face2") >= 1f);
         Assert.Contains("ACHIEVEMENT_ID_PROFILE_A_COMPLETE:100", Social.reported);
         Assert.Contains("ACHIEVEMENT_ID_ALL_PROFILES_COMPLETE:100", Social.reported);
+        Play.Steps("AProfile/Paper_Behind OnClick;wait 1");
+        Assert.Equal(1f, Alpha("AProfile/Paper"));
+        Play.Steps("AProfile/Paper OnClick;wait 1");
+        Assert.Equal(0f, Alpha("AProfile/Paper"));
 
         Play.Tap("AProfile/homeBtn", "OnClick");
         Host.Wait(12);
@@ -183,12 +171,12 @@ public class EndingTests
         Play.Steps("J_Room ClickObj;wait 3;Room4/4209 OnClick");
         Assert.Contains("system_4209a", Read());
         if (guitarFirst) return;
-        Host.Device("Puzzle", "HideInformation", null);
+        Play.Tap("Puzzle", "HideInformation");
         MiniGamePuzzle puzzle = Host.Find("Puzzle").GetComponent<MiniGamePuzzle>();
         for (int i = 0; i < 16; i++)
         {
             Play.Tap("Piece" + i, "SelectItem");
-            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Host.Device("Puzzle", "TurnRight", null);
+            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Play.Tap("Puzzle", "TurnRight");
             Play.Tap("Piece" + i, "SelectItem");
         }
         for (int i = 0; i < 16; i++)
@@ -209,7 +197,7 @@ public class EndingTests
         // The breathe game from 4607, then room B's task from 4019.
         Play.Steps("My_Room ClickObj;wait 3;Room0/4607 OnClick");
         foreach (string key in new[] { "6020", "6021", "6022" }) Assert.Contains("system_" + key, Read());
-        Host.Device("Breathe", "HideInformation", null);
+        Play.Tap("Breathe", "HideInformation");
         for (int i = 0; i < 31 * 10; i++)
         {
             Host.Click(360, 640);
@@ -226,7 +214,7 @@ public class EndingTests
         Play.Steps("J_Room ClickObj;wait 3;Room4/4110 OnClick");
         Talk();
         Assert.Contains("system_6030", Read());
-        Host.Device("Receive", "HideInformation", null);
+        Play.Tap("Receive", "HideInformation");
         foreach (int answer in new[] { 0, 3, 1, 4 })
         {
             Play.Tap("Answer" + answer, "ClickBtn");
@@ -247,6 +235,8 @@ public class EndingTests
         Assert.Equal(1f, Alpha("DRoomPC"));
         Assert.Equal(1f, Alpha("4604_1"));
         Assert.True(Host.Find("4604_1/CloseBtn").activeSelf);
+        Play.Steps("DescriptionBtn OnClick;wait 1");
+        Assert.Equal(1f, Alpha("HiddenEndingProcess/descriptionLabel"));
 
         // Without the three profiles complete, the D ending shows its hidden piece and goes back.
         Play.Tap("4604_1/CloseBtn", "OnClick");
@@ -270,16 +260,7 @@ public class EndingTests
         Assert.Equal(1f, Alpha("DRoomPC"));
         Assert.False(Host.Find("DRoomPCCloseBtn").activeSelf);
 
-        MiniGamePeopleSpace people = Object.FindObjectOfType<MiniGamePeopleSpace>();
-        if (people == null || !people.gameObject.activeInHierarchy)
-        {
-            // The people-space keypad is the minigames' part (issue 7); a bare one stands in until it lands.
-            people = Build.Make<MiniGamePeopleSpace>("PeopleSpace", Host.Find("DRoomPC"), typeof(UIPanel));
-            people.label = Build.Many<UILabel>("Digit", 10, people.gameObject);
-            people.Sns = Host.Find("SNS").GetComponent<UIPanel>();
-            Host.Wait(0.1f);
-        }
-        foreach (int digit in new[] { 4, 0, 1, 3, 2, 0, 4, 2, 1, 3 }) people.InputPassword(digit);
+        foreach (int digit in new[] { 4, 0, 1, 3, 2, 0, 4, 2, 1, 3 }) Play.Tap("MiniGamePeopleSpace/" + digit, "ClickObj");
         Assert.Equal(1f, Alpha("SNS"));
         Assert.Equal(0f, Alpha("DRoomPC"));
 
@@ -301,11 +282,9 @@ public class EndingTests
     public void RoomTimersRefuseTheDoorsOfClosingRooms()
     {
         Continue("State", 2010, "Position", 6, "ATime", 113f, "BTime", 50f, "LockRoomA", 0, "LockRoomB", 0);
-        MoveRoom door = new GameObject("Door").AddComponent<MoveRoom>();
-        foreach (object[] c in new[] { new object[] { Room.A_Room, "6005" }, new object[] { Room.B_Room, "6006" }, new object[] { Room.A_Room, "6001" } })
+        foreach (string[] c in new[] { new[] { "A_Room", "6005" }, new[] { "B_Room", "6006" }, new[] { "A_Room", "6001" } })
         {
-            door.type = (Room)c[0];
-            door.ClickObj();
+            Play.Tap(c[0], "ClickObj");
             Assert.Contains("system_" + c[1], Read());
         }
         Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
@@ -337,17 +316,19 @@ public class EndingTests
     [Fact]
     public void HiddenItemsShowThePiecesTheirKeysHold()
     {
-        Continue("State", 2010, "GetHiddenItemA", 1, "GetHiddenItemC", 1, "GetHiddenItemE", 1);
+        Continue("State", 2402, "GetHiddenItemA", 1, "GetHiddenItemC", 1, "GetHiddenItemE", 1);
         Assert.Equal(new[] { 1f, 1f, 0f, 1f, 0f }, System.Array.ConvertAll(new[] { 0, 1, 2, 3, 4 }, i => Alpha("HiddenItem/Piece" + i)));
         Assert.Equal(new[] { 1f, 0f, 1f, 0f }, System.Array.ConvertAll(new[] { 0, 1, 2, 3 }, i => Alpha("HiddenItem/Item" + i)));
 
-        // Nothing new to show: the panel fades in and the game goes back to the title.
-        Chapter1Control.instance.hiddenItemControl.ShowItemPanel();
-        Host.Wait(2);
+        // The D ending's piece, with E shown already (only E counts as new): the panel fades in and
+        // the game goes back to the title without its close button.
+        Read();
+        Host.Wait(0.5f);
         Assert.Equal(1f, Alpha("HiddenItem"));
         Assert.False(Host.Find("HiddenItem/CloseBtn").activeSelf);
-        Host.Wait(4);
+        Host.Wait(8);
         Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Equal(1, PlayerPrefs.GetInt("GetHiddenItemD"));
     }
 
     [Fact]
