@@ -20,6 +20,12 @@ public static partial class Scenes
             Build.Hidden(chapter.ta[i].GetComponent<UIPanel>());
         }
 
+        // A returning player's offer to skip the tutorial or play it, and the skip button shown through the tutorial.
+        chapter.NewPanel = Build.Hidden(Build.Make<UIPanel>("NewPanel", chapter.gameObject));
+        Build.OnClick(Build.Button<UISprite>("SkipYesBtn", chapter.NewPanel.gameObject), chapter.Skip);
+        Build.OnClick(Build.Button<UISprite>("SkipNoBtn", chapter.NewPanel.gameObject), chapter.SkipClose);
+        Build.OnClick(chapter.skip = Build.Hidden(Build.Button<UIPanel>("skip", chapter.gameObject)), chapter.Skip);
+
         // The black cover the steps fade (Chapter1_50 reads its sprite).
         chapter.black = Build.Make<TweenAlpha>("Black", root, typeof(UISprite));
 

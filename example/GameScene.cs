@@ -124,10 +124,19 @@ public static partial class Scenes
         Build.OnClick(Build.Button<UISprite>("MapIcon", ui.mapPanel.gameObject), map.ShowMap);
         ui.optionPanel = Build.Make<UIPanel>("OptionButton", root);
         Build.OnClick(Build.Button<UISprite>("OptionIcon", ui.optionPanel.gameObject), game.Pause);
+        Build.OnClick(Build.Button<UISprite>("OptionCloseBtn", game.optionPanel.gameObject), ui.HideOptionPanel);
         // The back key's exit panel: to the title (saving first) or back to the game.
         ui.exitPanel = Build.Hidden(Build.Make<UIPanel>("exitPanel", ui.gameObject));
         Build.OnClick(Build.Button<UISprite>("ExitYes", ui.exitPanel.gameObject), ui.GoTitle);
         Build.OnClick(Build.Button<UISprite>("ExitNo", ui.exitPanel.gameObject), ui.HideExitPanel);
+        // The hint button opens the hint panel (the hint page on the web, the diamond offer, close).
+        Build.OnClick(ui.HinBtn = Build.Button<UIPanel>("HinBtn", ui.gameObject), ui.ShowHintPanel);
+        ui.HintPanel = Build.Hidden(Build.Make<UIPanel>("HintPanel", ui.gameObject));
+        Build.OnClick(Build.Button<UISprite>("HintLinkBtn", ui.HintPanel.gameObject), ui.ConnectHintPanel);
+        Build.OnClick(Build.Button<UISprite>("HintBicBtn", ui.HintPanel.gameObject), ui.ShowHintBicPanel);
+        Build.OnClick(Build.Button<UISprite>("HintCloseBtn", ui.HintPanel.gameObject), ui.CloseHintPanel);
+        ui.HintBicPanel = Build.Hidden(Build.Make<UIPanel>("HintBicPanel", ui.gameObject));
+        Build.OnClick(Build.Button<UISprite>("HintBicCloseBtn", ui.HintBicPanel.gameObject), ui.HideHintBicPanel);
         EvidenceManager evidence = Build.Make<EvidenceManager>("Evidence", root);
         evidence.EvidenceList = new Item[0];
         Build.Make<EvidenceAlarmManager>("EvidenceAlarm", root);
@@ -144,6 +153,8 @@ public static partial class Scenes
         MiniGames(root);
         TimedMiniGames(root);
         Endings(root);
+        // The checkpoint item's evidence panel holds the button that spends it on a checkpoint.
+        Build.OnClick(Build.Button<UISprite>("saveBtn", evidence.panel.gameObject), root.GetComponentInChildren<GlobalMethod>().TempSave);
         Build.FillAll();
     }
 }

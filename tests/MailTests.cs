@@ -29,7 +29,9 @@ public class MailTests
         {
             Inquiry("player@example.com");
             Assert.Contains("panel UI Root/UIManager/EmailConfirmPanel", Host.Show());
-            Play.Tap("EmailYesBtn", "OnClick");
+            Play.Tap("EmailNoBtn", "OnClick");
+            Assert.DoesNotContain("EmailConfirmPanel", Host.Show());
+            Play.Steps("EmailSendBtn OnClick;EmailYesBtn OnClick");
             Host.Wait(1);
             Assert.Equal("sender@studio.example", server.From);
             Assert.Equal("support@publisher.example", server.To);
@@ -69,16 +71,18 @@ public class MailTests
 
         Play.Tap("emailLabel", "Type", "player@example.com");
         Application.internetReachability = NetworkReachability.NotReachable;
-        Play.Tap("UIManager", "SendMail");
+        Play.Steps("EmailSendBtn OnClick;EmailYesBtn OnClick");
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Assert.Contains("EmailSendErrorLabel: Email_Error3", Host.Show());
 
         // Nothing listens on 127.0.0.1:587: the send fails.
-        Play.Tap("UIManager", "SendMail");
+        Play.Steps("EmailSendBtn OnClick;EmailYesBtn OnClick");
         Host.Wait(1);
         string shown = Host.Show();
         Assert.Contains("EmailSendErrorLabel: Email_Error4", shown);
         Assert.DoesNotContain("Loading", shown);
         Assert.Contains("emailLabel: player@example.com", shown);
+        Play.Steps("EmailErrorOkBtn OnClick;EmailCloseBtn OnClick");
+        Assert.DoesNotContain("Email", Host.Show());
     }
 }

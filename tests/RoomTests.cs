@@ -318,12 +318,13 @@ public class RoomTests
         Assert.Contains("panel UI Root/UIManager/questPanel", Host.Show());
         Play.Tap("QuestIcon", "OnClick");
         Assert.DoesNotContain("panel UI Root/UIManager/questPanel", Host.Show());
-        Play.Tap("UIManager", "ShowHintBicPanel");
+        Play.Steps("HinBtn OnClick;HintBicBtn OnClick");
         Assert.Contains("panel UI Root/UIManager/HintBicPanel", Host.Show());
-        Play.Tap("UIManager", "ShowHintPanel");
-        Play.Tap("UIManager", "ConnectHintPanel");
+        Play.Steps("HintBicCloseBtn OnClick;HintLinkBtn OnClick");
         Assert.Contains("http://blog.studio.example/hint", Application.openedURLs);
-        Assert.DoesNotContain("panel UI Root/UIManager/HintPanel", Host.Show());
+        Assert.DoesNotContain("panel UI Root/UIManager/Hint", Host.Show());
+        Play.Steps("HinBtn OnClick;HintCloseBtn OnClick");
+        Assert.DoesNotContain("panel UI Root/UIManager/Hint", Host.Show());
         Assert.Empty(Debug.errors);
     }
 

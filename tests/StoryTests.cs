@@ -32,11 +32,13 @@ public class StoryTests
         Play.Tap("Dialog/closeBtn", "OnClick");
     }
 
-    /// <summary>A fresh program whose save holds these keys (as play leaves them), run into the game scene.</summary>
-    static void Resume(int state, int aProfilePercent = 0)
+    /// <summary>A fresh program whose save holds these keys (as play leaves them; one checkpoint item), run into the game scene.</summary>
+    static void Resume(int state, int aProfilePercent = 0, string items = null)
     {
         Play.Start();
         PlayerPrefs.SetInt("AProfilePercent", aProfilePercent);
+        if (items != null) PlayerPrefs.SetString("Item", items);
+        PlayerPrefs.SetInt("GetCheckPointItemCount", 1);
         PlayerPrefs.SetInt("State", state);
         PlayerPrefs.SetString("Word", "Chapter1_");
         Host.Wait(10);
@@ -54,7 +56,7 @@ public class StoryTests
         Until(() => Story.state == 4);
         Assert.Equal("guide_102", PlayerPrefs.GetString("Quest"));
         // The tutorial computer's popup closes (its close at state 4 goes on).
-        GameManager.instance.NextProcess();
+        Play.Steps("Room6/0000 OnClick;wait 3;Popups/0000/CloseBtn OnClick");
         // A tap while typing shows the whole message at once, the next one closes it.
         Until(() => Shown("SystemMessage/Label: sy"));
         Play.Tap("SystemMessage", "TouchBG");
@@ -63,13 +65,11 @@ public class StoryTests
         Play.Tap("SystemMessage", "TouchBG");
         Until(() => Story.state == 6 && Story.DRoomTutorial[1].activeSelf);
         Assert.Equal("0", PlayerPrefs.GetString("Quest"));
-        // Without the tutorial flag the last tutorial step waits; the hotspot that sets it ends the tutorial.
-        GameManager.instance.NextProcess();
-        Assert.Equal(6, Story.state);
-        GameManager.instance._informationManager.tutorialFlag = true;
-        GameManager.instance.NextProcess();
-        Assert.Equal("Chapter1_", PlayerPrefs.GetString("Word"));
+        // The hotspot that sets the tutorial flag ends the tutorial once its message closes.
+        Play.Tap("Room6/0001", "OnClick");
+        Read("0001");
         Until(() => Shown("GuideMessage/Label: guide_0"));
+        Assert.Equal("Chapter1_", PlayerPrefs.GetString("Word"));
         Assert.Equal(0, Story.state);
         Until(() => Story.state == 1);
         Assert.Empty(Debug.errors);
@@ -119,9 +119,9 @@ public class StoryTests
     [Fact]
     public void SomeDialogsOnlyClose()
     {
-        Resume(111);
+        Resume(111, 0, "1003");
         // Dialog 15 replayed from the evidence panel is a flashback over the CCTV picture.
-        GameManager.instance._dialogManager.StartDialog(15, true);
+        Play.Steps("Slot0 SelectItem;Slot0 SelectItem;viewBtn OnClick");
         Until(() => Shown("rememberanceBGSprite: CCTV1_BG"));
         Talk();
         Host.Wait(3);
@@ -134,13 +134,10 @@ public class StoryTests
     [Fact]
     public void CheckpointGameOverAndRevival()
     {
-        Resume(111);
-        // The player holds one checkpoint item and uses it up.
-        PlayerPrefs.SetString("Item", "1");
-        PlayerPrefs.SetInt("GetCheckPointItemCount", 1);
-        GameManager.instance._inventoryManager.Load();
-        UIManager.instance.SetQuestPanel("guide_17");
-        Play.Tap("GlobalMethod", "TempSave");
+        Resume(110, 0, "1");
+        Until(() => Story.state == 111);
+        // The player uses up the one checkpoint item with the save button of its evidence panel.
+        Play.Steps("Slot0 SelectItem;Slot0 SelectItem;saveBtn OnClick");
         Assert.Equal(111, PlayerPrefs.GetInt("TempState"));
         UIManager.instance.DeleteQuestPanel();
         Assert.False(GameManager.instance._inventoryManager.FindItem(1));
@@ -169,20 +166,19 @@ public class StoryTests
     [Fact]
     public void SavesAndTheCheckpointRefusal()
     {
-        Resume(1);
-        // A room move saves the position.
-        GameManager.instance._mapManager.Move(5);
-        Assert.Equal(5, PlayerPrefs.GetInt("Position"));
+        Resume(1, 0, "1");
         // Each dialog saves the step it starts at.
         Talk();
         Read("0");
         Until(() => Story.state == 3);
         Assert.Equal(3, PlayerPrefs.GetInt("State"));
         // Below step 99 a checkpoint is refused with message 50 and no item is used.
-        PlayerPrefs.SetInt("GetCheckPointItemCount", 1);
-        Play.Tap("GlobalMethod", "TempSave");
+        Play.Steps("Slot0 SelectItem;Slot0 SelectItem;saveBtn OnClick");
         Assert.False(PlayerPrefs.HasKey("TempState"));
         Until(() => Shown("SystemMessage/Label: system_50"));
+        // A room move saves the position.
+        Play.Steps("6;Lab ClickObj");
+        Assert.Equal(5, PlayerPrefs.GetInt("Position"));
     }
 
     [Fact]
@@ -196,14 +192,14 @@ public class StoryTests
         Assert.Contains("panel UI Root/GameManager/NewPanel", Host.Show());
         Assert.Equal(-1, Story.state);
         // Declined, the tutorial starts and the skip offer stays; it is ignored while a message locks the room.
-        Play.Tap("GameManager", "SkipClose");
+        Play.Tap("SkipNoBtn", "OnClick");
         Until(() => Shown("GuideMessage/Label: guide_100"));
         Assert.DoesNotContain("GameManager/NewPanel", Host.Show());
-        Play.Tap("GameManager", "Skip");
+        Play.Tap("skip", "OnClick");
         Assert.Equal("Chapter1_Tutorial", PlayerPrefs.GetString("Word"));
         Read("60");
         Until(() => Story.state == 4);
-        Play.Tap("GameManager", "Skip");
+        Play.Tap("skip", "OnClick");
         Until(() => Shown("GuideMessage/Label: guide_17"));
         Assert.Equal(110, Story.state);
         Assert.Equal("guide_17", PlayerPrefs.GetString("Quest"));
