@@ -44,7 +44,8 @@ public static partial class Scenes
             go.transform.localPosition = new Vector3(2 * (int)r, 0, 0);
         }
 
-        // Pan and zoom: the scene camera and each room's background.
+        // Pan and zoom: the scene camera and each room's background, which takes the finger's press and
+        // release (the drag) and a tap on nothing; it lies no deeper than the hotspots, which stay tappable.
         Camera camera = GameObject.Find("Camera").GetComponent<Camera>();
         camera.gameObject.AddComponent<CameraControl>();
         map.cam = camera;
@@ -55,6 +56,9 @@ public static partial class Scenes
             rm.sprite = map.roomBG[i].GetComponent<UISprite>();
             rm.uiCamera = camera;
             rm.sprite.width = 2000;
+            rm.BG.AddComponent<BoxCollider>();
+            rm.BG.AddComponent<RoomDrag>().room = rm;
+            Build.OnClick(rm.sprite, rm.ClickEmprty);
         }
 
         // The evidence panel and the pick-up alarm hold their picture and texts; the detail view
@@ -89,9 +93,12 @@ public static partial class Scenes
         ui.QuestIcon = Build.Button<UISprite>("QuestIcon", ui.gameObject);
         Build.OnClick(ui.QuestIcon, ui.ShowQuestPanel);
 
-        // The lab's camera (the card key at step 13) and room C's computer panel.
+        // The lab's camera (the card key at step 13) and room C's computer: a tap shows its panel, whose
+        // close button hides it.
         Build.Button<CCTVInLab>("CCTV", map.RoomPanel[5].gameObject);
-        Build.Hidden(Build.Make<UIPanel>("PC", map.RoomPanel[3].gameObject)).gameObject.AddComponent<RoomCBookCaseClose>();
+        UIPanel pc = Build.Hidden(Build.Make<UIPanel>("PC", map.RoomPanel[3].gameObject));
+        Build.OnClick(Build.Button<UISprite>("PCBtn", map.RoomPanel[3].gameObject), () => pc.alpha = 1f);
+        Build.OnClick(Build.Button<UISprite>("CloseBtn", pc.gameObject), pc.gameObject.AddComponent<RoomCBookCaseClose>().Hide);
 
         // The tutorial pointers (made by the story's part) wait hidden for a move and the map touch.
         Chapter1Control chapter = GameObject.Find("GameManager").GetComponent<Chapter1Control>();
@@ -137,4 +144,12 @@ public static partial class Scenes
         control.CloseBtn = Build.OnClick(Build.Button<UISprite>("CloseBtn", popup), control.Close);
         return control;
     }
+}
+
+/// <summary>NGUI's UIEventTrigger on a room's background: the finger's press and release run the room's drag.</summary>
+public class RoomDrag : MonoBehaviour
+{
+    public RoomManager room;
+    void OnPress() { room.Press(); }
+    void OnRelease() { room.Release(); }
 }

@@ -45,7 +45,12 @@ public static class Play
         }
     }
 
+    /// <summary>A new game played to step 6 after the tutorial: the lab's door opens.</summary>
+    public const string ToStep6 = "4;Room6/0000 OnClick;wait 3;Popups/0000/CloseBtn OnClick;6;Room6/0001 OnClick;0;6";
+
+    /// <summary>A new game played to step 13: the player stands in the lab, its hotspots free.</summary>
+    public const string ToStep13 = ToStep6 + ";Lab ClickObj;13";
+
     /// <summary>A new game played to step 17: the map icon is on and the control room open.</summary>
-    public const string ToStep17 = "4;Room6/0000 OnClick;wait 3;Popups/0000/CloseBtn OnClick;6;Room6/0001 OnClick;0;6;Lab ClickObj;"
-        + "13;CCTV ClickCCTV;EvidenceAlarm/panel OnClick;17";
+    public const string ToStep17 = ToStep13 + ";CCTV ClickCCTV;EvidenceAlarm/panel OnClick;17";
 }

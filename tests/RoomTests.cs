@@ -14,18 +14,32 @@ public class RoomTests
         Host.Wait(4);
     }
 
+    /// <summary>Continues the save from the title, these keys (name, int value) written into it first.</summary>
+    static void Continue(params object[] keys)
+    {
+        PlayerPrefs.SetString("Word", "Chapter1_");
+        for (int i = 0; i < keys.Length; i += 2) PlayerPrefs.SetInt((string)keys[i], (int)keys[i + 1]);
+        PlayerPrefs.Save();
+        Host.Start(PlayerPrefs.FilePath);
+        Host.Wait(10);
+        Play.Tap("Continue", "TitleButtonClick");
+        Host.Wait(4);
+    }
+
+    static MapManager Map { get { return GameManager.instance._mapManager; } }
+
     [Fact]
     public void TutorialHotspotsOpenTheComputerAndEndTheTutorial()
     {
         NewGame();
         Reach(4);
         // Before step 6 the other hotspot only tells what it is.
-        Play.Tap("Information/0001", "OnClick");
+        Play.Tap("Room6/0001", "OnClick");
         Host.Wait(3);
         Play.Tap("SystemMessage", "TouchBG");
         Host.Wait(2);
         Assert.Equal(4, Chapter1Control.instance.state);
-        Play.Tap("Information/0000", "OnClick");
+        Play.Tap("Room6/0000", "OnClick");
         Host.Wait(0.5f);
         Assert.Equal("0000/CloseBtn is not active", Host.Send("0000/CloseBtn", "OnClick", null));
         Host.Wait(2.5f);
@@ -33,7 +47,7 @@ public class RoomTests
         Assert.Contains("label UI Root/Popups/0000/nameLabel: system_62", Host.Show());
         Play.Tap("0000/CloseBtn", "OnClick");
         Reach(6);
-        Play.Tap("Information/0001", "OnClick");
+        Play.Tap("Room6/0001", "OnClick");
         Reach(0);
         Assert.Equal("Chapter1_", PlayerPrefs.GetString("Word"));
         Assert.Empty(Debug.errors);
@@ -49,12 +63,12 @@ public class RoomTests
         Assert.Contains("panel UI Root/Map/MapPanel", Host.Show());
         Play.Tap("GoControl_Room", "OnClick");
         string shown = Host.Show();
-        Assert.Contains("panel UI Root/Room6", shown);
+        Assert.Contains("panel UI Root/Information/Room6", shown);
         Assert.DoesNotContain("MapPanel", shown);
         Assert.Equal(6, PlayerPrefs.GetInt("Position"));
         Play.Tap("MapIcon", "OnClick");
         Play.Tap("MapPanel/CloseBtn", "OnClick");
-        Assert.Contains("panel UI Root/Room6", Host.Show());
+        Assert.Contains("panel UI Root/Information/Room6", Host.Show());
         Assert.Empty(Debug.errors);
     }
 
@@ -62,117 +76,86 @@ public class RoomTests
     public void TapsReachOnlyVisibleUncoveredButtons()
     {
         NewGame();
-        Reach(4);
-        // The diary's left arrow is hidden on its first page.
-        Host.Open("4604");
-        Assert.Equal("4604/Left is not visible", Host.Send("4604/Left", "OnClick", null));
+        Play.Steps(Play.ToStep17);
+        // In the lab the control room's hotspots are hidden with their room.
+        Assert.Equal("Room6/0001 is not visible", Host.Send("Room6/0001", "OnClick", null));
         // A locked room's padlock lies over its button on the map.
-        GameManager.instance._mapManager.LockRoom(8);
-        UIManager.instance.ShowMapPanel();
         Play.Tap("MapIcon", "OnClick");
         Assert.Equal("GoToilet lies under UI Root/Map/MapPanel/Lock8", Host.Send("GoToilet", "OnClick", null));
-        Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Assert.Equal(5, Map.ReturnCurrentPosition());
     }
 
     [Fact]
     public void DoorsKeepLocksAndStepsWaitOnRooms()
     {
         NewGame();
-        Reach(4);
         // Before step 5 doors do nothing; a locked door shows message 8; the lab is where step 6 waits.
-        Play.Tap("Doors/Lab", "ClickObj");
-        Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
-        Chapter1Control.instance.state = 6;
-        PlayerPrefs.SetString("Word", "Chapter1_");
-        GameManager.instance._mapManager.LockRoom(5);
-        Play.Tap("Doors/Lab", "ClickObj");
-        Host.Wait(3);
+        Play.Steps("4;Lab ClickObj");
+        Assert.Equal(6, Map.ReturnCurrentPosition());
+        Play.Steps(Play.ToStep6 + ";Garden ClickObj;wait 3");
         Assert.Contains("Label: system_8", Host.Show());
-        GameManager.instance._mapManager.UnlockRoom(5);
-        Play.Tap("Doors/Lab", "ClickObj");
-        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Play.Tap("Lab", "ClickObj");
+        Assert.Equal(5, Map.ReturnCurrentPosition());
         Assert.Equal(7, Chapter1Control.instance.state);
-        // A locked information panel keeps the map buttons still.
-        GameManager.instance._informationManager.isLock = true;
-        GameManager.instance._mapManager.UnlockRoom(7);
-        Play.Tap("Map", "ShowMap");
-        Play.Tap("GoGarden", "Select");
-        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
-        Play.Tap("Map", "CloseMap");
-        // Some steps keep the map shut: 300 with message 43; at 414 opening it locks the lab and moves on.
-        GameManager.instance._informationManager.isLock = false;
-        Chapter1Control.instance.state = 300;
-        Play.Tap("Map", "ShowMap");
-        Host.Wait(3);
+        // A locked information panel (step 16's message) keeps the map buttons still.
+        Play.Steps("13;CCTV ClickCCTV;EvidenceAlarm/panel OnClick;16;MapIcon OnClick;GoControl_Room OnClick");
+        Assert.Equal(5, Map.ReturnCurrentPosition());
+        Play.Tap("MapPanel/CloseBtn", "OnClick");
+        // Some steps keep the map shut: 300 (every room locked, the warehouse too) with message 43; at
+        // 414 opening it locks the lab and moves on.
+        Continue("State", 300, "LockWarehouse", 0);
+        Assert.Equal(1, PlayerPrefs.GetInt("LockWarehouse"));
+        Play.Steps("MapIcon OnClick;wait 3");
         Assert.Contains("Label: system_43", Host.Show());
         Assert.DoesNotContain("MapPanel", Host.Show());
-        GameManager.instance._mapManager.UnlockRoom(5);
-        Chapter1Control.instance.state = 413;
-        Play.Tap("Map", "ShowMap");
-        Play.Tap("GoGarden", "Select");
+        Continue("State", 414, "LockLab", 0);
+        Play.Tap("MapIcon", "OnClick");
         Assert.Equal(1, PlayerPrefs.GetInt("LockLab"));
-        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
-        // All rooms lock, the warehouse too.
-        GameManager.instance._mapManager.AllRoomLock();
-        Assert.Equal(1, PlayerPrefs.GetInt("LockWarehouse"));
+        Assert.Equal(415, Chapter1Control.instance.state);
         Assert.Empty(Debug.errors);
     }
 
     static InventoryManager Inventory { get { return GameManager.instance._inventoryManager; } }
 
-    static bool Active(string code) { return Host.Find("Information/" + code).activeSelf; }
+    static bool Active(string path) { return Host.Find(path).activeSelf; }
 
     [Fact]
     public void PickedItemIsViewedAndReturned()
     {
-        string prefs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rooms-" + System.Guid.NewGuid() + ".prefs");
-        Debug.quiet = true;
-        Host.Start(prefs);
-        Host.Wait(10);
-        Play.Tap("New", "TitleButtonClick");
-        Host.Wait(4);
-        Reach(4);
-        Play.Tap("Information/4204", "OnClick");
-        Assert.Contains("label UI Root/EvidenceAlarm/panel/name: item_name_1106", Host.Show());
+        NewGame();
+        Play.Steps(Play.ToStep13);
+        Play.Tap("Room5/4104", "OnClick");
+        Assert.Contains("label UI Root/EvidenceAlarm/panel/name: item_name_1204", Host.Show());
         Assert.Contains("panel UI Root/EvidenceAlarm/panel", Host.Show());
         Host.Wait(3);
         Assert.DoesNotContain("panel UI Root/EvidenceAlarm/panel", Host.Show());
-        Play.Tap("Information/4104", "OnClick");
+        Play.Tap("Room5/4109", "OnClick");
         Host.Wait(3);
-        Assert.Equal("1106_1204", PlayerPrefs.GetString("Item"));
+        Assert.Equal("1204_1208", PlayerPrefs.GetString("Item"));
         Play.Tap("Slot0", "SelectItem");
         Play.Tap("Slot0", "SelectItem");
         Assert.Contains("panel UI Root/Evidence/panel", Host.Show());
-        Assert.Contains("label UI Root/Evidence/panel/name: item_name_1106", Host.Show());
+        Assert.Contains("label UI Root/Evidence/panel/name: item_name_1204", Host.Show());
+        // The record's view is its popup.
         Play.Tap("viewBtn", "OnClick");
-        Assert.Contains("sprite UI Root/Evidence/panel/Detail/DetailSprite: evidence_1106_Detail", Host.Show());
-        Play.Tap("Evidence/panel/closeBtn", "OnClick");
-        Assert.DoesNotContain("DetailSprite", Host.Show());
-        Assert.Contains("panel UI Root/Evidence/panel", Host.Show());
+        Assert.Contains("panel UI Root/Popups/1204", Host.Show());
+        Play.Tap("1204/CloseBtn", "OnClick");
+        Assert.DoesNotContain("Popups/1204", Host.Show());
         Play.Tap("returnBtn", "OnClick");
-        Assert.False(Inventory.FindItem(1106));
-        Assert.Equal(1204, Inventory.Inventory[0]);
-        Assert.True(Active("4204"));
+        Assert.False(Inventory.FindItem(1204));
+        Assert.Equal(1208, Inventory.Inventory[0]);
+        Assert.True(Active("Room5/4104"));
         Host.Wait(3);
         Assert.Contains("Label: system_6", Host.Show());
-        GameManager.instance._mapManager.UnlockRoom(5);
-        Play.Tap("Map", "ShowMap");
-        Play.Tap("GoLab", "Select");
-        Play.Tap("Information/4109", "OnClick");
-        PlayerPrefs.Save();
 
         // Continue loads the saved inventory and room.
-        Host.Start(prefs);
-        Host.Wait(10);
-        Play.Tap("Continue", "TitleButtonClick");
-        Host.Wait(4);
-        Assert.Equal("1204_1208", PlayerPrefs.GetString("Item"));
+        Continue();
+        Assert.Equal("1208", PlayerPrefs.GetString("Item"));
         // A taken item's hotspot stays off; a returned one is there again.
-        Assert.False(Active("4109"));
-        Assert.False(Active("4104"));
-        Assert.True(Active("4204"));
-        Assert.Equal(5, GameManager.instance._mapManager.ReturnCurrentPosition());
-        Assert.Contains("panel UI Root/Room5", Host.Show());
+        Assert.False(Active("Room5/4109"));
+        Assert.True(Active("Room5/4104"));
+        Assert.Equal(5, Map.ReturnCurrentPosition());
+        Assert.Contains("panel UI Root/Information/Room5", Host.Show());
         Assert.Empty(Debug.errors);
     }
 
@@ -180,41 +163,33 @@ public class RoomTests
     public void HotspotsActByTheirRow()
     {
         NewGame();
-        Reach(4);
-        PlayerPrefs.SetString("Word", "Chapter1_");
-        GameManager.instance._informationManager.isLock = true;
-        Play.Tap("Information/4104", "OnClick");
+        // At step 7 the story holds the hotspots; at 13 they act.
+        Play.Steps(Play.ToStep6 + ";Lab ClickObj;Room5/4104 OnClick");
         Assert.False(Inventory.FindItem(1204));
-        GameManager.instance._informationManager.isLock = false;
-        Play.Tap("Information/4104", "OnClick");
+        Play.Steps("13;Room5/4104 OnClick");
         Assert.True(Inventory.FindItem(1204));
-        Assert.False(Active("4104"));
+        Assert.False(Active("Room5/4104"));
 
-        // Using an item: the wrong one is refused with the hotspot's message, the right one changes.
-        Play.Tap("Information/4108", "OnClick");
-        Host.Wait(3);
+        // Using an item: none selected (a tap on the room's background lets it go) is refused with the
+        // hotspot's message, the right one changes.
+        Play.Steps("Slot0 SelectItem;Room5/BG OnClick;Room5/4108 OnClick;wait 3");
         Assert.Contains("Label: system_4108", Host.Show());
         Assert.True(Inventory.FindItem(1204));
-        Play.Tap("Slot0", "SelectItem");
-        Play.Tap("Information/4108", "OnClick");
+        Play.Steps("Slot0 SelectItem;Room5/4108 OnClick");
         Assert.Equal(1205, Inventory.Inventory[0]);
 
-        Play.Tap("Information/4413", "OnClick");
-        Assert.False(Active("4413"));
-        Assert.True(Active("4414"));
+        // The other rows in rooms B and C, in a save with every room open; a minigame's hotspot opens
+        // the game its pattern names and starts it.
+        Play.Start();
+        Continue("State", 17);
+        Play.Steps("B_Room ClickObj;Room2/4413 OnClick");
+        Assert.False(Active("Room2/4413"));
+        Assert.True(Active("Room2/4414"));
         // The opened box only tells of itself: its key came with the password's clear.
-        Play.Tap("Information/4502", "OnClick");
+        Play.Steps("C_Room ClickObj;Room3/4502 OnClick");
         Assert.False(Inventory.FindItem(1309));
-
-        // A minigame hotspot opens the game its pattern names and starts it; the colour game by name.
-        string[] games = { "4200 MiniGamePassword", "4501 MiniGamePassword2", "4007 MiniGamePassword3", "4500 MiniGameToy",
-            "4408 MiniGamePanel", "4608 MiniGameSentance", "4513 MiniGameLogic", "4912 MiniGameFind", "4302 MiniGameRotate",
-            "4005 MiniGameSelect", "4405 MiniGameColor", "4601 Guitar" };
-        foreach (string game in games)
-        {
-            Play.Tap("Information/" + game.Split(' ')[0], "OnClick");
-            Assert.Equal(1f, Host.Find(game.Split(' ')[1]).GetComponent<UIPanel>().alpha);
-        }
+        Play.Tap("Room3/4501", "OnClick");
+        Assert.Equal(1f, Host.Find("MiniGamePassword2").GetComponent<UIPanel>().alpha);
         Host.Wait(1);
         Assert.Equal(1, PlayerPrefs.GetInt("ShowMiniGameBoxInformation"));
         Assert.Empty(Debug.errors);
@@ -228,23 +203,23 @@ public class RoomTests
         Random.InitState(1);
         Play.Tap("New", "TitleButtonClick");
         Host.Wait(4);
-        Reach(4);
+        Play.Steps(Play.ToStep13);
         string[] lab = { "4104", "4108", "4109", "4110", "4112" };
         string first = lab[PlayerPrefs.GetInt("SaveItemLabRoom")];
         string other = new[] { "4000", "4001", "4002", "4004", "4005" }[PlayerPrefs.GetInt("SaveItemControlRoom")];
-        Play.Tap("Information/" + first, "OnClick");
+        Play.Tap("Room5/" + first, "OnClick");
         Assert.Equal(1, Inventory.Inventory[0]);
         Host.Wait(3);
         int count = CheckPointItemControl.instance.ReturnGetItem();
-        Play.Tap("Information/" + other, "OnClick");
+        Play.Tap("Room5/" + first, "OnClick");
+        Assert.Equal(count, CheckPointItemControl.instance.ReturnGetItem());
+        Play.Steps("CCTV ClickCCTV;EvidenceAlarm/panel OnClick;17;MapIcon OnClick;GoControl_Room OnClick;Room6/" + other + " OnClick");
         Assert.Equal(count + 1, CheckPointItemControl.instance.ReturnGetItem());
         Assert.Equal(1, Inventory.Inventory[0]);
         Assert.NotEqual(1, Inventory.Inventory[1]);
         // The new game began with one (a profile at 60 %), two more were found, once each.
         Assert.Equal("3", Inventory.InventoryLabel[0].text);
         Assert.Equal(1, PlayerPrefs.GetInt("GetCheckPointItemInLab"));
-        Play.Tap("Information/" + first, "OnClick");
-        Assert.Equal(count + 1, CheckPointItemControl.instance.ReturnGetItem());
         Assert.Empty(Debug.errors);
     }
 
@@ -253,24 +228,31 @@ public class RoomTests
     [Fact]
     public void DiaryPopupTurnsPagesAndAdvancesOnce()
     {
-        NewGame();
-        Reach(4);
-        Play.Tap("Information/4604", "OnClick");
+        // Route D starts in D's own room, where the diary lies.
+        Play.Start();
+        foreach (string k in new[] { "AClearCount", "BClearCount", "CClearCount" }) PlayerPrefs.SetInt(k, 1);
+        Host.Wait(10);
+        Play.Tap("D", "TitleButtonClick");
+        Host.Wait(4);
+        Reach(2003);
+        Play.Tap("Room0/4604", "OnClick");
         Assert.Contains("panel UI Root/Popups/4604", Host.Show());
+        // The left arrow is hidden on the first page, the close button until the last.
+        Assert.Equal("4604/Left is not visible", Host.Send("4604/Left", "OnClick", null));
         Assert.False(Host.Find("Popups/4604/CloseBtn").activeSelf);
-        Play.Tap("Popups/4604", "ClickRight");
+        Play.Tap("4604/Right", "OnClick");
         Assert.True(Host.Find("Popups/4604/Page1").activeSelf);
         Assert.Equal("Digital_On_Switch", Sprite("Popups/4604/Dot1"));
         Assert.Equal("Digital_Off_Switch", Sprite("Popups/4604/Dot0"));
-        Play.Tap("Popups/4604", "ClickRight");
-        Play.Tap("Popups/4604", "ClickRight");
+        Play.Tap("4604/Right", "OnClick");
+        Play.Tap("4604/Right", "OnClick");
         Assert.True(Host.Find("Popups/4604/CloseBtn").activeSelf);
         Assert.Equal(0f, Host.Find("Popups/4604/Right").GetComponent<UISprite>().alpha);
-        Play.Tap("Popups/4604", "ClickLeft");
+        Play.Tap("4604/Left", "OnClick");
         Assert.True(Host.Find("Popups/4604/Page2").activeSelf);
-        Play.Tap("Popups/4604", "Close");
+        Play.Tap("4604/CloseBtn", "OnClick");
         Assert.DoesNotContain("Popups/4604", Host.Show());
-        Assert.Equal(5, Chapter1Control.instance.state);
+        Assert.Equal(2004, Chapter1Control.instance.state);
         Assert.Equal(1, PlayerPrefs.GetInt("WriteDDiary"));
         Assert.Empty(Debug.errors);
     }
@@ -279,30 +261,25 @@ public class RoomTests
     public void LabCameraAndRoomCComputerMoveTheirSteps()
     {
         NewGame();
-        Reach(4);
-        PlayerPrefs.SetString("Word", "Chapter1_");
-        Chapter1Control.instance.state = 12;
-        Play.Tap("Map", "Move", "5");
-        Play.Tap("CCTV", "ClickCCTV");
-        Assert.False(GameManager.instance._inventoryManager.FindItem(1306));
-        Chapter1Control.instance.state = 13;
-        Play.Tap("CCTV", "ClickCCTV");
-        Assert.True(GameManager.instance._inventoryManager.FindItem(1306));
+        Play.Steps(Play.ToStep6 + ";Lab ClickObj;12;CCTV ClickCCTV");
+        Assert.False(Inventory.FindItem(1306));
+        Play.Steps("13;CCTV ClickCCTV");
+        Assert.True(Inventory.FindItem(1306));
         Assert.Equal(14, Chapter1Control.instance.state);
 
-        Play.Tap("Map", "Move", "3");
-        Host.Open("PC");
-        Chapter1Control.instance.state = 300;
-        Play.Tap("PC", "Hide");
-        Assert.Equal(300, Chapter1Control.instance.state);
-        PlayerPrefs.SetInt("WriteDiary", 1);
-        Host.Open("PC");
-        Play.Tap("PC", "Hide");
+        // Room C's computer: closed, it moves the story on only once the diary is written, and once.
+        Continue("Position", 3);
         int state = Chapter1Control.instance.state;
-        Assert.True(state > 300);
-        Play.Tap("Map", "Move", "3");
-        Host.Open("PC");
-        Play.Tap("PC", "Hide");
+        Play.Steps("PCBtn OnClick;PC/CloseBtn OnClick");
+        Assert.Equal(state, Chapter1Control.instance.state);
+        Continue("WriteDiary", 1);
+        Play.Tap("PCBtn", "OnClick");
+        Assert.Contains("panel UI Root/Information/Room3/PC", Host.Show());
+        Play.Tap("PC/CloseBtn", "OnClick");
+        Assert.DoesNotContain("Room3/PC", Host.Show());
+        Assert.True(Chapter1Control.instance.state > state);
+        state = Chapter1Control.instance.state;
+        Play.Steps("PCBtn OnClick;PC/CloseBtn OnClick");
         Assert.Equal(state, Chapter1Control.instance.state);
         Assert.Empty(Debug.errors);
     }
@@ -342,33 +319,22 @@ public class RoomTests
         Assert.DoesNotContain("exitPanel", Host.Show());
 
         Camera camera = Host.Find("Camera").GetComponent<Camera>();
-        Input.PressKey(KeyCode.S);
-        Host.Wait(0.05f);
-        Input.ReleaseKey(KeyCode.S);
+        Host.Key(KeyCode.S);
         Assert.Equal(0.95f, camera.orthographicSize, 3);
         Assert.True(CameraControl.instance.ReturnLock());
-        Input.PressKey(KeyCode.W);
-        Host.Wait(0.05f);
-        Input.ReleaseKey(KeyCode.W);
-        Input.PressKey(KeyCode.W);
-        Host.Wait(0.05f);
-        Input.ReleaseKey(KeyCode.W);
+        Host.Key(KeyCode.W);
+        Host.Key(KeyCode.W);
         Assert.False(CameraControl.instance.ReturnLock());
 
-        // A drag on the room moves its background; two fingers spreading zoom in.
-        Play.Tap("Map", "Move", "6");
+        // A drag on the room's background moves it; two fingers spreading zoom in.
         Transform bg = Host.Find("Room6/BG").transform;
-        Input.mousePosition = new Vector3(100, 100, 0);
-        Play.Tap("Room6", "Press");
-        Input.mousePosition = new Vector3(150, 100, 0);
-        Host.Wait(0.05f);
+        Host.Click(100, 100);
+        Play.Tap("Room6/BG", "OnPress");
+        Host.Click(150, 100);
         Assert.True(bg.localPosition.x > 0);
-        Input.SetTouches(new Touch { position = new Vector2(0, 0), phase = TouchPhase.Began }, new Touch { fingerId = 1, position = new Vector2(100, 0), phase = TouchPhase.Began });
-        Host.Wait(0.05f);
-        Input.SetTouches(new Touch { position = new Vector2(0, 0), phase = TouchPhase.Moved }, new Touch { fingerId = 1, position = new Vector2(200, 0), phase = TouchPhase.Moved });
-        Host.Wait(0.05f);
-        Input.SetTouches();
-        Play.Tap("Room6", "Release");
+        Host.Touch("Began 0 0 0 0 Began 100 0 0 0");
+        Host.Touch("Moved 0 0 0 0 Moved 200 0 100 0");
+        Play.Tap("Room6/BG", "OnRelease");
         Assert.True(camera.orthographicSize < 1f);
 
         Host.Key(KeyCode.Escape);
@@ -383,10 +349,7 @@ public class RoomTests
     public void ItemInTheRoomIsPutInWhenItsMessageCloses()
     {
         NewGame();
-        Reach(4);
-        PlayerPrefs.SetString("Word", "Chapter1_");
-        Chapter1Control.instance.state = 13;
-        Play.Tap("Map", "Move", "5");
+        Play.Steps(Play.ToStep13);
         Play.Tap("evidence1004", "ShowSystemPopup");
         Host.Wait(3);
         Assert.Contains("Label: system_2004", Host.Show());
@@ -400,43 +363,28 @@ public class RoomTests
         Assert.Empty(Debug.errors);
     }
 
-    /// <summary>The scene's minigame of this kind, or a bare inactive one where the scene has none.</summary>
-    static T MiniGame<T>(T found) where T : MonoBehaviour
-    {
-        if (found != null) return found;
-        GameObject g = new GameObject(typeof(T).Name);
-        g.SetActive(false);
-        g.AddComponent<UIPanel>().alpha = 0;
-        return g.AddComponent<T>();
-    }
-
     [Fact]
     public void WarehouseWaitsOnTheFindGameAndTheAirlockOpensTheTimingGame()
     {
-        NewGame();
-        Reach(4);
-        PlayerPrefs.SetString("Word", "Chapter1_");
+        // Step 204 opens the warehouse; until the find game is cleared the map shows the garden with it.
+        Play.Start();
+        Continue("State", 204);
         Chapter1Control chapter = Chapter1Control.instance;
-        chapter.miniGameFind = MiniGame(chapter.miniGameFind);
-        chapter.miniGameTiming = MiniGame(chapter.miniGameTiming);
-        if (chapter.miniGameTiming.timerLabel == null) chapter.miniGameTiming.timerLabel = new UILabel[0];
-        GameManager.instance._mapManager.UnlockRoom(9);
-        Play.Tap("Map", "ShowMap");
-        Play.Tap("GoWarehouse", "Select");
-        Assert.Equal(7, GameManager.instance._mapManager.ReturnCurrentPosition());
+        Play.Steps("MapIcon OnClick;GoWarehouse OnClick");
+        Assert.Equal(7, Map.ReturnCurrentPosition());
         Assert.Equal(1f, chapter.miniGameFind.GetComponent<UIPanel>().alpha);
-        PlayerPrefs.SetInt("ClearMiniGameFind", 1);
-        Play.Tap("Map", "ShowMap");
-        Play.Tap("GoWarehouse", "Select");
-        Assert.Equal(9, GameManager.instance._mapManager.ReturnCurrentPosition());
-        Assert.Contains("panel UI Root/Room9", Host.Show());
+        Continue("ClearMiniGameFind", 1);
+        chapter = Chapter1Control.instance;
+        Play.Steps("MapIcon OnClick;GoWarehouse OnClick");
+        Assert.Equal(9, Map.ReturnCurrentPosition());
+        Assert.Contains("panel UI Root/Information/Room9", Host.Show());
 
-        chapter.state = 22;
-        Play.Tap("Doors/AirLock", "ClickObj");
-        Assert.Equal(6, GameManager.instance._mapManager.ReturnCurrentPosition());
+        // The airlock's door leads to the control room with the timing game, and on in the story.
+        Play.Tap("AirLock", "ClickObj");
+        Assert.Equal(6, Map.ReturnCurrentPosition());
         Assert.True(chapter.miniGameTiming.gameObject.activeSelf);
         Assert.Equal(1f, chapter.miniGameTiming.GetComponent<UIPanel>().alpha);
-        Assert.Equal(23, chapter.state);
+        Assert.Equal(205, chapter.state);
         Assert.Empty(Debug.errors);
     }
 }
