@@ -29,6 +29,35 @@ public static partial class Scenes
         return System.Array.ConvertAll(blocks, b => b.GetComponent<UISprite>());
     }
 
+    /// <summary>A close button drawn over the game's pieces and covers.</summary>
+    static GameObject Close(GameObject game, EventDelegate.Callback close)
+    {
+        UISprite b = Build.Button<UISprite>("CloseBtn", game);
+        b.depth = 2;
+        return Build.OnClick(b, close);
+    }
+
+    /// <summary>A game's instructions, hidden until the game shows them: drawn over the game's pieces,
+    /// they take the taps beneath them while shown; their close button runs hide.</summary>
+    static GameObject Instructions(Component game, EventDelegate.Callback hide)
+    {
+        UISprite cover = Build.Make<UISprite>("information", game.gameObject, typeof(BoxCollider));
+        cover.depth = 2;
+        cover.GetComponent<BoxCollider>().size = new Vector3(2000, 2000, 1);
+        Close(cover.gameObject, hide);
+        cover.gameObject.SetActive(false);
+        return cover.gameObject;
+    }
+
+    /// <summary>A hidden popup that a tap on it closes.</summary>
+    static UISprite HintPopup(string name, GameObject game, EventDelegate.Callback close)
+    {
+        UISprite popup = Build.Button<UISprite>(name, game);
+        popup.alpha = 0f;
+        Build.OnClick(popup, close);
+        return popup;
+    }
+
     static TweenAlpha Fade(GameObject g)
     {
         TweenAlpha ta = Build.Add<TweenAlpha>(g);
@@ -41,9 +70,13 @@ public static partial class Scenes
         Chapter1Control chapter = GameObject.Find("GameManager").GetComponent<Chapter1Control>();
         InformationManager information = GameObject.Find("Information").GetComponent<InformationManager>();
 
-        // J20: the control room console; when solved, "MainComputerNext" takes its place.
+        // J20: the control room console, opened by the room's computer spot (shown at step 31);
+        // when solved, "MainComputerNext" takes its place.
         MainComputerInControlRoom computer = MiniPanel<MainComputerInControlRoom>("MainComputer", root).GetComponent<MainComputerInControlRoom>();
         computer.miniGamePanel = computer.GetComponent<UIPanel>();
+        chapter.script = computer;
+        chapter.mainComputerSpot = Build.OnClick(Build.Button<UISprite>("mainComputerSpot", GameObject.Find("Room" + (int)Room.Control_Room)), computer.OpenMiniGame);
+        chapter.mainComputerSpot.SetActive(false);
         computer.sprite = Sprites(Blocks<Chapter1MiniGameBlock>(9, computer.gameObject, computer));
         computer.next = Build.Obj("MainComputerNext", root);
         computer.next.SetActive(false);
@@ -51,6 +84,7 @@ public static partial class Scenes
         MiniGameSelect select = MiniPanel<MiniGameSelect>("MiniGameSelect", root).GetComponent<MiniGameSelect>();
         select.miniGamePanel = select.GetComponent<UIPanel>();
         select.sprite = Sprites(Blocks<MiniGameSelectBlock>(9, select.gameObject, select));
+        Close(select.gameObject, select.CloseMiniGame);
 
         // J22, J23: the boards are read from their JSON files into tiles named <row><col>.
         MiniGameRotate rotate = MiniPanel<MiniGameRotate>("MiniGameRotate", root).GetComponent<MiniGameRotate>();
@@ -66,6 +100,7 @@ public static partial class Scenes
         rotateB.box = Build.Obj("Box", rotateB.gameObject);
         foreach (MiniGameRotateBlock b in Blocks<MiniGameRotateBlock>(54, rotateB.box, rotateB, 6)) b.isRotateB = true;
         rotateB.blocks = new MiniGameRotateBlock[0];
+        rotateB.information = Instructions(rotateB, rotateB.HideInformation);
         chapter.miniGameRotateB = rotateB;
 
         // J24: ten dots to paint black (red when the language is Japanese); pallets by colour name.
@@ -104,20 +139,22 @@ public static partial class Scenes
         }
         chapter.miniGameFind = find;
 
-        // J26: a ten by ten grid whose diagonal is to be filled, under the square and star covers.
+        // J26: a ten by ten grid whose diagonal is to be filled, under the square and star covers
+        // that a tap cleans.
         MiniGameLogic logic = MiniPanel<MiniGameLogic>("MiniGameLogic", root).GetComponent<MiniGameLogic>();
         logic.box = Build.Hidden(Build.Make<UIPanel>("Box", logic.gameObject));
         TweenAlpha show = Build.Add<TweenAlpha>(logic.box.gameObject);
         show.from = 0f;
-        logic.square = Build.Make<UISprite>("Square", logic.gameObject);
-        logic.star = Build.Make<UISprite>("Star", logic.gameObject);
-        Fade(logic.square.gameObject);
-        Fade(logic.star.gameObject);
+        logic.square = Build.Button<UISprite>("Square", logic.gameObject);
+        logic.star = Build.Button<UISprite>("Star", logic.gameObject);
+        foreach (UISprite c in new[] { logic.square, logic.star }) { Fade(c.gameObject); c.depth = 1; }
+        Build.OnClick(logic.square, logic.CleanSquare);
+        Build.OnClick(logic.star, logic.CleanStar);
         logic.blocks = Blocks<MiniGameLogicBlock>(100, logic.box.gameObject, logic);
         for (int i = 0; i < 100; i += 11) logic.blocks[i].answer = MiniGameLogicBlockType.Slash;
         logic.BaseBlock = logic.blocks[0].gameObject;
-        logic.information = Build.Obj("information", logic.gameObject);
-        logic.information.SetActive(false);
+        logic.information = Instructions(logic, logic.HideInformation);
+        Close(logic.gameObject, logic.ClosePanel);
 
         // J27, J28, J29: wheels named 0 to 5; the first lock opens at 000000, the box at six triangles.
         MiniGamePassword password = MiniPanel<MiniGamePassword>("MiniGamePassword", root).GetComponent<MiniGamePassword>();
@@ -129,14 +166,18 @@ public static partial class Scenes
         password3.Notice = Build.Make<UISprite>("Notice", password3.gameObject);
         password3.Notice.alpha = 0f;
         password3.label = Build.Make<UILocalize>("label", password3.Notice.gameObject, typeof(UILabel));
+        Build.OnClick(password3.SearchBtn = Build.Button<UISprite>("SearchBtn", password3.gameObject), password3.Search);
+        Close(password3.gameObject, password3.Hide);
 
         // J30: the keypad of the D room computer, keys 0 to 4 and ten places.
         MiniGamePeopleSpace people = MiniPanel<MiniGamePeopleSpace>("MiniGamePeopleSpace", root).GetComponent<MiniGamePeopleSpace>();
         people.label = Build.Many<UILabel>("Place", 10, people.gameObject);
         foreach (MiniGamePeopleSpaceBtn b in Blocks<MiniGamePeopleSpaceBtn>(5, people.gameObject, people)) b.master = people;
+        Build.OnClick(Build.Button<UISprite>("EraseBtn", people.gameObject), people.Erase);
 
-        // J31: four marks to tap before the panel opens.
+        // J31: four marks to tap before the panel's button opens it.
         MiniGamePanel panel = Build.Button<MiniGamePanel>("MiniGamePanel", root);
+        Build.OnClick(panel, panel.OpenPanel);
         Build.Hidden(panel.gameObject.AddComponent<UIPanel>());
         for (int i = 0; i < 4; i++) Build.Button<MiniGamePanelNasa>("Nasa" + i, panel.gameObject).script = panel;
 
@@ -156,6 +197,7 @@ public static partial class Scenes
         for (int i = 1; i <= 4; i++) Build.Button<MiniGameSentanceBtn>("Btn" + i, sentence.gameObject).master = sentence;
 
         // The hotspots open these by their row's pattern (the guitar is 6, the timed games 14 and up).
+        information.miniGameList[11] = rotateB.GetComponent<UIPanel>();
         information.miniGameList[0] = password.GetComponent<UIPanel>();
         information.miniGameList[1] = password2.GetComponent<UIPanel>();
         information.miniGameList[2] = password3.GetComponent<UIPanel>();

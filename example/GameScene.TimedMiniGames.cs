@@ -76,6 +76,11 @@ public static partial class Scenes
         }
         puzzle.hintBtn = Build.Button<UISprite>("hintBtn", puzzle.gameObject);
         puzzle.hintBtn.gameObject.SetActive(false);
+        Build.OnClick(puzzle.hintBtn, puzzle.ShowPopup);
+        puzzle.hintPopup = HintPopup("hintPopup", puzzle.gameObject, puzzle.ClosePopup);
+        Build.OnClick(Build.Button<UISprite>("TurnLeft", puzzle.gameObject), puzzle.TurnLeft);
+        Build.OnClick(Build.Button<UISprite>("TurnRight", puzzle.gameObject), puzzle.TurnRight);
+        puzzle.information = Instructions(puzzle, puzzle.HideInformation);
         information.miniGameList[19] = puzzle.GetComponent<UIPanel>();
 
         // J35 receive: five answers, opened by story step 2301.
@@ -89,6 +94,9 @@ public static partial class Scenes
             receive.btns[i].sprite = Build.Make<UISprite>("Select", receive.btns[i].gameObject);
         }
         Build.Button<MiniGameReceiveTalkJ>("TalkJ", receive.gameObject).master = receive;
+        Build.OnClick(Build.Button<UISprite>("PopupBtn", receive.gameObject), receive.ShowPopup);
+        receive.popup = HintPopup("popup", receive.gameObject, receive.HidePopup);
+        receive.information = Instructions(receive, receive.HideInformation);
         information.miniGameList[15] = receive.GetComponent<UIPanel>();
 
         // J37 timing: five parts, each starting two states; a state is one block, one cursor and its count.
@@ -117,6 +125,7 @@ public static partial class Scenes
             state.SetActive(false);
         }
         for (int i = 0; i < 5; i++) Build.Button<MiniGameTimingPart>("Part" + i, timing.gameObject).script = timing;
+        timing.information = Instructions(timing, timing.HideInformation);
         chapter.miniGameTiming = timing;
 
         // J38 bullet (route C, opened by story step 418): the player on a row of five switches under
@@ -175,6 +184,7 @@ public static partial class Scenes
             }
             bullet.fires[i] = fire;
         }
+        bullet.information = Instructions(bullet, bullet.HideInformation);
         information.BulletMiniGame = bullet.gameObject;
         information.miniGameList[14] = bullet.GetComponent<UIPanel>();
 
@@ -191,6 +201,7 @@ public static partial class Scenes
         zone.master = breathe;
         zone.sprite = zone.GetComponent<UISprite>();
         breathe.gameObject.AddComponent<MiniGameBreatheClick>().master = zone;
+        breathe.information = Instructions(breathe, breathe.HideInformation);
         information.miniGameList[17] = breathe.GetComponent<UIPanel>();
     }
 }

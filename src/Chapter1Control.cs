@@ -705,6 +705,8 @@ public class Chapter1Control : MonoBehaviour
 
     IEnumerator Chapter1_31()
     {
+        // The control room's computer spot opens the console, whose clear moves the story on.
+        mainComputerSpot.SetActive(true);
         GameManager.instance._mapManager.UnlockRoom(6);
         GameManager.instance._informationManager.isLock = false;
         yield return 0;
@@ -712,6 +714,7 @@ public class Chapter1Control : MonoBehaviour
 
     IEnumerator Chapter1_32()
     {
+        mainComputerSpot.SetActive(false);
         GameManager.instance._informationManager.isLock = true;
         // Replaces item 1306 with 1000. Chapter1_39 removes 1000 again when leaving the tutorial
         // part.

@@ -158,8 +158,8 @@ public class InformationControl : MonoBehaviour
 			// 튜토리얼 6단계에서는 메시지를 닫으면 튜토리얼이 끝난다 ( Chapter1_Tutorial7 )
 			bool tutorial = PlayerPrefs.GetString("Word") == "Chapter1_Tutorial" && Chapter1Control.instance.state == 6;
 			if (tutorial) _informationManager.tutorialFlag = true;
-			// 17, 31단계: 카드키(1306)를 고른 채 CCTV(4002)를 만지면 메시지를 닫을 때 진행 ( Chapter1_19, Chapter1_32의 4002a )
-			bool card = (Chapter1Control.instance.state == 17 || Chapter1Control.instance.state == 31) && gameObject.name == "4002" && GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1306;
+			// 17단계: 카드키(1306)를 고른 채 CCTV(4002)를 만지면 메시지를 닫을 때 진행 ( Chapter1_19 )
+			bool card = Chapter1Control.instance.state == 17 && gameObject.name == "4002" && GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1306;
 			GameManager.instance._systemMessageManager.Init(gameObject.name, tutorial || card);
 			break;
 		}

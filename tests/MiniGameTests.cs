@@ -1,19 +1,20 @@
-// The minigames without timing (J20-J32, J36): each opened and cleared in the game scene, then the
-// rules they rest on (a wrong answer is not a clear).
+// The minigames without timing (J20-J32, J36): each opened in the game scene by its hotspot or its
+// story step and played by taps, then the rules they rest on (a wrong answer is not a clear).
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class MiniGameTests
 {
-    /// <summary>A new game from the title, in the game scene; the story runs under the "Chapter1_" steps.</summary>
-    static void InGame()
+    /// <summary>Step 31's console opened by the control room's computer spot and solved, block 8 last.</summary>
+    public static readonly string Console = "Room6/mainComputerSpot OnClick;" + string.Join(";", "11113555778".Select(c => "MainComputer/" + c + " ClickObj"));
+
+    /// <summary>A save at the free step 111 (with the keys save sets) continued, then the taps that open the game.</summary>
+    static void Open(string taps, Action save = null)
     {
-        Play.ToTitle();
-        Play.Tap("New", "TitleButtonClick");
-        Host.Wait(4);
-        PlayerPrefs.SetString("Word", "Chapter1_");
-        UnityEngine.Random.InitState(7);
+        TimedMiniGameTests.Resume(111, save);
+        Play.Steps(taps);
     }
 
     static T Get<T>(string path) where T : Component { return Host.Find(path).GetComponent<T>(); }
@@ -29,39 +30,26 @@ public class MiniGameTests
         Assert.True(right());
     }
 
-    /// <summary>Shows the game's panel as its hotspot would, then starts it with the game's own method.</summary>
-    static void Open(string game, string method = null)
-    {
-        Assert.Equal("ok", Host.Open(game));
-        if (method != null) Play.Tap(game, method);
-    }
-
-    static void Enter(string game, string method, string code)
-    {
-        foreach (char c in code) Play.Tap(game, method, c.ToString());
-    }
-
     [Fact]
     public void MainComputerCodeAdvancesTheStory()
     {
-        InGame();
-        int state = Chapter1Control.instance.state;
-        Open("MainComputer", "OpenMiniGame");
-        int[] code = { 0, 4, 0, 1, 0, 3, 0, 2, 1 };
-        for (int i = 0; i < 9; i++) TapTimes("MainComputer/" + i, "ClickObj", code[i]);
+        TimedMiniGameTests.Resume(31);
+        // Eight of the nine blocks right is not a clear; the ninth clears it and moves 31 to 32.
+        Play.Steps("Control_Room ClickObj;" + Console.Remove(Console.LastIndexOf(';')));
+        Host.Wait(2.5f);
+        Assert.Equal(31, Chapter1Control.instance.state);
+        Play.Tap("MainComputer/8", "ClickObj");
         Host.Wait(2.5f);
         Assert.Equal("light_green", Get<MainComputerInControlRoom>("MainComputer").clearNoticeSprite.spriteName);
         Assert.True(Host.Find("MainComputerNext").activeSelf);
         Assert.False(Host.Find("MainComputer").activeSelf);
-        Assert.True(Chapter1Control.instance.state > state);
+        Assert.Equal(32, Chapter1Control.instance.state);
     }
 
     [Fact]
     public void SelectWithTheCardStartsRouteC()
     {
-        InGame();
-        GameManager.instance._inventoryManager.InputItem(1305, false);
-        Open("MiniGameSelect", "OpenMiniGame");
+        Open("Control_Room ClickObj;Room6/4005 OnClick", () => PlayerPrefs.SetString("Item", "1305"));
         int[] code = { 4, 0, 1, 2, 3, 2, 1, 0, 1 };
         for (int i = 0; i < 9; i++) TapTimes("MiniGameSelect/" + i, "ClickObj", code[i]);
         Host.Wait(2.5f);
@@ -73,21 +61,14 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void ColourBoardsClearOnlyOnTheFullCode()
+    public void SelectIsLeftResetAndRefusesAWrongCode()
     {
-        InGame();
-        // Eight of nine on the console is not a clear.
-        Open("MainComputer", "OpenMiniGame");
-        TapTimes("MainComputer/1", "ClickObj", 4);
-        TapTimes("MainComputer/3", "ClickObj", 1);
-        TapTimes("MainComputer/5", "ClickObj", 3);
-        TapTimes("MainComputer/7", "ClickObj", 2);
-        Host.Wait(2.5f);
-        Assert.False(Get<MainComputerInControlRoom>("MainComputer").ReturnComplete());
-        // Reopening the select game puts its buttons back to black, then a wrong colour keeps it open.
-        Open("MiniGameSelect");
+        // Left by its close and reopened, the select game's buttons are back to black; a wrong colour keeps it open.
+        Open("Control_Room ClickObj;Room6/4005 OnClick");
         TapTimes("MiniGameSelect/0", "ClickObj", 3);
-        Open("MiniGameSelect", "OpenMiniGame");
+        Play.Tap("MiniGameSelect/CloseBtn", "OnClick");
+        Assert.Equal(0f, Alpha("MiniGameSelect"));
+        Play.Tap("Room6/4005", "OnClick");
         Assert.Equal("BlackButtonInMiniGame", Get<UISprite>("MiniGameSelect/0").spriteName);
         int[] code = { 3, 0, 1, 2, 3, 2, 1, 0, 1 };
         for (int i = 0; i < 9; i++) TapTimes("MiniGameSelect/" + i, "ClickObj", code[i]);
@@ -98,8 +79,7 @@ public class MiniGameTests
     [Fact]
     public void RotateBoardIsReadWhenOpenedAndClears()
     {
-        InGame();
-        Open("MiniGameRotate", "OpenMiniGame");
+        Open("A_Room ClickObj;Room1/4302 OnClick");
         MiniGameRotate rotate = Get<MiniGameRotate>("MiniGameRotate");
         Assert.Equal(36, rotate.blocks.Length);
         Assert.Equal(RotateMiniGameBlockType.Clamp, rotate.blocks[5 * 6 + 2].type);
@@ -111,9 +91,8 @@ public class MiniGameTests
     }
 
     /// <summary>Paints the colour game's ten dots and waits for its clear.</summary>
-    static void PaintColour(string pallet)
+    static void Paint(string pallet)
     {
-        Open("MiniGameColor", "OpenMiniGame");
         Play.Tap("MiniGameColor/" + pallet, "ClickObj");
         for (int i = 0; i < 10; i++) Play.Tap("MiniGameColor/Paper/" + i, "ClickObj");
         Host.Wait(1.6f);
@@ -122,8 +101,8 @@ public class MiniGameTests
     [Fact]
     public void ColourPictureStartsRouteB()
     {
-        InGame();
-        PaintColour("Black");
+        Open("B_Room ClickObj;Room2/4405 OnClick");
+        Paint("Black");
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameColor"));
         Assert.Equal(1, PlayerPrefs.GetInt("BRoute"));
         Assert.True(GameManager.instance._inventoryManager.FindItem(1002));
@@ -134,21 +113,19 @@ public class MiniGameTests
     [Fact]
     public void ColourAnswerFollowsTheStoredLanguage()
     {
-        InGame();
-        PlayerPrefs.SetString("Language", "Japanese");
-        PaintColour("Black");
+        Open("B_Room ClickObj;Room2/4405 OnClick", () => PlayerPrefs.SetString("Language", "Japanese"));
+        Paint("Black");
         Assert.False(Get<MiniGameColor>("MiniGameColor").isComplete);
-        PaintColour("Red");
+        Paint("Red");
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameColor"));
     }
 
     /// <summary>Route B at 60 percent: the colour game readies the timed board (or step 298's save is
-    /// continued), opened with its instructions.</summary>
+    /// continued); step 300 shows 4414, which opens it, and the close of its instructions runs the clock.</summary>
     static MiniGameRotateB OpenRotateB(bool resumed = false)
     {
-        InGame();
-        PlayerPrefs.SetInt("BProfilePercent", 60);
-        PaintColour("Black");
+        Open("B_Room ClickObj;Room2/4405 OnClick", () => PlayerPrefs.SetInt("BProfilePercent", 60));
+        Paint("Black");
         if (resumed)
         {
             PlayerPrefs.Save();
@@ -158,8 +135,7 @@ public class MiniGameTests
             Host.Wait(4);
         }
         Assert.Equal(298, Chapter1Control.instance.state);
-        Open("MiniGameRotateB", "OpenMiniGame");
-        Play.Tap("MiniGameRotateB", "HideInformation");
+        Play.Steps("300;Room2/4414 OnClick;MiniGameRotateB/information/CloseBtn OnClick");
         return Get<MiniGameRotateB>("MiniGameRotateB");
     }
 
@@ -203,9 +179,7 @@ public class MiniGameTests
     [Fact]
     public void FindTwoLayersThenThePoison()
     {
-        InGame();
-        PlayerPrefs.SetInt("ARoute", 1);
-        Play.Tap("Map", "Move", "9");
+        Open("MapIcon OnClick;GoWarehouse OnClick", () => PlayerPrefs.SetInt("ARoute", 1));
         Assert.Equal(1f, Alpha("MiniGameFind"));
         // The second layer and the poison take no tap before their layers fade in.
         Assert.Equal("Layer2/Toy0 is not visible", Host.Send("Layer2/Toy0", "ClickObj", null));
@@ -230,8 +204,7 @@ public class MiniGameTests
     [Fact]
     public void FindCountsAFoundItemOnce()
     {
-        InGame();
-        Open("MiniGameFind");
+        Open("MapIcon OnClick;GoWarehouse OnClick");
         Play.Tap("MiniGameFind/Shoes0", "ClickObj");
         Host.Wait(0.1f);
         Play.Tap("MiniGameFind/Shoes0", "ClickObj");
@@ -241,15 +214,13 @@ public class MiniGameTests
     [Fact]
     public void LogicPictureClearsAndCrossesAreOnlyMarks()
     {
-        InGame();
-        Open("MiniGameLogic");
-        Play.Tap("MiniGameLogic", "CleanSquare");
-        Play.Tap("MiniGameLogic", "CleanStar");
-        Host.Wait(1.1f);
-        Assert.True(Host.Find("MiniGameLogic/information").activeSelf);
-        Play.Tap("MiniGameLogic", "HideInformation");
+        // Closed, the instructions show the grid; it lies under the square and star until they are cleaned.
+        Open("C_Room ClickObj;Room3/4513 OnClick;MiniGameLogic/information/CloseBtn OnClick");
         Host.Wait(1);
         Assert.Equal(1f, Alpha("MiniGameLogic/Box"));
+        Assert.Contains("lies under", Host.Send("MiniGameLogic/Box/1", "ClickObj", null));
+        Play.Steps("Square OnClick;Star OnClick");
+        Host.Wait(1.1f);
         Play.Tap("MiniGameLogic/Box/1", "ClickObj");
         for (int i = 0; i < 100; i += 11) Play.Tap("MiniGameLogic/Box/" + i, "ClickObj");
         Assert.False(Get<MiniGameLogic>("MiniGameLogic").isComplete);
@@ -263,8 +234,7 @@ public class MiniGameTests
     [Fact]
     public void PasswordOpensAtSixZeros()
     {
-        InGame();
-        Open("MiniGamePassword", "Show");
+        Open("J_Room ClickObj;Room4/4200 OnClick");
         for (int i = 0; i < 6; i++) TapUntil("MiniGamePassword/" + i, "Up", () => Get<UILabel>("MiniGamePassword/" + i + "/Digit").text == "0");
         Host.Wait(1.6f);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGamePassword"));
@@ -274,8 +244,7 @@ public class MiniGameTests
     [Fact]
     public void Password2BoxOpensAtFiveOfSix()
     {
-        InGame();
-        Open("MiniGamePassword2", "Show");
+        Open("C_Room ClickObj;Room3/4501 OnClick");
         MiniGamePassword2 box = Get<MiniGamePassword2>("MiniGamePassword2");
         for (int i = 0; i < 5; i++) TapUntil("MiniGamePassword2/" + i, "Up", () => box.isCompleted || Get<UISprite>("MiniGamePassword2/" + i).spriteName == "0");
         Host.Wait(1.6f);
@@ -286,33 +255,32 @@ public class MiniGameTests
     [Fact]
     public void PasswordsRefuseAWrongCode()
     {
-        InGame();
         // Five of six wheels do not open the first lock.
-        Open("MiniGamePassword");
+        Open("J_Room ClickObj;Room4/4200 OnClick");
         TapUntil("MiniGamePassword/5", "Up", () => Get<UILabel>("MiniGamePassword/5/Digit").text == "1");
         for (int i = 0; i < 5; i++) TapUntil("MiniGamePassword/" + i, "Up", () => Get<UILabel>("MiniGamePassword/" + i + "/Digit").text == "0");
         Assert.False(Get<MiniGamePassword>("MiniGamePassword").isCompleted);
-        // The lookup tells a wrong code and clears nothing.
-        Open("MiniGamePassword3");
-        Play.Tap("MiniGamePassword3", "Search");
+        // The lookup tells a wrong code and clears nothing; its close leaves it.
+        Play.Steps("Control_Room ClickObj;Room6/4007 OnClick;SearchBtn OnClick");
         Assert.Equal("MiniGamePassword3Fail", Get<UILocalize>("MiniGamePassword3/Notice/label").key);
         Assert.False(Get<MiniGamePassword3>("MiniGamePassword3").isCompleted);
+        Play.Tap("MiniGamePassword3/CloseBtn", "OnClick");
+        Assert.Equal(0f, Alpha("MiniGamePassword3"));
     }
 
     /// <summary>Turns the lookup's six wheels (each from 0) to the code and searches.</summary>
     static void Search(string code)
     {
-        Open("MiniGamePassword3", "Show");
+        Play.Steps("Control_Room ClickObj;Room6/4007 OnClick");
         for (int i = 0; i < 6; i++) TapTimes("MiniGamePassword3/" + i, "Up", code[i] - '0');
-        Play.Tap("MiniGamePassword3", "Search");
+        Play.Tap("SearchBtn", "OnClick");
         Host.Wait(1.6f);
     }
 
     [Fact]
     public void Password3FindsTheFirstCode()
     {
-        InGame();
-        Host.Wait(3);
+        TimedMiniGameTests.Resume(111);
         Search("022406");
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGamePassword3"));
         Assert.True(GameManager.instance._inventoryManager.FindItem(1004));
@@ -320,15 +288,9 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void Password3FindsTheSecondCodeFromStep1500()
+    public void Password3FindsTheSecondCodeInRouteD()
     {
-        Play.ToTitle();
-        Play.Tap("New", "TitleButtonClick");
-        for (int i = 0; i < 40 && Application.loadedLevel != 3; i++) Host.Wait(0.1f);
-        Host.Wait(0.1f);
-        Chapter1Control.instance.state = 1500;
-        Host.Wait(3);
-        GameManager.instance._inventoryManager.InputItem(1014, false);
+        TimedMiniGameTests.Resume(2010, () => PlayerPrefs.SetString("Item", "1014"));
         Search("021806");
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameHiddenPassword"));
         Assert.True(GameManager.instance._inventoryManager.FindItem(1016));
@@ -338,11 +300,11 @@ public class MiniGameTests
     [Fact]
     public void PeopleSpaceOpensTheFeedOnTheTenDigits()
     {
-        InGame();
-        Open("DRoomPC");
-        Enter("MiniGamePeopleSpace", "InputPassword", "4013204210");
+        // Step 2405 shows the D room PC with the keypad.
+        TimedMiniGameTests.Resume(2405);
+        foreach (char c in "4013204210") Play.Tap("MiniGamePeopleSpace/" + c, "ClickObj");
         Assert.Equal(0f, Alpha("SNS"));
-        Play.Tap("MiniGamePeopleSpace", "Erase");
+        Play.Tap("EraseBtn", "OnClick");
         Play.Tap("MiniGamePeopleSpace/3", "ClickObj");
         Assert.Equal(1f, Alpha("SNS"));
         Assert.Equal(0f, Chapter1Control.instance.DRoomPC.alpha);
@@ -351,22 +313,20 @@ public class MiniGameTests
     [Fact]
     public void PanelOpensAfterFourMarks()
     {
-        InGame();
-        Open("MiniGamePanel");
+        Open("B_Room ClickObj;Room2/4408 OnClick");
         for (int i = 0; i < 3; i++) Play.Tap("MiniGamePanel/Nasa" + i, "ClickNasa");
         Assert.Equal("MiniGamePanel/Nasa0 is not active", Host.Send("MiniGamePanel/Nasa0", "ClickNasa", null));
-        Play.Tap("MiniGamePanel", "OpenPanel");
+        Play.Tap("MiniGamePanel", "OnClick");
         Assert.Equal(0f, Alpha("MiniGamePanel/Game"));
         Play.Tap("MiniGamePanel/Nasa3", "ClickNasa");
-        Play.Tap("MiniGamePanel", "OpenPanel");
+        Play.Tap("MiniGamePanel", "OnClick");
         Assert.Equal(1f, Alpha("MiniGamePanel/Game"));
     }
 
     [Fact]
     public void ToysSortedBySwapping()
     {
-        InGame();
-        Open("MiniGameToy", "Show");
+        Open("C_Room ClickObj;Room3/4500 OnClick");
         Play.Tap("MiniGameToy/0", "ClickObj");
         Play.Tap("MiniGameToy/0", "ClickObj");
         Assert.False(Get<MiniGameToy>("MiniGameToy").isSelect);
@@ -381,9 +341,7 @@ public class MiniGameTests
     [Fact]
     public void SentenceInOrderChangesTheNote()
     {
-        InGame();
-        GameManager.instance._inventoryManager.InputItem(1010, false);
-        Open("MiniGameSentance");
+        Open("My_Room ClickObj;Room0/4608 OnClick", () => PlayerPrefs.SetString("Item", "1010"));
         foreach (char c in "1342") Play.Tap("MiniGameSentance/Btn" + c, "BtnClicked");
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameSentence"));
         Assert.True(GameManager.instance._inventoryManager.FindItem(1011));
@@ -392,8 +350,7 @@ public class MiniGameTests
     [Fact]
     public void SentenceOutOfOrderStartsAgain()
     {
-        InGame();
-        Open("MiniGameSentance");
+        Open("My_Room ClickObj;Room0/4608 OnClick");
         foreach (char c in "1324") Play.Tap("MiniGameSentance/Btn" + c, "BtnClicked");
         Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGameSentence"));
         Assert.Equal("", Get<UILabel>("MiniGameSentance/Master0").text);

@@ -84,7 +84,7 @@ public class StoryTests
         Play.Steps(Play.ToStep17 + ";Control_Room ClickObj;wait 6;Slot0 SelectItem;Room6/4002 OnClick;"
             + "20;Lab ClickObj;23;J_Room ClickObj;25;Room4/4203 OnClick;wait 1;EvidenceAlarm/panel OnClick;"
             + "27;Slot1 SelectItem;Slot1 SelectItem;viewBtn OnClick;Evidence/panel/closeBtn OnClick;Evidence/panel/closeBtn OnClick;29;Control_Room ClickObj;"
-            + "31;Slot0 SelectItem;Room6/4002 OnClick;33;Slot0 SelectItem;Slot0 SelectItem");
+            + "31;" + MiniGameTests.Console + ";33;Slot0 SelectItem;Slot0 SelectItem");
         // The record's view button shows; its view is dialog 6, whose close moves the story on.
         Play.Tap("viewBtn", "OnClick");
         Until(() => Shown("dialog_6_0"));

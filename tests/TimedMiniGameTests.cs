@@ -5,12 +5,13 @@ using Xunit;
 // The minigames on the clock, touch and collisions, played through the example's game scene.
 public class TimedMiniGameTests
 {
-    // Continues a save at the given story step (prefix "Chapter1_").
-    static void Resume(int step)
+    // Continues a save at the given story step (prefix "Chapter1_") and the keys save sets.
+    internal static void Resume(int step, Action save = null)
     {
         Play.Start();
         PlayerPrefs.SetInt("State", step);
         PlayerPrefs.SetString("Word", "Chapter1_");
+        if (save != null) save();
         Host.Wait(10);
         Play.Tap("Continue", "TitleButtonClick");
         Host.Wait(4);
@@ -44,12 +45,8 @@ public class TimedMiniGameTests
 
     static void Guitar()
     {
-        Play.ToTitle();
-        Play.Tap("New", "TitleButtonClick");
-        Host.Wait(4);
-        PlayerPrefs.SetString("Word", "Chapter1_");
-        Assert.Equal("ok", Host.Open("Guitar"));
-        Play.Tap("Guitar", "Init");
+        Resume(111);
+        Play.Steps("My_Room ClickObj;Room0/4601 OnClick");
     }
 
     [Fact]
@@ -77,8 +74,7 @@ public class TimedMiniGameTests
         Host.Wait(3);
         Assert.Contains("label UI Root/SystemMessage/Label: system_4601", Host.Show());
 
-        Assert.Equal("ok", Host.Open("Guitar"));
-        Play.Tap("Guitar", "Init");
+        Play.Tap("Room0/4601", "OnClick");
         Host.Wait(7.5f);
         Assert.True(Host.Find("Guitar").activeSelf);
         Host.Wait(1);
@@ -90,7 +86,7 @@ public class TimedMiniGameTests
     {
         UnityEngine.Random.InitState(8);
         Resume(2101);
-        Play.Tap("Puzzle", "HideInformation");
+        Play.Tap("Puzzle/information/CloseBtn", "OnClick");
         return Game<MiniGamePuzzle>("Puzzle");
     }
 
@@ -102,7 +98,7 @@ public class TimedMiniGameTests
         {
             if (puzzle.pieces[i].transform.localEulerAngles.z == 0) continue;
             Play.Tap("Piece" + i, "SelectItem");
-            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Play.Tap("Puzzle", "TurnRight");
+            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Play.Tap("TurnRight", "OnClick");
             Play.Tap("Piece" + i, "SelectItem");
         }
         Host.Wait(2);
@@ -123,7 +119,12 @@ public class TimedMiniGameTests
     public void PuzzleTimeOutGoesToStep2149()
     {
         Puzzle();
-        Host.Wait(179);
+        // With 90 s left the hint button shows its popup, which a tap closes.
+        Host.Wait(91);
+        Play.Tap("hintBtn", "OnClick");
+        Assert.Equal(1f, Game<UISprite>("hintPopup").alpha);
+        Play.Tap("hintPopup", "OnClick");
+        Host.Wait(88);
         Assert.True(Host.Find("Puzzle").activeSelf);
         Host.Wait(4);
         Assert.False(Host.Find("Puzzle").activeSelf);
@@ -133,13 +134,18 @@ public class TimedMiniGameTests
     static void Receive()
     {
         Resume(2301);
-        Play.Tap("Receive", "HideInformation");
+        // The instructions lie over the game: J takes no word before they are closed.
+        Assert.Equal("TalkJ lies under UI Root/Receive/information", Host.Send("TalkJ", "Talk", null));
+        Play.Tap("Receive/information/CloseBtn", "OnClick");
     }
 
     [Fact]
     public void ReceiveClearsWithTheAnswersInOrder()
     {
         Receive();
+        Play.Tap("PopupBtn", "OnClick");
+        Assert.Equal(1f, Game<UISprite>("Receive/popup").alpha);
+        Play.Tap("Receive/popup", "OnClick");
         foreach (int answer in new[] { 0, 3, 1, 4 })
         {
             Play.Tap("Answer" + answer, "ClickBtn");
@@ -174,7 +180,7 @@ public class TimedMiniGameTests
         Resume(216);
         Host.Wait(5);
         CloseMessage();
-        Play.Tap("Timing", "HideInformation");
+        Play.Tap("Timing/information/CloseBtn", "OnClick");
         Assert.Equal(219, Chapter1Control.instance.state);
         return Game<MiniGameTiming>("Timing");
     }
@@ -214,7 +220,7 @@ public class TimedMiniGameTests
     static MiniGameBullet Bullet()
     {
         Resume(418);
-        Play.Tap("Bullet", "HideInformation");
+        Play.Tap("Bullet/information/CloseBtn", "OnClick");
         return Game<MiniGameBullet>("Bullet");
     }
 
@@ -265,7 +271,7 @@ public class TimedMiniGameTests
         CloseMessage();
         CloseMessage();
         CloseMessage();
-        Play.Tap("Breathe", "HideInformation");
+        Play.Tap("Breathe/information/CloseBtn", "OnClick");
     }
 
     [Fact]
