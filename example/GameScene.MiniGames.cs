@@ -29,11 +29,12 @@ public static partial class Scenes
         return System.Array.ConvertAll(blocks, b => b.GetComponent<UISprite>());
     }
 
-    /// <summary>A close button drawn over the game's pieces and covers.</summary>
+    /// <summary>A close button drawn over the game's pieces and covers, off the pieces' place.</summary>
     static GameObject Close(GameObject game, EventDelegate.Callback close)
     {
         UISprite b = Build.Button<UISprite>("CloseBtn", game);
         b.depth = 2;
+        b.transform.localPosition = new Vector3(0, 2, 0);
         return Build.OnClick(b, close);
     }
 
@@ -49,11 +50,12 @@ public static partial class Scenes
         return cover.gameObject;
     }
 
-    /// <summary>A hidden popup that a tap on it closes.</summary>
+    /// <summary>A hidden popup, drawn over the game, that a tap on it closes.</summary>
     static UISprite HintPopup(string name, GameObject game, EventDelegate.Callback close)
     {
         UISprite popup = Build.Button<UISprite>(name, game);
         popup.alpha = 0f;
+        popup.depth = 3;
         Build.OnClick(popup, close);
         return popup;
     }

@@ -76,10 +76,11 @@ public static partial class Scenes
         }
         puzzle.hintBtn = Build.Button<UISprite>("hintBtn", puzzle.gameObject);
         puzzle.hintBtn.gameObject.SetActive(false);
-        Build.OnClick(puzzle.hintBtn, puzzle.ShowPopup);
+        // Under the board (a selected tile grows over its neighbours): the hint and the turns.
+        Build.OnClick(puzzle.hintBtn, puzzle.ShowPopup).transform.localPosition = new Vector3(0, -400, 0);
         puzzle.hintPopup = HintPopup("hintPopup", puzzle.gameObject, puzzle.ClosePopup);
-        Build.OnClick(Build.Button<UISprite>("TurnLeft", puzzle.gameObject), puzzle.TurnLeft);
-        Build.OnClick(Build.Button<UISprite>("TurnRight", puzzle.gameObject), puzzle.TurnRight);
+        Build.OnClick(Build.Button<UISprite>("TurnLeft", puzzle.gameObject), puzzle.TurnLeft).transform.localPosition = new Vector3(-150, -400, 0);
+        Build.OnClick(Build.Button<UISprite>("TurnRight", puzzle.gameObject), puzzle.TurnRight).transform.localPosition = new Vector3(150, -400, 0);
         puzzle.information = Instructions(puzzle, puzzle.HideInformation);
         information.miniGameList[19] = puzzle.GetComponent<UIPanel>();
 

@@ -113,7 +113,8 @@ public class MiniGameTests
     [Fact]
     public void ColourAnswerFollowsTheStoredLanguage()
     {
-        Open("B_Room ClickObj;Room2/4405 OnClick", () => PlayerPrefs.SetString("Language", "Japanese"));
+        Open("B_Room ClickObj;Room2/4405 OnClick");
+        Assert.Equal("ok", Host.Device("NativeManager", "CallReceive", "kim_ja"));
         Paint("Black");
         Assert.False(Get<MiniGameColor>("MiniGameColor").isComplete);
         Paint("Red");
