@@ -199,7 +199,6 @@ public static partial class Scenes
         for (int i = 1; i <= 4; i++) Build.Button<MiniGameSentanceBtn>("Btn" + i, sentence.gameObject).master = sentence;
 
         // The hotspots open these by their row's pattern (the guitar is 6, the timed games 14 and up).
-        information.miniGameList[11] = rotateB.GetComponent<UIPanel>();
         information.miniGameList[0] = password.GetComponent<UIPanel>();
         information.miniGameList[1] = password2.GetComponent<UIPanel>();
         information.miniGameList[2] = password3.GetComponent<UIPanel>();
@@ -210,5 +209,6 @@ public static partial class Scenes
         information.miniGameList[8] = find.GetComponent<UIPanel>();
         information.miniGameList[9] = rotate.GetComponent<UIPanel>();
         information.miniGameList[10] = select.GetComponent<UIPanel>();
+        information.miniGameList[11] = rotateB.GetComponent<UIPanel>();
     }
 }
