@@ -171,12 +171,12 @@ public class EndingTests
         Play.Steps("J_Room ClickObj;wait 3;Room4/4209 OnClick");
         Assert.Contains("system_4209a", Read());
         if (guitarFirst) return;
-        Play.Tap("Puzzle", "HideInformation");
+        Play.Tap("Puzzle/information/CloseBtn", "OnClick");
         MiniGamePuzzle puzzle = Host.Find("Puzzle").GetComponent<MiniGamePuzzle>();
         for (int i = 0; i < 16; i++)
         {
             Play.Tap("Piece" + i, "SelectItem");
-            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Play.Tap("Puzzle", "TurnRight");
+            while (puzzle.pieces[i].transform.localEulerAngles.z != 0) Play.Tap("TurnRight", "OnClick");
             Play.Tap("Piece" + i, "SelectItem");
         }
         for (int i = 0; i < 16; i++)
@@ -197,7 +197,7 @@ public class EndingTests
         // The breathe game from 4607, then room B's task from 4019.
         Play.Steps("My_Room ClickObj;wait 3;Room0/4607 OnClick");
         foreach (string key in new[] { "6020", "6021", "6022" }) Assert.Contains("system_" + key, Read());
-        Play.Tap("Breathe", "HideInformation");
+        Play.Tap("Breathe/information/CloseBtn", "OnClick");
         for (int i = 0; i < 31 * 10; i++)
         {
             Host.Click(360, 640);
@@ -214,7 +214,7 @@ public class EndingTests
         Play.Steps("J_Room ClickObj;wait 3;Room4/4110 OnClick");
         Talk();
         Assert.Contains("system_6030", Read());
-        Play.Tap("Receive", "HideInformation");
+        Play.Tap("Receive/information/CloseBtn", "OnClick");
         foreach (int answer in new[] { 0, 3, 1, 4 })
         {
             Play.Tap("Answer" + answer, "ClickBtn");
