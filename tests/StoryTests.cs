@@ -139,12 +139,15 @@ public class StoryTests
         // The player uses up the one checkpoint item with the save button of its evidence panel.
         Play.Steps("Slot0 SelectItem;Slot0 SelectItem;saveBtn OnClick");
         Assert.Equal(111, PlayerPrefs.GetInt("TempState"));
-        UIManager.instance.DeleteQuestPanel();
         Assert.False(GameManager.instance._inventoryManager.FindItem(1));
         Read("6201");
-        // Later on, route A's game over (step 292) offers the revival.
-        Story.state = 290;
-        GameManager.instance.NextProcess();
+        // Later on, a game saved on the way to route A's game over (step 292) offers the revival.
+        Host.Key(KeyCode.Escape);
+        Play.Tap("ExitYes", "OnClick");
+        Until(() => Application.loadedLevelName == "Title");
+        PlayerPrefs.SetInt("State", 291);
+        PlayerPrefs.SetString("Quest", "0");
+        Play.Tap("Continue", "TitleButtonClick");
         Read("601");
         Read("6202");
         Until(() => Shown("SystemMessage/Label: system_6203"));
