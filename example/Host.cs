@@ -119,7 +119,8 @@ public static class Host
         if (!Visible(g)) return target + " is not visible";
         GameObject over = Over(g, c);
         if (over != null) return target + " lies under " + PathOf(over);
-        return Device(target, method, argument);
+        g.SendMessage(method, argument, SendMessageOptions.DontRequireReceiver);
+        return "ok";
     }
 
     /// <summary>The device's own call into the game (the native side's message, the app's pause): no finger, so no tap's checks.</summary>

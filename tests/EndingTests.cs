@@ -215,13 +215,7 @@ public class EndingTests
         Talk();
         Assert.Contains("system_6030", Read());
         Play.Tap("Receive/information/CloseBtn", "OnClick");
-        foreach (int answer in new[] { 0, 3, 1, 4 })
-        {
-            Play.Tap("Answer" + answer, "ClickBtn");
-            Play.Tap("TalkJ", "Talk");
-            Host.Wait(1);
-        }
-        Host.Wait(2);
+        TimedMiniGameTests.AnswerJ();
         Assert.Contains("system_6032", Read());
         Talk();
         Assert.Contains("system_6033", Read());

@@ -139,13 +139,9 @@ public class TimedMiniGameTests
         Play.Tap("Receive/information/CloseBtn", "OnClick");
     }
 
-    [Fact]
-    public void ReceiveClearsWithTheAnswersInOrder()
+    /// <summary>The receive game's answers in order, each told to J.</summary>
+    internal static void AnswerJ()
     {
-        Receive();
-        Play.Tap("PopupBtn", "OnClick");
-        Assert.Equal(1f, Game<UISprite>("Receive/popup").alpha);
-        Play.Tap("Receive/popup", "OnClick");
         foreach (int answer in new[] { 0, 3, 1, 4 })
         {
             Play.Tap("Answer" + answer, "ClickBtn");
@@ -153,6 +149,16 @@ public class TimedMiniGameTests
             Host.Wait(1);
         }
         Host.Wait(2);
+    }
+
+    [Fact]
+    public void ReceiveClearsWithTheAnswersInOrder()
+    {
+        Receive();
+        Play.Tap("PopupBtn", "OnClick");
+        Assert.Equal(1f, Game<UISprite>("Receive/popup").alpha);
+        Play.Tap("Receive/popup", "OnClick");
+        AnswerJ();
         Assert.Equal(4, PlayerPrefs.GetInt("AfterJDialog"));
         Assert.Equal(2302, Chapter1Control.instance.state);
     }
