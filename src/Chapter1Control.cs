@@ -1340,14 +1340,12 @@ public class Chapter1Control : MonoBehaviour
         yield return 0;
     }
     /// <summary>
-    /// Start of the B room sequence. Saves first, reads the rotate B board (a Continue from this
-    /// save does not pass MiniGameColor.ChangePhaseB) and shows the room timer.
+    /// Start of the B room sequence. Saves first and shows the room timer.
     /// </summary>
     IEnumerator Chapter1_298()
     {
         UIManager.instance.DeleteQuestPanel();
         GlobalMethod.instance.Save();
-        miniGameRotateB.Setting();
         GameManager.instance._informationManager.isLock = true;
         BRoomTimer.alpha = 1.0f;
         GameManager.instance._systemMessageManager.Init("4404b", true);
@@ -1362,7 +1360,9 @@ public class Chapter1Control : MonoBehaviour
     IEnumerator Chapter1_300()
     {
         // The B minigame starts before the rooms are locked, and the timer stays visible until
-        // Chapter1_301 hides it.
+        // Chapter1_301 hides it. The board is read here, as a Continue from 298 to 300 passes
+        // no MiniGameColor.ChangePhaseB.
+        miniGameRotateB.Setting();
         miniGameRotateB.StartGame();
         GameManager.instance._informationManager.UnactiveInformation("4413");
         BRoomTimer.alpha = 1.0f;

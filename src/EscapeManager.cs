@@ -47,6 +47,7 @@ public class EscapeManager : MonoBehaviour
                 else if (TitleManager.instance.ReturnLevel() == 1)
                 {
                     TitleManager.instance.Reposition();
+                    TitleManager.instance.Reset();
                 }
                 else if (TitleManager.instance.ExitPanel.alpha == 1)
                 {

@@ -103,9 +103,11 @@ public class GameManager : MonoBehaviour
     public void WriteProfile()
     {
         // Goes through the shared instance, which is this object when only one manager exists.
-        // The diary's new page writes only at step 2005, and only once its first close has moved the
-        // story (a first reading after the guitar moves it by that close, PopupControl.Close).
-        if (Chapter1Control.instance.state == 2005 && PlayerPrefs.GetInt("WriteDDiary") == 1) instance.NextProcess();
+        // The diary's new page writes only at step 2005, once its first close has moved the story
+        // and the guitar is cleared (a first reading after the guitar moves it by that close,
+        // PopupControl.Close).
+        if (Chapter1Control.instance.state == 2005 && PlayerPrefs.GetInt("WriteDDiary") == 1
+            && PlayerPrefs.GetInt("ClearMiniGameGuitar") == 1) instance.NextProcess();
     }
 
     public void CameraLock()

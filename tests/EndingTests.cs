@@ -151,20 +151,23 @@ public class EndingTests
         Assert.Equal("4604_1/CloseBtn is not active", Host.Send("4604_1/CloseBtn", "OnClick", null));
 
         // The guitar cleared, or the diary read once, moves on to 2005; there the diary's new page
-        // writes the profile (or its first close does), and the story reaches 2009 once. After the
-        // guitar's minute room J opens again at 110 s of room A's cycle.
-        if (guitarFirst)
-        {
-            Play.Steps("Room0/4601 OnClick;wait 7");
-            foreach (int lane in Host.Find("Guitar").GetComponent<MiniGameGuitar>().nodes)
-            {
-                Host.Click(135 + 150 * (lane - 1), 220);
-                Host.Wait(0.97f);
-            }
-        }
+        // writes the profile once the guitar is cleared too (or the diary's first close does), and
+        // the story reaches 2009 once. After the guitar's minute room J opens again at 110 s of room
+        // A's cycle, or later at its start, so that room A is open once the puzzle is solved.
         string open = "Room0/4604 OnClick;", right = "Popups/4604/Right OnClick;", left = "Popups/4604/Left OnClick;";
-        Play.Steps((guitarFirst ? "2005;" + open + right : open + right + right + right + "Popups/4604/CloseBtn OnClick;2005;" + open + left + left)
-            + right + "wait 2;" + right + "Popups/4604/Page3/Write OnClick;Popups/4604/CloseBtn OnClick;2009;wait " + (guitarFirst ? 25 : 8));
+        string page3 = open + left + left + right + "wait 2;" + right, write = "Popups/4604/Page3/Write OnClick;Popups/4604/CloseBtn OnClick;";
+        if (!guitarFirst)
+        {
+            Play.Steps(open + right + right + right + "Popups/4604/CloseBtn OnClick;2005;" + page3 + write + "wait 3");
+            Assert.Equal(2005, State);
+        }
+        Play.Steps("Room0/4601 OnClick;wait 7");
+        foreach (int lane in Host.Find("Guitar").GetComponent<MiniGameGuitar>().nodes)
+        {
+            Host.Click(135 + 150 * (lane - 1), 220);
+            Host.Wait(0.97f);
+        }
+        Play.Steps("2005;" + (guitarFirst ? open + right + right + "wait 2;" + right : page3) + write + "2009;wait " + (guitarFirst ? 25 : 65));
         Assert.Equal(2009, State);
 
         // The puzzle from hotspot 4209 (its message 4209a), solved.

@@ -121,22 +121,24 @@ public class MiniGameTests
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameColor"));
     }
 
-    /// <summary>Route B at 60 percent: the colour game readies the timed board (or step 298's save is
-    /// continued); step 300 shows 4414, which opens it, and the close of its instructions runs the clock.</summary>
+    /// <summary>Route B at 60 percent: the colour game readies the timed board (or, resumed, the
+    /// back key's exit at step 300 saves it and Continue plays 300 again); step 300 shows 4414, which
+    /// opens it, and the close of its instructions runs the clock.</summary>
     static MiniGameRotateB OpenRotateB(bool resumed = false)
     {
         Open("B_Room ClickObj;Room2/4405 OnClick", () => PlayerPrefs.SetInt("BProfilePercent", 60));
         Paint("Black");
+        Play.Steps("300");
         if (resumed)
         {
-            PlayerPrefs.Save();
-            Host.Start(PlayerPrefs.FilePath);
+            Host.Key(KeyCode.Escape);
+            Play.Tap("ExitYes", "OnClick");
             Host.Wait(10);
             Play.Tap("Continue", "TitleButtonClick");
             Host.Wait(4);
         }
-        Assert.Equal(298, Chapter1Control.instance.state);
-        Play.Steps("300;Room2/4414 OnClick;MiniGameRotateB/information/CloseBtn OnClick");
+        Assert.Equal(300, Chapter1Control.instance.state);
+        Play.Steps("Room2/4414 OnClick;MiniGameRotateB/information/CloseBtn OnClick");
         return Get<MiniGameRotateB>("MiniGameRotateB");
     }
 
@@ -154,11 +156,11 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void RotateBHasItsBoardAfterAContinueFromStep298()
+    public void RotateBHasItsBoardAfterAContinueFromStep300()
     {
         MiniGameRotateB game = OpenRotateB(true);
-        Host.Wait(1);
-        Assert.Equal("119", game.timerLabel.text);
+        // The clock ran from step 300's start, since the Continue, on a board read anew.
+        Assert.InRange(int.Parse(game.timerLabel.text), 110, 119);
         foreach (MiniGameRotateBlock b in game.blocks) TapUntil("MiniGameRotateB/Box/" + b.name, "ClickObj", b.ReturnValue);
         Host.Wait(2f);
         Assert.Equal(1, PlayerPrefs.GetInt("SetBFact8"));

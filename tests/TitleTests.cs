@@ -161,13 +161,18 @@ public class TitleTests
         Host.Wait(1.2f);
         Assert.Equal(-720f, Host.Find("BasePanel").transform.localPosition.x);
         Assert.Equal("New does not take taps", Host.Send("New", "TitleButtonClick", null));
-        Play.Tap("BackBtn", "OnClick");
+        // The back key slides back as the back button does, and fades the buttons in again.
+        Host.Key(KeyCode.Escape);
         Host.Wait(8);
         Assert.Equal(0f, Host.Find("BasePanel").transform.localPosition.x);
         Assert.True(Host.Find("New").GetComponent<BoxCollider>().enabled);
         Assert.True(Host.Find("Continue").GetComponent<BoxCollider>().enabled);
         Play.Tap("MoveBtn", "OnClick");
         Assert.True(Host.Find("New").GetComponent<BoxCollider>().enabled);
+        Host.Wait(1.2f);
+        Play.Tap("BackBtn", "OnClick");
+        Host.Wait(1.2f);
+        Assert.Equal(0f, Host.Find("BasePanel").transform.localPosition.x);
     }
 
     [Fact]
