@@ -58,6 +58,15 @@ public static class Build
 
     public static UIPanel Hidden(UIPanel p) { p.alpha = 0f; return p; }
 
+    /// <summary>Makes g a widget drawn over the screen: while shown it takes every tap beneath it (not what it holds).</summary>
+    public static UISprite Cover(GameObject g, int depth)
+    {
+        UISprite s = g.AddComponent<UISprite>();
+        s.depth = depth;
+        (g.GetComponent<BoxCollider>() ?? g.AddComponent<BoxCollider>()).size = new Vector3(2000, 2000, 1);
+        return s;
+    }
+
     public static TextAsset Text(string name) { return Resources.Load(name) as TextAsset; }
 
     /// <summary>

@@ -42,9 +42,7 @@ public static partial class Scenes
     /// they take the taps beneath them while shown; their close button runs hide.</summary>
     static GameObject Instructions(Component game, EventDelegate.Callback hide)
     {
-        UISprite cover = Build.Make<UISprite>("information", game.gameObject, typeof(BoxCollider));
-        cover.depth = 2;
-        cover.GetComponent<BoxCollider>().size = new Vector3(2000, 2000, 1);
+        UISprite cover = Build.Cover(Build.Obj("information", game.gameObject), 2);
         Close(cover.gameObject, hide);
         cover.gameObject.SetActive(false);
         return cover.gameObject;
@@ -82,6 +80,7 @@ public static partial class Scenes
         computer.sprite = Sprites(Blocks<Chapter1MiniGameBlock>(9, computer.gameObject, computer));
         computer.next = Build.Obj("MainComputerNext", root);
         computer.next.SetActive(false);
+        Close(computer.gameObject, computer.CloseMiniGame);
 
         MiniGameSelect select = MiniPanel<MiniGameSelect>("MiniGameSelect", root).GetComponent<MiniGameSelect>();
         select.miniGamePanel = select.GetComponent<UIPanel>();
@@ -95,6 +94,7 @@ public static partial class Scenes
         rotate.box = Build.Obj("Box", rotate.gameObject);
         Blocks<Chapter2MiniGameBlock>(36, rotate.box, rotate, 6);
         rotate.blocks = new Chapter2MiniGameBlock[0];
+        Close(rotate.gameObject, rotate.CloseMiniGame);
 
         MiniGameRotateB rotateB = MiniPanel<MiniGameRotateB>("MiniGameRotateB", root).GetComponent<MiniGameRotateB>();
         rotateB.miniGamePanel = rotateB.GetComponent<UIPanel>();
@@ -117,6 +117,7 @@ public static partial class Scenes
         foreach (ColorValueInMiniGame c in System.Enum.GetValues(typeof(ColorValueInMiniGame)))
             Build.Button<ColorPallet>(c.ToString(), color.gameObject).type = c;
         color.script = rotateB;
+        Close(color.gameObject, color.ClosePanel);
         information.colorGame = color;
 
         // J25: the first layer's five finds, the second layer's ten, then the poison; the later
@@ -140,6 +141,7 @@ public static partial class Scenes
             label.gameObject.SetActive(false);
         }
         chapter.miniGameFind = find;
+        Close(find.gameObject, find.Close);
 
         // J26: a ten by ten grid whose diagonal is to be filled, under the square and star covers
         // that a tap cleans.
@@ -161,8 +163,10 @@ public static partial class Scenes
         // J27, J28, J29: wheels named 0 to 5; the first lock opens at 000000, the box at six triangles.
         MiniGamePassword password = MiniPanel<MiniGamePassword>("MiniGamePassword", root).GetComponent<MiniGamePassword>();
         foreach (MiniGamePasswordBlock b in Blocks<MiniGamePasswordBlock>(6, password.gameObject, password)) b.label = Build.Make<UILabel>("Digit", b.gameObject);
+        Close(password.gameObject, password.Hide);
         MiniGamePassword2 password2 = MiniPanel<MiniGamePassword2>("MiniGamePassword2", root).GetComponent<MiniGamePassword2>();
         Blocks<MiniGamePassword2Block>(6, password2.gameObject, password2);
+        Close(password2.gameObject, password2.Hide);
         MiniGamePassword3 password3 = MiniPanel<MiniGamePassword3>("MiniGamePassword3", root).GetComponent<MiniGamePassword3>();
         foreach (MiniGamePassword3Block b in Blocks<MiniGamePassword3Block>(6, password3.gameObject, password3)) b.label = Build.Make<UILabel>("Digit", b.gameObject);
         password3.Notice = Build.Make<UISprite>("Notice", password3.gameObject);
@@ -177,16 +181,20 @@ public static partial class Scenes
         foreach (MiniGamePeopleSpaceBtn b in Blocks<MiniGamePeopleSpaceBtn>(5, people.gameObject, people)) b.master = people;
         Build.OnClick(Build.Button<UISprite>("EraseBtn", people.gameObject), people.Erase);
 
-        // J31: four marks to tap before the panel's button opens it.
-        MiniGamePanel panel = Build.Button<MiniGamePanel>("MiniGamePanel", root);
+        // J31: four marks to tap before the panel's button opens it: the marks' panel fades out and the
+        // opened panel stays in room B.
+        MiniGamePanel panel = MiniPanel<MiniGamePanel>("MiniGamePanel", root).GetComponent<MiniGamePanel>();
+        panel.gameObject.AddComponent<BoxCollider>();
         Build.OnClick(panel, panel.OpenPanel);
-        Build.Hidden(panel.gameObject.AddComponent<UIPanel>());
+        panel.ta = Fade(panel.gameObject);
+        panel.Game = Build.Hidden(Build.Make<UIPanel>("Game", GameObject.Find("Room" + (int)Room.B_Room)));
         for (int i = 0; i < 4; i++) Build.Button<MiniGamePanelNasa>("Nasa" + i, panel.gameObject).script = panel;
 
         // J32: five toys; the first two stand swapped. A toy is in place when its sprite is "t_" + its name.
         MiniGameToy toy = MiniPanel<MiniGameToy>("MiniGameToy", root).GetComponent<MiniGameToy>();
         toy.blocks = Sprites(Blocks<MiniGameToyBlock>(5, toy.gameObject, toy));
         for (int i = 0; i < 5; i++) toy.blocks[i].spriteName = "t_" + (i < 2 ? 1 - i : i);
+        Close(toy.gameObject, toy.Hide);
 
         // J36: four steps of four phrases; the buttons are Btn1 to Btn4.
         MiniGameSentance sentence = MiniPanel<MiniGameSentance>("MiniGameSentance", root).GetComponent<MiniGameSentance>();

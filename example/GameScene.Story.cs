@@ -20,8 +20,10 @@ public static partial class Scenes
             Build.Hidden(chapter.ta[i].GetComponent<UIPanel>());
         }
 
-        // A returning player's offer to skip the tutorial or play it, and the skip button shown through the tutorial.
+        // A returning player's offer to skip the tutorial or play it, over the screen, and the skip button
+        // shown through the tutorial.
         chapter.NewPanel = Build.Hidden(Build.Make<UIPanel>("NewPanel", chapter.gameObject));
+        Build.Cover(chapter.NewPanel.gameObject, 10);
         Build.OnClick(Build.Button<UISprite>("SkipYesBtn", chapter.NewPanel.gameObject), chapter.Skip);
         Build.OnClick(Build.Button<UISprite>("SkipNoBtn", chapter.NewPanel.gameObject), chapter.SkipClose);
         Build.OnClick(chapter.skip = Build.Hidden(Build.Button<UIPanel>("skip", chapter.gameObject)), chapter.Skip);
@@ -37,10 +39,10 @@ public static partial class Scenes
         chapter.GameOverLabel = Build.Make<UILabel>("GameOverLabel", root, typeof(UILocalize));
         chapter.GameOverLabel.alpha = 0f;
 
-        // The dialog takes taps on its own collider (TypingEnd, Close) while the code enables it;
+        // The dialog takes every tap on its own collider (TypingEnd, Close) while the code enables it;
         // the scene holds the pool of bubbles that Setting makes.
         DialogDataLoader dialog = GameObject.Find("Dialog").GetComponent<DialogDataLoader>();
-        dialog.col = dialog.gameObject.AddComponent<BoxCollider>();
+        dialog.col = Build.Cover(dialog.gameObject, 10).GetComponent<BoxCollider>();
         dialog.col.enabled = false;
         dialog.closeBtn = Build.OnClick(Build.Button<UISprite>("closeBtn", dialog.gameObject), dialog.Close);
         dialog.closeBtn.SetActive(false);

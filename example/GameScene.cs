@@ -12,13 +12,13 @@ public static partial class Scenes
     static partial void TimedMiniGames(GameObject root);
     static partial void Endings(GameObject root);
 
-    /// <summary>A message box: panel, fade, the manager and its label; a tap on it goes to TouchBG.</summary>
+    /// <summary>A message box: panel, fade, the manager and its label; shown, it takes every tap, which goes to TouchBG.</summary>
     static T MessageBox<T>(string name, GameObject root) where T : TextManager
     {
         GameObject box = Build.Obj(name, root);
         Build.Hidden(box.AddComponent<UIPanel>());
-        box.AddComponent<BoxCollider>();
         Build.Add<TweenAlpha>(box);
+        Build.Cover(box, 10);
         T manager = box.AddComponent<T>();
         manager.typingSpeed = 0.15f;
         manager.textLabel = Build.Make<UILabel>("Label", box);

@@ -27,7 +27,6 @@ public static class Host
             case "quit": return false;
             case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); return true;
             case "show": Console.Write(Show()); return true;
-            case "open": Console.WriteLine(Open(words[1])); return true;
             case "click": Click(Number(words[1]), Number(words[2])); return true;
             case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1]), words.Length > 2 ? Number(words[2]) : 0f); return true;
             case "touch": Touch(line.Trim().Substring(6)); return true;
@@ -85,16 +84,6 @@ public static class Host
         Input.ReleaseKey(key);
     }
 
-    /// <summary>Shows a panel as the hotspot that opens it would.</summary>
-    public static string Open(string path)
-    {
-        GameObject g = Find(path);
-        if (g == null || g.GetComponent<UIPanel>() == null) return "no panel " + path;
-        g.SetActive(true);
-        g.GetComponent<UIPanel>().alpha = 1f;
-        return "ok";
-    }
-
     /// <summary>The object by name, or by a path "Parent/Child" where names repeat; active ones first.</summary>
     public static GameObject Find(string path)
     {
@@ -139,7 +128,8 @@ public static class Host
         return p;
     }
 
-    /// <summary>NGUI's tap goes to the deepest widget under the finger: a visible one drawn above g and covering it.</summary>
+    /// <summary>NGUI's tap goes to the deepest widget under the finger: a visible one drawn above g and covering it
+    /// (a widget lies beneath what it holds).</summary>
     static GameObject Over(GameObject g, Collider c)
     {
         UIWidget w = g.GetComponent<UIWidget>();
@@ -149,7 +139,7 @@ public static class Host
             Collider k = o.GetComponent<Collider>();
             UIWidget ow = o.GetComponent<UIWidget>();
             if (k != null && k.enabled && ow != null && ow.depth > (w != null ? w.depth : 0) && Visible(o)
-                && k.bounds.Contains(b.min) && k.bounds.Contains(b.max)) return o;
+                && k.bounds.Contains(b.min) && k.bounds.Contains(b.max) && !g.transform.IsChildOf(o.transform)) return o;
         }
         return null;
     }

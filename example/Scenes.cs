@@ -69,6 +69,7 @@ public static partial class Scenes
         UISprite loading = Build.Hidden(Build.Make<UIPanel>("Loading", root)).gameObject.AddComponent<UISprite>();
         loading.alpha = 0f;
         UIPanel profilePanel = Build.Hidden(Build.Make<UIPanel>("ProfilePanel", root));
+        Build.Cover(profilePanel.gameObject, 10);
         UIPanel newPanel = Build.Hidden(Build.Make<UIPanel>("NewPanel", root));
         UIPanel dNewPanel = Build.Hidden(Build.Make<UIPanel>("DNewPanel", root));
         TitleButtonControl newButton = null, dButton = null;

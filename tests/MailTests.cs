@@ -12,9 +12,10 @@ public class MailTests
         Ask(address, "Where is the key?");
     }
 
-    /// <summary>The option panel's mail button, the address and text typed in, then the send button.</summary>
+    /// <summary>The shown messages cleared, the option panel's mail button, the address and text typed in, then the send button.</summary>
     static void Ask(string address, string text)
     {
+        Play.Clear();
         Play.Tap("OptionIcon", "OnClick");
         Play.Tap("EmailBtn", "OnClick");
         Play.Tap("emailLabel", "Type", address);
@@ -82,7 +83,7 @@ public class MailTests
         Assert.Contains("EmailSendErrorLabel: Email_Error4", shown);
         Assert.DoesNotContain("Loading", shown);
         Assert.Contains("emailLabel: player@example.com", shown);
-        Play.Steps("EmailErrorOkBtn OnClick;EmailCloseBtn OnClick");
+        Play.Steps("clear;EmailErrorOkBtn OnClick;EmailCloseBtn OnClick");
         Assert.DoesNotContain("Email", Host.Show());
     }
 }

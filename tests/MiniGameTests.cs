@@ -34,8 +34,11 @@ public class MiniGameTests
     public void MainComputerCodeAdvancesTheStory()
     {
         TimedMiniGameTests.Resume(31);
-        // Eight of the nine blocks right is not a clear; the ninth clears it and moves 31 to 32.
-        Play.Steps("Control_Room ClickObj;" + Console.Remove(Console.LastIndexOf(';')));
+        // Left unsolved it closes with its button. Eight of the nine blocks right is not a clear; the
+        // ninth clears it and moves 31 to 32.
+        Play.Steps("Control_Room ClickObj;Room6/mainComputerSpot OnClick;MainComputer/CloseBtn OnClick");
+        Assert.Equal(0f, Alpha("MainComputer"));
+        Play.Steps(Console.Remove(Console.LastIndexOf(';')));
         Host.Wait(2.5f);
         Assert.Equal(31, Chapter1Control.instance.state);
         Play.Tap("MainComputer/8", "ClickObj");
@@ -44,6 +47,23 @@ public class MiniGameTests
         Assert.True(Host.Find("MainComputerNext").activeSelf);
         Assert.False(Host.Find("MainComputer").activeSelf);
         Assert.Equal(32, Chapter1Control.instance.state);
+    }
+
+    /// <summary>A game left unsolved closes with its close button, which frees the camera a hotspot locked.</summary>
+    [Theory]
+    [InlineData("J_Room ClickObj;Room4/4200 OnClick", "MiniGamePassword")]
+    [InlineData("C_Room ClickObj;Room3/4501 OnClick", "MiniGamePassword2")]
+    [InlineData("C_Room ClickObj;Room3/4500 OnClick", "MiniGameToy")]
+    [InlineData("B_Room ClickObj;Room2/4405 OnClick", "MiniGameColor")]
+    [InlineData("A_Room ClickObj;Room1/4302 OnClick", "MiniGameRotate")]
+    [InlineData("MapIcon OnClick;GoWarehouse OnClick", "MiniGameFind")]
+    public void UnsolvedGamesCloseByTheirButton(string open, string game)
+    {
+        Open(open);
+        Assert.Equal(1f, Alpha(game));
+        Play.Tap(game + "/CloseBtn", "OnClick");
+        Assert.Equal(0f, Alpha(game));
+        Assert.False(GameManager.instance.ReturnCameraLock());
     }
 
     [Fact]
@@ -117,6 +137,7 @@ public class MiniGameTests
         Assert.Equal("ok", Host.Device("NativeManager", "CallReceive", "kim_ja"));
         Paint("Black");
         Assert.False(Get<MiniGameColor>("MiniGameColor").isComplete);
+        Play.Clear();
         Paint("Red");
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameColor"));
     }
@@ -128,7 +149,7 @@ public class MiniGameTests
     {
         Open("B_Room ClickObj;Room2/4405 OnClick", () => PlayerPrefs.SetInt("BProfilePercent", 60));
         Paint("Black");
-        Play.Steps("300");
+        Play.Steps("300;clear");
         if (resumed)
         {
             Host.Key(KeyCode.Escape);
@@ -136,9 +157,10 @@ public class MiniGameTests
             Host.Wait(10);
             Play.Tap("Continue", "TitleButtonClick");
             Host.Wait(4);
+            Assert.Equal("Room2/4414 lies under UI Root/SystemMessage", Host.Send("Room2/4414", "OnClick", null));
         }
         Assert.Equal(300, Chapter1Control.instance.state);
-        Play.Steps("Room2/4414 OnClick;MiniGameRotateB/information/CloseBtn OnClick");
+        Play.Steps("clear;Room2/4414 OnClick;MiniGameRotateB/information/CloseBtn OnClick");
         return Get<MiniGameRotateB>("MiniGameRotateB");
     }
 
@@ -171,7 +193,7 @@ public class MiniGameTests
     public void RotateBTimeOutGoesToStep389()
     {
         MiniGameRotateB game = OpenRotateB();
-        Host.Wait(60);
+        Host.Wait(int.Parse(game.timerLabel.text) - 60);
         Assert.Equal("60", game.timerLabel.text);
         Host.Wait(61.5f);
         Assert.Equal(1, PlayerPrefs.GetInt("BGameOverCount"));
@@ -320,10 +342,16 @@ public class MiniGameTests
         for (int i = 0; i < 3; i++) Play.Tap("MiniGamePanel/Nasa" + i, "ClickNasa");
         Assert.Equal("MiniGamePanel/Nasa0 is not active", Host.Send("MiniGamePanel/Nasa0", "ClickNasa", null));
         Play.Tap("MiniGamePanel", "OnClick");
-        Assert.Equal(0f, Alpha("MiniGamePanel/Game"));
+        Assert.Equal(0f, Alpha("Room2/Game"));
         Play.Tap("MiniGamePanel/Nasa3", "ClickNasa");
         Play.Tap("MiniGamePanel", "OnClick");
-        Assert.Equal(1f, Alpha("MiniGamePanel/Game"));
+        // The marks' panel fades out; the opened panel stays in room B.
+        Host.Wait(1.5f);
+        Assert.Equal(0f, Alpha("MiniGamePanel"));
+        Play.Steps("clear;MapIcon OnClick;GoControl_Room OnClick");
+        Assert.DoesNotContain("Room2/Game", Host.Show());
+        Play.Steps("MapIcon OnClick;GoB_Room OnClick");
+        Assert.Contains("panel UI Root/Information/Room2/Game", Host.Show());
     }
 
     [Fact]

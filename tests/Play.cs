@@ -23,20 +23,35 @@ public static class Play
         Xunit.Assert.Equal("ok", Host.Send(target, method, argument));
     }
 
+    static float Alpha(string box) { return Host.Find(box).GetComponent<UIPanel>().alpha; }
+
+    /// <summary>Before a tap beneath them: waits out shown guide messages and taps system messages closed, until none shows for a second.</summary>
+    public static void Clear()
+    {
+        for (float t = 0, quiet = 0; quiet < 1f; t += 0.1f)
+        {
+            Xunit.Assert.True(t < 30, "messages stay:\n" + Host.Show());
+            quiet = Alpha("GuideMessage") > 0 || Alpha("SystemMessage") > 0 ? 0 : quiet + 0.1f;
+            if (Alpha("SystemMessage") > 0) Host.Send("SystemMessage", "TouchBG", null);
+            Host.Wait(0.1f);
+        }
+    }
+
     /// <summary>
     /// Plays typed lines split by ';': a number taps through open messages and dialogs until the
-    /// story is at that step; else a wait or a tap.
+    /// story is at that step; "clear" clears the messages; else a wait or a tap.
     /// </summary>
     public static void Steps(string script)
     {
         foreach (string line in script.Split(';'))
         {
             string[] w = line.Split(' ');
-            if (w.Length == 1)
+            if (w[0] == "clear") Clear();
+            else if (w.Length == 1)
                 for (float t = 0; Chapter1Control.instance.state != int.Parse(w[0]); t += 0.1f)
                 {
                     Xunit.Assert.True(t < 60, "step " + w[0] + " not reached:\n" + Host.Show());
-                    if (Host.Find("SystemMessage").GetComponent<UIPanel>().alpha > 0) Host.Send("SystemMessage", "TouchBG", null);
+                    if (Alpha("SystemMessage") > 0) Host.Send("SystemMessage", "TouchBG", null);
                     if (Host.Send("Dialog", "TypingEnd", null) == "ok" && Host.Find("Dialog/closeBtn").activeSelf) Host.Send("Dialog", "Close", null);
                     Host.Wait(0.1f);
                 }

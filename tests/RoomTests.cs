@@ -94,22 +94,22 @@ public class RoomTests
         Assert.Equal(6, Map.ReturnCurrentPosition());
         Play.Steps(Play.ToStep6 + ";Garden ClickObj;wait 3");
         Assert.Contains("Label: system_8", Host.Show());
+        Play.Clear();
         Play.Tap("Lab", "ClickObj");
         Assert.Equal(5, Map.ReturnCurrentPosition());
         Assert.Equal(7, Chapter1Control.instance.state);
-        // A locked information panel (step 16's message) keeps the map buttons still.
-        Play.Steps("13;CCTV ClickCCTV;EvidenceAlarm/panel OnClick;16;MapIcon OnClick;GoControl_Room OnClick");
-        Assert.Equal(5, Map.ReturnCurrentPosition());
-        Play.Tap("MapPanel/CloseBtn", "OnClick");
+        // Step 16's message keeps the map out of reach.
+        Play.Steps("13;CCTV ClickCCTV;EvidenceAlarm/panel OnClick;16;wait 0.5");
+        Assert.Equal("MapIcon lies under UI Root/GuideMessage", Host.Send("MapIcon", "OnClick", null));
         // Some steps keep the map shut: 300 (every room locked, the warehouse too) with message 43; at
         // 414 opening it locks the lab and moves on.
         Continue("State", 300, "LockWarehouse", 0);
         Assert.Equal(1, PlayerPrefs.GetInt("LockWarehouse"));
-        Play.Steps("MapIcon OnClick;wait 3");
+        Play.Steps("clear;MapIcon OnClick;wait 3");
         Assert.Contains("Label: system_43", Host.Show());
         Assert.DoesNotContain("MapPanel", Host.Show());
         Continue("State", 414, "LockLab", 0);
-        Play.Tap("MapIcon", "OnClick");
+        Play.Steps("clear;MapIcon OnClick");
         Assert.Equal(1, PlayerPrefs.GetInt("LockLab"));
         Assert.Equal(415, Chapter1Control.instance.state);
         Assert.Empty(Debug.errors);
@@ -175,7 +175,7 @@ public class RoomTests
         Play.Steps("Slot0 SelectItem;Room5/BG OnClick;Room5/4108 OnClick;wait 3");
         Assert.Contains("Label: system_4108", Host.Show());
         Assert.True(Inventory.FindItem(1204));
-        Play.Steps("Slot0 SelectItem;Room5/4108 OnClick");
+        Play.Steps("clear;Slot0 SelectItem;Room5/4108 OnClick");
         Assert.Equal(1205, Inventory.Inventory[0]);
 
         // The other rows in rooms B and C, in a save with every room open; a minigame's hotspot opens
@@ -210,6 +210,7 @@ public class RoomTests
         Play.Tap("Room5/" + first, "OnClick");
         Assert.Equal(1, Inventory.Inventory[0]);
         Host.Wait(3);
+        Play.Clear();
         int count = CheckPointItemControl.instance.ReturnGetItem();
         Play.Tap("Room5/" + first, "OnClick");
         Assert.Equal(count, CheckPointItemControl.instance.ReturnGetItem());
@@ -261,8 +262,8 @@ public class RoomTests
     public void LabCameraAndRoomCComputerMoveTheirSteps()
     {
         NewGame();
-        Play.Steps(Play.ToStep6 + ";Lab ClickObj;12;CCTV ClickCCTV");
-        Assert.False(Inventory.FindItem(1306));
+        Play.Steps(Play.ToStep6 + ";Lab ClickObj;12;wait 0.5");
+        Assert.Equal("CCTV lies under UI Root/GuideMessage", Host.Send("CCTV", "ClickCCTV", null));
         Play.Steps("13;CCTV ClickCCTV");
         Assert.True(Inventory.FindItem(1306));
         Assert.Equal(14, Chapter1Control.instance.state);
@@ -371,12 +372,12 @@ public class RoomTests
         Play.Start();
         Continue("State", 204);
         Chapter1Control chapter = Chapter1Control.instance;
-        Play.Steps("MapIcon OnClick;GoWarehouse OnClick");
+        Play.Steps("clear;MapIcon OnClick;GoWarehouse OnClick");
         Assert.Equal(7, Map.ReturnCurrentPosition());
         Assert.Equal(1f, chapter.miniGameFind.GetComponent<UIPanel>().alpha);
         Continue("ClearMiniGameFind", 1);
         chapter = Chapter1Control.instance;
-        Play.Steps("MapIcon OnClick;GoWarehouse OnClick");
+        Play.Steps("clear;MapIcon OnClick;GoWarehouse OnClick");
         Assert.Equal(9, Map.ReturnCurrentPosition());
         Assert.Contains("panel UI Root/Information/Room9", Host.Show());
 

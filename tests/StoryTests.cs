@@ -29,6 +29,7 @@ public class StoryTests
     static void Talk()
     {
         Until(() => Host.Send("Dialog", "TypingEnd", null) == "ok" && Host.Find("Dialog/closeBtn").activeSelf);
+        Play.Clear();
         Play.Tap("Dialog/closeBtn", "OnClick");
     }
 
@@ -102,6 +103,7 @@ public class StoryTests
         string shown = Host.Show();
         Assert.Contains("leftSprtie: J-1", shown);
         Assert.Contains("leftName: J", shown);
+        Assert.Equal("OptionIcon lies under UI Root/Dialog", Host.Send("OptionIcon", "OnClick", null));
         Host.Wait(0.1f);
         Play.Tap("Dialog", "TypingEnd");
         Until(() => Shown("dialog_1/rightLabel: dialog_0_1[55][-]\n"));
@@ -142,6 +144,7 @@ public class StoryTests
         Assert.False(GameManager.instance._inventoryManager.FindItem(1));
         Read("6201");
         // Later on, a game saved on the way to route A's game over (step 292) offers the revival.
+        Play.Clear();
         Host.Key(KeyCode.Escape);
         Play.Tap("ExitYes", "OnClick");
         Until(() => Application.loadedLevelName == "Title");
@@ -193,12 +196,13 @@ public class StoryTests
         Play.Tap("New", "TitleButtonClick");
         Until(() => Shown("panel UI Root/GameManager/skip"));
         Assert.Contains("panel UI Root/GameManager/NewPanel", Host.Show());
+        Assert.Equal("Room6/0000 lies under UI Root/GameManager/NewPanel", Host.Send("Room6/0000", "OnClick", null));
         Assert.Equal(-1, Story.state);
-        // Declined, the tutorial starts and the skip offer stays; it is ignored while a message locks the room.
+        // Declined, the tutorial starts and the skip offer stays; a message over it takes the tap.
         Play.Tap("SkipNoBtn", "OnClick");
         Until(() => Shown("GuideMessage/Label: guide_100"));
         Assert.DoesNotContain("GameManager/NewPanel", Host.Show());
-        Play.Tap("skip", "OnClick");
+        Assert.Equal("skip lies under UI Root/GuideMessage", Host.Send("skip", "OnClick", null));
         Assert.Equal("Chapter1_Tutorial", PlayerPrefs.GetString("Word"));
         Read("60");
         Until(() => Story.state == 4);

@@ -74,6 +74,7 @@ public class TimedMiniGameTests
         Host.Wait(3);
         Assert.Contains("label UI Root/SystemMessage/Label: system_4601", Host.Show());
 
+        Play.Clear();
         Play.Tap("Room0/4601", "OnClick");
         Host.Wait(7.5f);
         Assert.True(Host.Find("Guitar").activeSelf);

@@ -141,6 +141,7 @@ public class TitleTests
         });
         Play.Tap("Profile", "TitleButtonClick");
         Assert.Equal(1f, Alpha("ProfilePanel"));
+        Assert.Equal("Continue lies under UI Root/ProfilePanel", Host.Send("Continue", "TitleButtonClick", null));
         Play.Tap("LeftArrow", "OnClick");
         Host.Wait(1.2f);
         Assert.Equal(720f, Host.Find("Pages").transform.localPosition.x);
@@ -258,6 +259,12 @@ public class TitleTests
         Host.Key(KeyCode.Escape);
         Play.Tap("ExitYes", "OnClick");
         Assert.True(Application.quitRequested);
+
+        // The start's run ends at the game's quit: the line after it is not carried out.
+        System.Environment.SetEnvironmentVariable("GAME_PREFS", PlayerPrefs.FilePath);
+        System.Console.SetIn(new System.IO.StringReader("wait 10\nkey Escape\nExitYes OnClick\nNew TitleButtonClick\n"));
+        Program.Main(new string[0]);
+        Assert.Equal("Title", Application.loadedLevelName);
     }
 
     [Fact]
@@ -291,6 +298,7 @@ public class TitleTests
         Host.Device("NativeManager", "CallReceive", "player_en");
         Play.Tap("New", "TitleButtonClick");
         Host.Wait(4);
+        Play.Clear();
         Host.Key(KeyCode.Escape);
         Play.Tap("ExitYes", "OnClick");
         Host.Wait(4);
