@@ -182,8 +182,8 @@ public static partial class Scenes
         Build.OnClick(Build.Button<UISprite>("EraseBtn", people.gameObject), people.Erase);
 
         // J31: four marks to tap before the panel's button opens it: the marks' panel fades out and the
-        // opened panel stays in room B.
-        MiniGamePanel panel = MiniPanel<MiniGamePanel>("MiniGamePanel", root).GetComponent<MiniGamePanel>();
+        // opened panel stays in room B. Both belong to room B and show only there.
+        MiniGamePanel panel = MiniPanel<MiniGamePanel>("MiniGamePanel", GameObject.Find("Room" + (int)Room.B_Room)).GetComponent<MiniGamePanel>();
         panel.gameObject.AddComponent<BoxCollider>();
         Build.OnClick(panel, panel.OpenPanel);
         panel.ta = Fade(panel.gameObject);

@@ -129,6 +129,8 @@ public static partial class Scenes
         ui.exitPanel = Build.Hidden(Build.Make<UIPanel>("exitPanel", ui.gameObject));
         Build.OnClick(Build.Button<UISprite>("ExitYes", ui.exitPanel.gameObject), ui.GoTitle);
         Build.OnClick(Build.Button<UISprite>("ExitNo", ui.exitPanel.gameObject), ui.HideExitPanel);
+        // Drawn over the messages, the dialog and the skip offer, so it is answered while they are shown.
+        foreach (UISprite s in ui.exitPanel.GetComponentsInChildren<UISprite>()) s.depth = 20;
         // The hint button opens the hint panel (the hint page on the web, the diamond offer, close).
         Build.OnClick(ui.HinBtn = Build.Button<UIPanel>("HinBtn", ui.gameObject), ui.ShowHintPanel);
         ui.HintPanel = Build.Hidden(Build.Make<UIPanel>("HintPanel", ui.gameObject));

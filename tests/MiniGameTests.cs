@@ -343,6 +343,11 @@ public class MiniGameTests
         Assert.Equal("MiniGamePanel/Nasa0 is not active", Host.Send("MiniGamePanel/Nasa0", "ClickNasa", null));
         Play.Tap("MiniGamePanel", "OnClick");
         Assert.Equal(0f, Alpha("Room2/Game"));
+        // The marks stay in room B: out of it they are neither shown nor tapped.
+        Play.Steps("MapIcon OnClick;GoControl_Room OnClick");
+        Assert.DoesNotContain("MiniGamePanel", Host.Show());
+        Assert.Equal("MiniGamePanel/Nasa3 is not visible", Host.Send("MiniGamePanel/Nasa3", "ClickNasa", null));
+        Play.Steps("MapIcon OnClick;GoB_Room OnClick");
         Play.Tap("MiniGamePanel/Nasa3", "ClickNasa");
         Play.Tap("MiniGamePanel", "OnClick");
         // The marks' panel fades out; the opened panel stays in room B.

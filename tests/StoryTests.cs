@@ -104,6 +104,10 @@ public class StoryTests
         Assert.Contains("leftSprtie: J-1", shown);
         Assert.Contains("leftName: J", shown);
         Assert.Equal("OptionIcon lies under UI Root/Dialog", Host.Send("OptionIcon", "OnClick", null));
+        // The back key's exit panel is drawn over the dialog and answered there.
+        Host.Key(KeyCode.Escape);
+        Play.Tap("ExitNo", "OnClick");
+        Assert.DoesNotContain("exitPanel", Host.Show());
         Host.Wait(0.1f);
         Play.Tap("Dialog", "TypingEnd");
         Until(() => Shown("dialog_1/rightLabel: dialog_0_1[55][-]\n"));

@@ -59,6 +59,7 @@ public class TitleTests
                     {
                         HttpListenerContext c = listener.GetContext();
                         Interlocked.Increment(ref asked);
+                        if (this.json == null) continue;
                         byte[] b = Encoding.UTF8.GetBytes(this.json);
                         c.Response.OutputStream.Write(b, 0, b.Length);
                         c.Response.Close();
@@ -239,6 +240,12 @@ public class TitleTests
             finally { Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
             Assert.Equal(2, server.asked);
             Assert.DoesNotContain("NoticePanel", Host.Show());
+            // A server that takes the request and never answers: after the wait the title goes on as offline.
+            server.json = null;
+            Restart();
+            Assert.Equal(3, server.asked);
+            Assert.Empty(Debug.errors);
+            Play.Tap("New", "TitleButtonClick");
         }
     }
 

@@ -180,7 +180,7 @@ namespace UnityEngine
         }
 
         public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
-        public string error { get { return task.IsCompleted && !task.IsCompletedSuccessfully ? task.Exception.GetBaseException().Message : null; } }
+        public string error { get { return task.IsCanceled ? "The request timed out" : task.IsFaulted ? task.Exception.GetBaseException().Message : null; } }
     }
 
     public static class LayerMask
