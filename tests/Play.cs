@@ -8,6 +8,8 @@ public static class Play
     {
         string prefs = Path.Combine(Path.GetTempPath(), "tests-" + System.Guid.NewGuid() + ".prefs");
         Debug.quiet = true;
+        // The same draws each run: the game's random starts (a box lock may start with five wheels right and clear itself) do not vary.
+        Random.InitState(1);
         Host.Start(prefs);
     }
 

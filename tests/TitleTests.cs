@@ -18,6 +18,7 @@ public class TitleTests
     {
         prefs = Path.Combine(Path.GetTempPath(), "title-" + Guid.NewGuid() + ".prefs");
         Debug.quiet = true;
+        UnityEngine.Random.InitState(1);
         Host.Start(prefs);
         if (saved != null) saved();
         Host.Wait(10);
@@ -27,6 +28,7 @@ public class TitleTests
     static void Restart()
     {
         PlayerPrefs.Save();
+        UnityEngine.Random.InitState(1);
         Host.Start(prefs);
         Host.Wait(10);
     }
