@@ -182,12 +182,13 @@ public static partial class Scenes
         Build.OnClick(Build.Button<UISprite>("EraseBtn", people.gameObject), people.Erase);
 
         // J31: four marks to tap before the panel's button opens it: the marks' panel fades out and the
-        // opened panel stays in room B. Both belong to room B and show only there.
-        MiniGamePanel panel = MiniPanel<MiniGamePanel>("MiniGamePanel", GameObject.Find("Room" + (int)Room.B_Room)).GetComponent<MiniGamePanel>();
+        // opened panel shows; both are room B's and show only there.
+        GameObject roomB = GameObject.Find("Room" + (int)Room.B_Room);
+        MiniGamePanel panel = MiniPanel<MiniGamePanel>("MiniGamePanel", roomB).GetComponent<MiniGamePanel>();
         panel.gameObject.AddComponent<BoxCollider>();
         Build.OnClick(panel, panel.OpenPanel);
         panel.ta = Fade(panel.gameObject);
-        panel.Game = Build.Hidden(Build.Make<UIPanel>("Game", GameObject.Find("Room" + (int)Room.B_Room)));
+        panel.Game = Build.Hidden(Build.Make<UIPanel>("Game", roomB));
         for (int i = 0; i < 4; i++) Build.Button<MiniGamePanelNasa>("Nasa" + i, panel.gameObject).script = panel;
 
         // J32: five toys; the first two stand swapped. A toy is in place when its sprite is "t_" + its name.

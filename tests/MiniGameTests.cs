@@ -19,8 +19,6 @@ public class MiniGameTests
 
     static T Get<T>(string path) where T : Component { return Host.Find(path).GetComponent<T>(); }
 
-    static float Alpha(string panel) { return Get<UIPanel>(panel).alpha; }
-
     static void TapTimes(string target, string method, int times) { for (int i = 0; i < times; i++) Play.Tap(target, method); }
 
     /// <summary>Taps until the game's own test says the piece is right (at most ten taps).</summary>
@@ -37,7 +35,7 @@ public class MiniGameTests
         // Left unsolved it closes with its button. Eight of the nine blocks right is not a clear; the
         // ninth clears it and moves 31 to 32.
         Play.Steps("Control_Room ClickObj;Room6/mainComputerSpot OnClick;MainComputer/CloseBtn OnClick");
-        Assert.Equal(0f, Alpha("MainComputer"));
+        Assert.Equal(0f, Play.Alpha("MainComputer"));
         Play.Steps(Console.Remove(Console.LastIndexOf(';')));
         Host.Wait(2.5f);
         Assert.Equal(31, Chapter1Control.instance.state);
@@ -60,9 +58,9 @@ public class MiniGameTests
     public void UnsolvedGamesCloseByTheirButton(string open, string game)
     {
         Open(open);
-        Assert.Equal(1f, Alpha(game));
+        Assert.Equal(1f, Play.Alpha(game));
         Play.Tap(game + "/CloseBtn", "OnClick");
-        Assert.Equal(0f, Alpha(game));
+        Assert.Equal(0f, Play.Alpha(game));
         Assert.False(GameManager.instance.ReturnCameraLock());
     }
 
@@ -77,7 +75,7 @@ public class MiniGameTests
         Assert.Equal(1, PlayerPrefs.GetInt("CRoute"));
         Assert.True(GameManager.instance._inventoryManager.FindItem(1003));
         Assert.Equal(449, Chapter1Control.instance.state);
-        Assert.Equal(0f, Alpha("MiniGameSelect"));
+        Assert.Equal(0f, Play.Alpha("MiniGameSelect"));
     }
 
     [Fact]
@@ -87,7 +85,7 @@ public class MiniGameTests
         Open("Control_Room ClickObj;Room6/4005 OnClick");
         TapTimes("MiniGameSelect/0", "ClickObj", 3);
         Play.Tap("MiniGameSelect/CloseBtn", "OnClick");
-        Assert.Equal(0f, Alpha("MiniGameSelect"));
+        Assert.Equal(0f, Play.Alpha("MiniGameSelect"));
         Play.Tap("Room6/4005", "OnClick");
         Assert.Equal("BlackButtonInMiniGame", Get<UISprite>("MiniGameSelect/0").spriteName);
         int[] code = { 3, 0, 1, 2, 3, 2, 1, 0, 1 };
@@ -107,7 +105,7 @@ public class MiniGameTests
         Assert.True(rotate.ReturnComplete());
         Host.Wait(1.6f);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameRotateA"));
-        Assert.Equal(0f, Alpha("MiniGameRotate"));
+        Assert.Equal(0f, Play.Alpha("MiniGameRotate"));
     }
 
     /// <summary>Paints the colour game's ten dots and waits for its clear.</summary>
@@ -127,7 +125,7 @@ public class MiniGameTests
         Assert.Equal(1, PlayerPrefs.GetInt("BRoute"));
         Assert.True(GameManager.instance._inventoryManager.FindItem(1002));
         Assert.Equal(350, Chapter1Control.instance.state);
-        Assert.Equal(0f, Alpha("MiniGameColor"));
+        Assert.Equal(0f, Play.Alpha("MiniGameColor"));
     }
 
     [Fact]
@@ -205,7 +203,7 @@ public class MiniGameTests
     public void FindTwoLayersThenThePoison()
     {
         Open("MapIcon OnClick;GoWarehouse OnClick", () => PlayerPrefs.SetInt("ARoute", 1));
-        Assert.Equal(1f, Alpha("MiniGameFind"));
+        Assert.Equal(1f, Play.Alpha("MiniGameFind"));
         // The second layer and the poison take no tap before their layers fade in.
         Assert.Equal("Layer2/Toy0 is not visible", Host.Send("Layer2/Toy0", "ClickObj", null));
         Assert.Equal("Layer3/Poison is not visible", Host.Send("Layer3/Poison", "ClickObj", null));
@@ -223,7 +221,7 @@ public class MiniGameTests
         Assert.Equal(204, Chapter1Control.instance.state);
         Host.Wait(1);
         Assert.True(Chapter1Control.instance.state > 204);
-        Assert.Equal(0f, Alpha("MiniGameFind"));
+        Assert.Equal(0f, Play.Alpha("MiniGameFind"));
     }
 
     [Fact]
@@ -242,7 +240,7 @@ public class MiniGameTests
         // Closed, the instructions show the grid; it lies under the square and star until they are cleaned.
         Open("C_Room ClickObj;Room3/4513 OnClick;MiniGameLogic/information/CloseBtn OnClick");
         Host.Wait(1);
-        Assert.Equal(1f, Alpha("MiniGameLogic/Box"));
+        Assert.Equal(1f, Play.Alpha("MiniGameLogic/Box"));
         Assert.Contains("lies under", Host.Send("MiniGameLogic/Box/1", "ClickObj", null));
         Play.Steps("Square OnClick;Star OnClick");
         Host.Wait(1.1f);
@@ -253,7 +251,7 @@ public class MiniGameTests
         Host.Wait(1.6f);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameLogic"));
         Assert.True(GameManager.instance._inventoryManager.FindItem(1302));
-        Assert.Equal(0f, Alpha("MiniGameLogic"));
+        Assert.Equal(0f, Play.Alpha("MiniGameLogic"));
     }
 
     [Fact]
@@ -263,7 +261,7 @@ public class MiniGameTests
         for (int i = 0; i < 6; i++) TapUntil("MiniGamePassword/" + i, "Up", () => Get<UILabel>("MiniGamePassword/" + i + "/Digit").text == "0");
         Host.Wait(1.6f);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGamePassword"));
-        Assert.Equal(0f, Alpha("MiniGamePassword"));
+        Assert.Equal(0f, Play.Alpha("MiniGamePassword"));
     }
 
     [Fact]
@@ -290,7 +288,7 @@ public class MiniGameTests
         Assert.Equal("MiniGamePassword3Fail", Get<UILocalize>("MiniGamePassword3/Notice/label").key);
         Assert.False(Get<MiniGamePassword3>("MiniGamePassword3").isCompleted);
         Play.Tap("MiniGamePassword3/CloseBtn", "OnClick");
-        Assert.Equal(0f, Alpha("MiniGamePassword3"));
+        Assert.Equal(0f, Play.Alpha("MiniGamePassword3"));
     }
 
     /// <summary>Turns the lookup's six wheels (each from 0) to the code and searches.</summary>
@@ -328,10 +326,10 @@ public class MiniGameTests
         // Step 2405 shows the D room PC with the keypad.
         TimedMiniGameTests.Resume(2405);
         foreach (char c in "4013204210") Play.Tap("MiniGamePeopleSpace/" + c, "ClickObj");
-        Assert.Equal(0f, Alpha("SNS"));
+        Assert.Equal(0f, Play.Alpha("SNS"));
         Play.Tap("EraseBtn", "OnClick");
         Play.Tap("MiniGamePeopleSpace/3", "ClickObj");
-        Assert.Equal(1f, Alpha("SNS"));
+        Assert.Equal(1f, Play.Alpha("SNS"));
         Assert.Equal(0f, Chapter1Control.instance.DRoomPC.alpha);
     }
 
@@ -342,7 +340,7 @@ public class MiniGameTests
         for (int i = 0; i < 3; i++) Play.Tap("MiniGamePanel/Nasa" + i, "ClickNasa");
         Assert.Equal("MiniGamePanel/Nasa0 is not active", Host.Send("MiniGamePanel/Nasa0", "ClickNasa", null));
         Play.Tap("MiniGamePanel", "OnClick");
-        Assert.Equal(0f, Alpha("Room2/Game"));
+        Assert.Equal(0f, Play.Alpha("Room2/Game"));
         // The marks stay in room B: out of it they are neither shown nor tapped.
         Play.Steps("MapIcon OnClick;GoControl_Room OnClick");
         Assert.DoesNotContain("MiniGamePanel", Host.Show());
@@ -352,7 +350,7 @@ public class MiniGameTests
         Play.Tap("MiniGamePanel", "OnClick");
         // The marks' panel fades out; the opened panel stays in room B.
         Host.Wait(1.5f);
-        Assert.Equal(0f, Alpha("MiniGamePanel"));
+        Assert.Equal(0f, Play.Alpha("MiniGamePanel"));
         Play.Steps("clear;MapIcon OnClick;GoControl_Room OnClick");
         Assert.DoesNotContain("Room2/Game", Host.Show());
         Play.Steps("MapIcon OnClick;GoB_Room OnClick");
@@ -371,7 +369,7 @@ public class MiniGameTests
         Assert.Equal("t_0", Get<UISprite>("MiniGameToy/0").spriteName);
         Host.Wait(1.1f);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameToy"));
-        Assert.Equal(0f, Alpha("MiniGameToy"));
+        Assert.Equal(0f, Play.Alpha("MiniGameToy"));
     }
 
     [Fact]

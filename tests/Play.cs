@@ -25,7 +25,7 @@ public static class Play
         Xunit.Assert.Equal("ok", Host.Send(target, method, argument));
     }
 
-    static float Alpha(string box) { return Host.Find(box).GetComponent<UIPanel>().alpha; }
+    public static float Alpha(string box) { return Host.Find(box).GetComponent<UIPanel>().alpha; }
 
     /// <summary>Before a tap beneath them: waits out shown guide messages and taps system messages closed, until none shows for a second.</summary>
     public static void Clear()

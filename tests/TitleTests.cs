@@ -1,6 +1,5 @@
 // The title screen's jobs (J3 to J10) through the example's scenes, from a fresh start each.
 using System;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -16,10 +15,8 @@ public class TitleTests
     /// <summary>A fresh start into the title; saved sets the keys an earlier play left.</summary>
     static void ToTitle(Action saved = null)
     {
-        prefs = Path.Combine(Path.GetTempPath(), "title-" + Guid.NewGuid() + ".prefs");
-        Debug.quiet = true;
-        UnityEngine.Random.InitState(1);
-        Host.Start(prefs);
+        Play.Start();
+        prefs = PlayerPrefs.FilePath;
         if (saved != null) saved();
         Host.Wait(10);
     }
@@ -28,7 +25,6 @@ public class TitleTests
     static void Restart()
     {
         PlayerPrefs.Save();
-        UnityEngine.Random.InitState(1);
         Host.Start(prefs);
         Host.Wait(10);
     }
