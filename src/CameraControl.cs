@@ -97,7 +97,7 @@ public class CameraControl : MonoBehaviour {
                 Touch touch2 = Input.GetTouch(1);
                 TouchPhase phase = touch.phase;
                 TouchPhase phase2 = touch2.phase;
-                if (phase == TouchPhase.Began && phase2 == TouchPhase.Began)
+                if (phase == TouchPhase.Began || phase2 == TouchPhase.Began)
                 {
                     prevPos = touch.position;
                     prevPos2 = touch2.position;
@@ -126,11 +126,11 @@ public class CameraControl : MonoBehaviour {
                         {
                             isLock = false;
                             camera.orthographicSize = 1;
-                            if (transform.localPosition.y != 0)
+                            if (transform.localPosition.x != 0 || transform.localPosition.y != 0)
                             {
-                                // At full zoom-out the vertical offset is reset so the view is
-                                // centred again.
-                                transform.localPosition = new Vector2(transform.localPosition.x, 0);
+                                // At full zoom-out the offset is reset so the view is centred
+                                // again.
+                                transform.localPosition = new Vector2(0, 0);
                             }
                         }
                         else

@@ -35,6 +35,7 @@ public class CheckPointItemControl : MonoBehaviour
         {
             return;
         }
+        itemCount = PlayerPrefs.GetInt("GetCheckPointItemCount");
         // The presence of ARoom is taken to mean all eight slots were saved, since the random
         // branch writes them together.
         if (PlayerPrefs.HasKey("SaveItemARoom"))
@@ -82,10 +83,6 @@ public class CheckPointItemControl : MonoBehaviour
             ran = Random.Range(0, 5);
             garden[ran].SetCheckPointItem("Garden");
             PlayerPrefs.SetInt("SaveItemGarden", ran);
-
-            // The count is loaded only on first placement. In the restore branch it starts at 0,
-            // so GetItem then restarts the saved count from 1.
-            itemCount = PlayerPrefs.GetInt("GetCheckPointItemCount");			
 		}
 	}
 

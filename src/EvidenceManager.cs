@@ -163,7 +163,7 @@ public class EvidenceManager : MonoBehaviour {
                         DetailSprite.spriteName = "evidence_1107_Detail_E";
                     }
                 }
-                else
+                else if (PlayerPrefs.GetString("Language") != "Japanese")
                 {
                     DetailSprite.spriteName = "evidence_" + itemCode + "_Detail";
                 }

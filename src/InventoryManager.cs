@@ -194,6 +194,7 @@ public class InventoryManager : MonoBehaviour {
         else
         {
             InputItem(1, false);
+            InventoryCount[emptyPointer - 1] = 1;
         }
     }
 
@@ -211,8 +212,8 @@ public class InventoryManager : MonoBehaviour {
             emptyPointer = 0;
         }
         Inventory[emptyPointer] = itemCode;
-        // This Japanese image list also has 1104 and 1107, which ChangeItemImage lacks, so the two
-        // lists must be edited together.
+        // This Japanese image list is the same as ChangeItemImage's, so the two lists must be
+        // edited together.
         if (PlayerPrefs.GetString("Language") == "Japanese")
         {
             if (itemCode == 1004 || itemCode == 1103 || itemCode == 1104 || itemCode == 1106 || 
@@ -597,7 +598,8 @@ public class InventoryManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Moves every slot after inventoryIndex back one place and always clears the last slot.
+    /// Moves every slot after inventoryIndex, with its count and label, back one place and always
+    /// clears the last slot.
     /// Example: items A,B,C with B removed from slot 1 become A,C,-1.
     /// </summary>
     void Sort(int inventoryIndex)
@@ -607,12 +609,16 @@ public class InventoryManager : MonoBehaviour {
             if (i == maxCount - 1)
             {
                 Inventory[i] = -1;
+                InventoryCount[i] = 0;
+                InventoryLabel[i].text = string.Empty;
                 uiInventory[i].spriteName = "evidence_-1";
                 uiInventory[i].gameObject.SetActive(false);
             }
             else
             {
                 Inventory[i] = Inventory[i + 1];
+                InventoryCount[i] = InventoryCount[i + 1];
+                InventoryLabel[i].text = InventoryLabel[i + 1].text;
                 if (Inventory[i] == -1)
                 {
                     uiInventory[i].spriteName = "evidence_-1";
@@ -695,14 +701,15 @@ public class InventoryManager : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Only the item codes and images are cleared; emptyPointer, counts and labels stay as they
-    /// are.
+    /// The item codes and images are cleared and emptyPointer goes back to slot 0; counts and
+    /// labels stay as they are.
     /// </summary>
     public void Clear() {
         for (int i = 0; i < maxCount; i++) {
             Inventory[i] = -1;
             uiInventory[i].spriteName = string.Empty;
         }
+        emptyPointer = 0;
     }
 
     /// <summary>
@@ -717,7 +724,7 @@ public class InventoryManager : MonoBehaviour {
         //일본전용 아이템이면 이미지 변경
         if (PlayerPrefs.GetString("Language") == "Japanese")
         {
-            if (Inventory[i] == 1004 || Inventory[i] == 1103 || Inventory[i] == 1106 || Inventory[i] == 1107 || 
+            if (Inventory[i] == 1004 || Inventory[i] == 1103 || Inventory[i] == 1104 || Inventory[i] == 1106 || Inventory[i] == 1107 || 
                 Inventory[i] == 1110 || Inventory[i] == 1200 || Inventory[i] == 1201 || Inventory[i] == 1202 || 
                 Inventory[i] == 1203 || Inventory[i] == 1302 || Inventory[i] == 1309 || Inventory[i] == 1501)
             {

@@ -131,6 +131,9 @@ public class PopupControl : MonoBehaviour {
 			return;
 		}
 		
+		// Hidden by alpha like the right arrow, so a faded arrow is treated as not clickable.
+		if(Left.alpha < 1) return;
+		
 		Page[currentPage].SetActive(false);
 		currentPage--;
 		Page[currentPage].SetActive(true);

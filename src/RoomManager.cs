@@ -117,7 +117,7 @@ public class RoomManager : MonoBehaviour {
 			TouchPhase touchPhase1 = touch1.phase;
 
 			//터치가 처음 시작된 마지막 시간(터치 시작시점)
-			if (touchPhase0 == TouchPhase.Began && touchPhase1 == TouchPhase.Began) {
+			if (touchPhase0 == TouchPhase.Began || touchPhase1 == TouchPhase.Began) {
 				prevPos = touch0.position;
 				prevPos2 = touch1.position;
 				prevDist = Vector2.Distance (prevPos, prevPos2);

@@ -156,6 +156,13 @@ public class RoomTests
         Assert.True(Active("Room5/4104"));
         Assert.Equal(5, Map.ReturnCurrentPosition());
         Assert.Contains("panel UI Root/Information/Room5", Host.Show());
+
+        // In Japanese the paper from room J shows its own detail picture.
+        Continue("State", 17, "LockRoomJ", 0);
+        Assert.Equal("ok", Host.Device("NativeManager", "CallReceive", "kim_ja"));
+        Play.Steps("J_Room ClickObj;Room4/4204 OnClick;clear;Slot1 SelectItem;Slot1 SelectItem");
+        Assert.Contains("label UI Root/Evidence/panel/name: item_name_1106", Host.Show());
+        Assert.Equal("evidence_1106_Detail_jp", Sprite("DetailSprite"));
         Assert.Empty(Debug.errors);
     }
 
@@ -221,6 +228,33 @@ public class RoomTests
         // The new game began with one (a profile at 60 %), two more were found, once each.
         Assert.Equal("3", Inventory.InventoryLabel[0].text);
         Assert.Equal(1, PlayerPrefs.GetInt("GetCheckPointItemInLab"));
+        Assert.Empty(Debug.errors);
+    }
+
+    [Fact]
+    public void CheckpointItemCountFollowsItsStack()
+    {
+        // A save holding none: the first found starts the stack at one, the second makes two.
+        Play.Start();
+        PlayerPrefs.SetInt("AProfilePercent", 60);
+        PlayerPrefs.SetString("Item", "1204");
+        Continue("State", 17, "Position", 1);
+        CheckPointItemControl check = CheckPointItemControl.instance;
+        Play.Steps("Room1/" + check.aRoom[PlayerPrefs.GetInt("SaveItemARoom")].name + " OnClick;clear;B_Room ClickObj");
+        Play.Steps("Room2/" + check.bRoom[PlayerPrefs.GetInt("SaveItemBRoom")].name + " OnClick;clear");
+        Assert.Equal(1, Inventory.Inventory[1]);
+        Assert.Equal("2", Inventory.InventoryLabel[1].text);
+        // The record returned from the slot before it, the stack moves up with its count.
+        Play.Steps("Slot0 SelectItem;Slot0 SelectItem;returnBtn OnClick;clear");
+        Assert.Equal(1, Inventory.Inventory[0]);
+        Assert.Equal("2", Inventory.InventoryLabel[0].text);
+        Assert.Equal("", Inventory.InventoryLabel[1].text);
+        // After a Continue the next one found adds to the saved count.
+        Continue();
+        Play.Steps("C_Room ClickObj;Room3/" + CheckPointItemControl.instance.cRoom[PlayerPrefs.GetInt("SaveItemCRoom")].name + " OnClick");
+        Assert.Equal(3, PlayerPrefs.GetInt("GetCheckPointItemCount"));
+        Assert.Equal(3, CheckPointItemControl.instance.ReturnGetItem());
+        Assert.Equal("3", Inventory.InventoryLabel[0].text);
         Assert.Empty(Debug.errors);
     }
 
@@ -338,6 +372,19 @@ public class RoomTests
         Host.Touch("Moved 0 0 0 0 Moved 200 0 100 0");
         Play.Tap("Room6/BG", "OnRelease");
         Assert.True(camera.orthographicSize < 1f);
+        // Zoomed in, one finger pans the camera; two fingers closing zoom out to the centred view.
+        Host.Touch("Moved 0 0 -50 0");
+        Assert.Equal(50f, camera.transform.localPosition.x);
+        Host.Touch("Began 0 0 0 0 Began 200 0 0 0");
+        Host.Touch("Moved 0 0 0 0 Moved 100 0 -100 0");
+        Host.Touch("Moved 0 0 0 0 Moved 50 0 -50 0");
+        Assert.Equal(1f, camera.orthographicSize);
+        Assert.Equal(Vector3.zero, camera.transform.localPosition);
+        // A second finger landing a frame after the first starts a pinch from its own distance.
+        Host.Touch("Began 0 0 0 0");
+        Host.Touch("Stationary 0 0 0 0 Began 300 0 0 0");
+        Host.Touch("Stationary 0 0 0 0 Moved 300 0 0 0");
+        Assert.Equal(1f, camera.orthographicSize);
 
         Host.Key(KeyCode.Escape);
         Play.Tap("ExitYes", "OnClick");
