@@ -152,13 +152,10 @@ public class MiniGameBullet : MonoBehaviour {
             return;
         }
 
-        // The timer is rounded to hundredths each frame so the label shows at most two decimals,
-        // e.g. 34.987 becomes 34.99.
+        // The label shows the timer rounded to hundredths, e.g. 34.987 as 34.99.
         if (time > 0) {
             time -= Time.deltaTime;
-            time = Mathf.Round(time * 100);
-            time = time / 100;
-            label.text = time.ToString();
+            label.text = (Mathf.Round(time * 100) / 100).ToString();
         }
         else {
             isGameOver=true;

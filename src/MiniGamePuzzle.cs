@@ -232,8 +232,9 @@ public class MiniGamePuzzle : MonoBehaviour {
 				}
 			}
 		}
-		// Clearing needs 16 solved pieces, so the pieces array must hold at least 16 entries.
-		if(clearCount >= 16)
+		// Clearing needs 16 solved pieces, so the pieces array must hold at least 16 entries; once
+		// cleared, a later tap during the clear delay starts no second clear.
+		if(clearCount >= 16 && !isClear)
 		{
 			isClear = true;
 			print("GameClear");

@@ -129,14 +129,11 @@ public class MiniGameTiming : MonoBehaviour
         if(isClear) { return; }
         if(isGameOver) { return; }
         time -= Time.deltaTime;
-        // Rounds to two decimals so the labels show values like 69.98 instead of long floats; e.g.
-        // 69.9834 becomes 69.98.
-        time = Mathf.Round(time * 100);
-        time /= 100.0f;
 
+        // The labels show two decimals, e.g. 69.9834 as 69.98, instead of long floats.
         for(int i = 0; i < timerLabel.Length; ++i)
         {
-            timerLabel[i].text = time.ToString();
+            timerLabel[i].text = (Mathf.Round(time * 100) / 100.0f).ToString();
         }
 
         // isGameOver is set first so Update returns early next frame and the coroutine starts only

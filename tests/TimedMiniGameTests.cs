@@ -83,10 +83,10 @@ public class TimedMiniGameTests
         Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGameGuitar"));
     }
 
-    static MiniGamePuzzle Puzzle()
+    static MiniGamePuzzle Puzzle(Action save = null)
     {
         UnityEngine.Random.InitState(8);
-        Resume(2101);
+        Resume(2101, save);
         Play.Tap("Puzzle/information/CloseBtn", "OnClick");
         return Game<MiniGamePuzzle>("Puzzle");
     }
@@ -94,7 +94,7 @@ public class TimedMiniGameTests
     [Fact]
     public void PuzzleClearsOnlyWithEveryPieceUprightInItsPlace()
     {
-        MiniGamePuzzle puzzle = Puzzle();
+        MiniGamePuzzle puzzle = Puzzle(() => PlayerPrefs.SetString("Item", "1010"));
         for (int i = 0; i < 16; i++)
         {
             if (puzzle.pieces[i].transform.localEulerAngles.z == 0) continue;
@@ -111,8 +111,12 @@ public class TimedMiniGameTests
             Play.Tap("Piece" + i, "SelectItem");
             Play.Tap("Piece" + j, "SelectItem");
         }
+        // A tile swapped with itself in the clear's delay clears it no second time: the note is changed once.
+        Play.Tap("Piece0", "SelectItem");
+        Play.Tap("Piece0", "SelectItem");
         Host.Wait(2);
         Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGamePuzzle"));
+        Assert.True(GameManager.instance._inventoryManager.FindItem(1011));
         Assert.Equal(2103, Chapter1Control.instance.state);
     }
 
@@ -216,10 +220,10 @@ public class TimedMiniGameTests
         MiniGameTiming timing = Timing();
         Play.Tap("Part0", "ClickObj");
         Click(360, 640);
-        // The clock drops by a rounded 0.03 each frame at 30 frames a second, and the miss took 3 s.
-        Host.Wait(73);
+        // The miss took 3 s of the 70.
+        Host.Wait(66.5f);
         Assert.Equal(219, Chapter1Control.instance.state);
-        Host.Wait(3);
+        Host.Wait(1.6f);
         Assert.Equal(290, Chapter1Control.instance.state);
         Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGameTiming"));
     }
@@ -263,10 +267,9 @@ public class TimedMiniGameTests
         Assert.True(Time.time - start < 30);
 
         bullet = Bullet();
-        // The clock drops by a rounded 0.03 each frame at 30 frames a second.
-        Host.Wait(38);
+        Host.Wait(34.8f);
         Assert.Equal(418, Chapter1Control.instance.state);
-        Host.Wait(2);
+        Host.Wait(0.4f);
         Assert.Equal(490, Chapter1Control.instance.state);
         Assert.Equal(0, PlayerPrefs.GetInt("ClearMiniGameBullet"));
     }
