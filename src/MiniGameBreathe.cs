@@ -187,8 +187,9 @@ public class MiniGameBreathe : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reaching the breath limit is a loss, not a clear. The state is set to NEW_WORLD_2249 before
-    /// NextProcess so the story goes down the failure path.
+    /// Reaching the breath limit is a loss, not a clear, until the game is over (the clear's delay
+    /// included). The state is set to NEW_WORLD_2249 before NextProcess so the story goes down the
+    /// failure path.
     /// </summary>
     public void Breathe() {
         breatheValue += addBreatheValue;
@@ -201,7 +202,7 @@ public class MiniGameBreathe : MonoBehaviour {
 
         heartBeatLabel.text = heartBeatValue.ToString();
 
-        if (breatheValue > limitBreatheValue) {
+        if (breatheValue > limitBreatheValue && !isGameOver) {
             isGameOver = true;
             isReady = false;
 
@@ -218,7 +219,7 @@ public class MiniGameBreathe : MonoBehaviour {
         heartBeatValue += addHeartBeatValue;
         heartBeatLabel.text = heartBeatValue.ToString();
 
-        if (heartBeatValue > limitHeartBeatValue) {
+        if (heartBeatValue > limitHeartBeatValue && !isGameOver) {
             isGameOver = true;
             isReady = false;
             print("GameOver");

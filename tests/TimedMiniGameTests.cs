@@ -300,6 +300,17 @@ public class TimedMiniGameTests
     }
 
     [Fact]
+    public void BreatheMissedOnlyInTheClearsDelayStillClears()
+    {
+        // Breathed for 17.5 s, then left: the heartbeat passes its limit on a miss after the 30 s.
+        Breathe();
+        for (float end = Time.time + 17.5f; Time.time < end; Host.Wait(0.1f)) Click(360, 640);
+        Host.Wait(16);
+        Assert.Equal(1, PlayerPrefs.GetInt("ClearMiniGameBreathe"));
+        Assert.Equal(2206, Chapter1Control.instance.state);
+    }
+
+    [Fact]
     public void BreatheFailsWhenTheWavesAreMissed()
     {
         Breathe();
