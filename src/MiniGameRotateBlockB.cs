@@ -31,10 +31,12 @@ public class MiniGameRotateBlockB : MonoBehaviour {
             index = Random.Range(0, 2);
             sprite.spriteName = "RotateBStraight";
             sprite.transform.localEulerAngles = new Vector3(0, 0, 90 * index);
-            // The sprite is fixed but answer and index are left alone, so this piece still needs
-            // its random index to equal the JSON answer.
+            // "84" is a fixed straight forced to answer 0 and index 0, so it always counts as
+            // correct.
             if (gameObject.name == "84")
             {
+                answer = 0;
+                index = 0;
                 sprite.spriteName = "RotateBStraightFix";
                 sprite.transform.localEulerAngles = Vector3.zero;
             }
@@ -60,7 +62,7 @@ public class MiniGameRotateBlockB : MonoBehaviour {
         }
         else if (type == RotateMiniGameBlockType.Straight)
         {
-            // "84" never rotates, so its match is settled by the random start.
+            // "84" never rotates; it is right from its start.
             if (gameObject.name != "84")
             { 
                 index++;
