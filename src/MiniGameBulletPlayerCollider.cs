@@ -29,8 +29,8 @@ public class MiniGameBulletPlayerCollider : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only a wall tag clears the flag, so overlapping two walls on one side unblocks after leaving
-    /// the first.
+    /// Only a wall tag clears the flag; a wall still touching the same side sets it again in
+    /// OnTriggerStay.
     /// </summary>
     void OnTriggerExit(Collider other) {
         if (other.transform.tag == "Wall") {
@@ -47,5 +47,9 @@ public class MiniGameBulletPlayerCollider : MonoBehaviour {
                 manager.isRightStop = false;
             }
         }
+    }
+
+    void OnTriggerStay(Collider other) {
+        OnTriggerEnter(other);
     }
 }
