@@ -89,8 +89,8 @@ public class BulletPlayerScript : MonoBehaviour
 				{
 					if(!isLeftStop)
 					{
-						// Touch limits are scaled by addXValue on both axes, unlike the fixed
-						// keyboard limits.
+						// Touch limits are scaled by addXValue across and addYValue up and down,
+						// unlike the fixed keyboard limits.
 						if(transform.localPosition.x > -340*addXValue)
 							transform.Translate(Vector2.left * speed * Time.deltaTime);
 					}
@@ -107,7 +107,7 @@ public class BulletPlayerScript : MonoBehaviour
 				{
 					if(!isUpStop)
 					{
-						if(transform.localPosition.y < 620*addXValue)
+						if(transform.localPosition.y < 620*addYValue)
 							transform.Translate(Vector2.up * speed * Time.deltaTime);
 					}
 				}
@@ -115,7 +115,7 @@ public class BulletPlayerScript : MonoBehaviour
 				{
 					if(!isDownStop)
 					{
-						if(transform.localPosition.y > -390*addXValue)
+						if(transform.localPosition.y > -390*addYValue)
 							transform.Translate(Vector2.down * speed * Time.deltaTime);
 					}
 				}     
