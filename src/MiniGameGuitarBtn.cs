@@ -10,8 +10,10 @@ public class MiniGameGuitarBtn : MonoBehaviour {
     public MiniGameGuitarNode node;
 
     public void ClickBtn() {
-        // Reads nodes[master.inputLevel] without a bounds check, so a click after the last note
-        // goes past the end of nodes.
+        // A click after the last note has no note to read in nodes and is let go.
+        if (master.inputLevel >= master.nodes.Length) {
+            return;
+        }
         print("num : " + btnNumber + " / level  : " + master.nodes[master.inputLevel] + " input : " + master.inputLevel);
 
         master.Decide(master.nodes[master.inputLevel], btnNumber);
