@@ -8,7 +8,7 @@ using System.Collections;
 public class MiniGamePassword3 : MonoBehaviour {
 
     public bool isCompleted;
-    private int answer;
+    private int answer = -1;
     public TweenAlpha ta;
     private int num1;
     private int num2;
@@ -29,8 +29,8 @@ public class MiniGamePassword3 : MonoBehaviour {
 
     IEnumerator Start()
     {
-        // The answer is chosen three seconds after start, so a Search before then compares against
-        // 0.
+        // The answer is chosen three seconds after start; before then it is -1, which no code
+        // matches.
         yield return new WaitForSeconds(3.0f);
         // The code is picked by the story state at that moment and is not re-read later, so a
         // state change past 1500 afterwards keeps the old code.
