@@ -93,8 +93,8 @@ public class MiniGameRotateB : MonoBehaviour {
             return;
         }
 
-        // The clear path also ends here; Check already starts ClearProcess, so a clear can start
-        // it twice.
+        // Check stops the clock itself when it starts ClearProcess, so this clear path is not
+        // taken after it.
         if (isGameComplete)
         {
             isGameStart = false;
@@ -142,6 +142,7 @@ public class MiniGameRotateB : MonoBehaviour {
         if (count == height * width)
         {
             isGameComplete = true;
+            isGameStart = false;
             print("game clear");
             StartCoroutine(ClearProcess());
         }
