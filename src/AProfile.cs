@@ -257,7 +257,7 @@ public class AProfile : MonoBehaviour
 
     public void ProfileProcess()
     {
-        GameManager.instance._achievementManager.ClearAchievement(" ACHIEVEMENT_ID_PROFILE_OPEN");
+        GameManager.instance._achievementManager.ClearAchievement("ACHIEVEMENT_ID_PROFILE_OPEN");
         Setting();
         StartCoroutine(Process());
     }  

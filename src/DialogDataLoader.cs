@@ -414,9 +414,9 @@ public class DialogDataLoader : MonoBehaviour
         }
         else
         {
-            // side was just set from this block, so this compares only the sprite names. The same
-            // speaker gets a gap of 150, and a new speaker gets 200.
-            if (DialogList[dialogIndex].blockList[blockIndex].spriteName == DialogList[dialogIndex].blockList[blockIndex + 1].spriteName && DialogList[dialogIndex].blockList[blockIndex].side == side)
+            // The same speaker on the same side gets a gap of 150, and a new speaker or side gets
+            // 200.
+            if (DialogList[dialogIndex].blockList[blockIndex].spriteName == DialogList[dialogIndex].blockList[blockIndex + 1].spriteName && DialogList[dialogIndex].blockList[blockIndex + 1].side == side)
             {
                 blockInterval = 150f;
             }

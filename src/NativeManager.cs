@@ -18,8 +18,8 @@ public class NativeManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Input is "email_server"; without an underscore data[1] throws. Builds the id
-	/// "android_email_number".
+	/// Input is "email_server", cut at its last underscore (the email may hold one); without an
+	/// underscore the Substring throws. Builds the id "android_email_number".
 	/// </summary>
 	public void CallReceive(string str)
 	{ 
@@ -28,8 +28,8 @@ public class NativeManager : MonoBehaviour {
 		os_id = "android"; 
 		
 		string[] data = str.Split('_');
-		string email_id = data[0];
-		string server = data[1];
+		string email_id = str.Substring(0, str.LastIndexOf('_'));
+		string server = data[data.Length - 1];
 		// Upper bound is exclusive, so the number is 0 to 999999999 and the padding gives ten
 		// digits, e.g. 42 becomes "0000000042".
 		int number = Random.Range(0,1000000000);

@@ -25,6 +25,7 @@ public class SequenceMessageManager : TextManager
 	{
 		// While isProgress is set, new messages are ignored instead of being queued.
 		if (isProgress) { return; }
+		isProgress = true;
 		// 긴급메시지가 활성화되어 있으면 숨겨지게
 		if (GameManager.instance._systemMessageManager.GetComponent<UIPanel>().alpha > 0)
 		{
@@ -72,7 +73,7 @@ public class SequenceMessageManager : TextManager
 		int specialLen = 0;
 		int index = 0;
 		// There is one array slot per closing tag.
-		for (int i = 0; i < s.Length - 3; i++)
+		for (int i = 0; i <= s.Length - 3; i++)
 		{
 			if (s.Substring(i, 3) == "[-]")
 			{
@@ -97,7 +98,7 @@ public class SequenceMessageManager : TextManager
 			findStartNum = new int[specialLen];
 			findEndNum = new int[specialLen];
 
-			for (int i = 0; i < s.Length - 3; i++)
+			for (int i = 0; i <= s.Length - 3; i++)
 			{
 				if (s.Substring(i, 3) == "[-]")
 				{

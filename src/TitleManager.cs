@@ -293,7 +293,7 @@ public class TitleManager : MonoBehaviour {
     }
     /// <summary>
     /// A ticked box stores today, which suppresses the prompt until the date changes; an unticked
-    /// box stores 0. The notice is then shown in turn.
+    /// box stores 0. The notice is then shown in turn, unless it was dismissed today.
     /// </summary>
     public void HideUpdatePanel()
     {       
@@ -308,7 +308,7 @@ public class TitleManager : MonoBehaviour {
         UpdatePanel.alpha = 0;
         if (notice != "null")
         {          
-            ShowNoticePanel();
+            SetNoticePanel();
         }
     }
     public void HideNoticePanel()

@@ -52,7 +52,7 @@ public class TypingEffectModule : MonoBehaviour {
 		int specialLen = 0;
 		int index = 0;
 		// Counts each "[-]" closing tag, so the typed length can jump over markup.
-		for (int i = 0; i < s.Length - 3; i++) {
+		for (int i = 0; i <= s.Length - 3; i++) {
 			if (s.Substring(i, 3) == "[-]") {
 				specialLen++;
 			}
@@ -69,11 +69,12 @@ public class TypingEffectModule : MonoBehaviour {
 		} else {
 			findStartNum = new int[specialLen];
 			findEndNum = new int[specialLen];
-			for (int i = 0; i < s.Length - 3; i++) {
+			for (int i = 0; i <= s.Length - 3; i++) {
 				if (s.Substring(i, 3) == "[-]") {
 					// Marks the position just after the tag's opening bracket, where typing skips
-					// forward 3 characters.
+					// forward 3 characters; likewise its opening tag, the last "[" before it, 8.
 					findEndNum[index] = i+1;
+					findStartNum[index] = s.Substring (0, i).LastIndexOf ('[') + 1;
 					index++;
 				}
 			}
@@ -87,8 +88,8 @@ public class TypingEffectModule : MonoBehaviour {
 		while (isFinished) {
 			if (findStartNum[startIndex] != 0 && count == findStartNum[startIndex]) {
 				startIndex++;
-				if (specialLen == 1) {
-					startIndex = 0;
+				if (startIndex == specialLen) {
+					startIndex--;
 				}
 				// Skipping 8 characters here and 3 at a closing tag keeps Substring from cutting
 				// through colour markup.
@@ -96,13 +97,13 @@ public class TypingEffectModule : MonoBehaviour {
 			}
 			if (findEndNum[endIndex] != 0 && count == findEndNum[endIndex]) {
 				endIndex++;
-				if (specialLen == 1) {
-					endIndex = 0;
+				if (endIndex == specialLen) {
+					endIndex--;
 				}
 				count += 3;
 			}
-			// count must stay no larger than s.Length or Substring throws.
-			label.text = s.Substring (0, count);
+			// A skip over a closing tag at the very end passes s.Length, which Substring cannot take.
+			label.text = s.Substring (0, System.Math.Min (count, len));
 			count++;
 			if (count <= len) {
 				yield return new WaitForSeconds (typingSpeed);
@@ -114,6 +115,8 @@ public class TypingEffectModule : MonoBehaviour {
 				if (!isTitleFinished) {
 					isTitleFinished = true;
 					StartContextTyping ();
+					// The context text runs in its own coroutine; this one ends here.
+					yield break;
 				} else {
 					control.CloseBtn.SetActive (true);
 					if (this.gameObject.name == "0000") {

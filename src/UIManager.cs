@@ -328,10 +328,14 @@ public class UIManager : MonoBehaviour {
 
 		try {
 			smpt.Send (mail);
-		} catch (SmtpException) {
+		} catch (System.Exception) {
+			// SmtpException, or a TLS handshake refused (AuthenticationException), which Send does not wrap.
 			loading.SetActive (false);
 			ErrorMsg ();
 			return;
+		} finally {
+			mail.Dispose ();
+			smpt.Dispose ();
 		}
 		loading.SetActive (false);
 		sentenceLabel.text = string.Empty;

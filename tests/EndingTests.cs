@@ -75,6 +75,7 @@ public class EndingTests
         Assert.Equal(1, PlayerPrefs.GetInt("SetAFact8"));
         Assert.True(Alpha("AProfile/factBlack70") <= 0f);
         Assert.True(Alpha("AProfile/face2") >= 1f);
+        Assert.Contains("ACHIEVEMENT_ID_PROFILE_OPEN:100", Social.reported);
         Assert.Contains("ACHIEVEMENT_ID_PROFILE_A_COMPLETE:100", Social.reported);
         Assert.Contains("ACHIEVEMENT_ID_ALL_PROFILES_COMPLETE:100", Social.reported);
         Play.Steps("AProfile/Paper_Behind OnClick;wait 1");

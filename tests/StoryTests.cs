@@ -56,8 +56,12 @@ public class StoryTests
         Read("60");
         Until(() => Story.state == 4);
         Assert.Equal("guide_102", PlayerPrefs.GetString("Quest"));
-        // The tutorial computer's popup closes (its close at state 4 goes on).
-        Play.Steps("Room6/0000 OnClick;wait 3;Popups/0000/CloseBtn OnClick");
+        // The tutorial computer's popup types its name, then its text as slowly; it closes (its close at state 4 goes on).
+        Play.Tap("Room6/0000", "OnClick");
+        Until(() => Shown("contextLabel: s"));
+        Host.Wait(0.4f);
+        Assert.DoesNotContain("contextLabel: system_63\n", Host.Show());
+        Play.Steps("wait 3;Popups/0000/CloseBtn OnClick");
         // A tap while typing shows the whole message at once, the next one closes it.
         Until(() => Shown("SystemMessage/Label: sy"));
         Play.Tap("SystemMessage", "TouchBG");
@@ -147,7 +151,17 @@ public class StoryTests
         Assert.Equal(111, PlayerPrefs.GetInt("TempState"));
         Assert.False(GameManager.instance._inventoryManager.FindItem(1));
         Read("6201");
-        // Later on, a game saved on the way to route A's game over (step 292) offers the revival.
+        Revive();
+        Until(() => Shown("SystemMessage/Label: system_6203"));
+        Assert.Equal(111, Story.state);
+        Assert.Equal("guide_17", UIManager.instance.quest.key);
+        Assert.False(PlayerPrefs.HasKey("TempState"));
+        Assert.Empty(Debug.errors);
+    }
+
+    /// <summary>Later on, a game saved on the way to route A's game over (step 292) offers the revival.</summary>
+    static void Revive()
+    {
         Play.Clear();
         Host.Key(KeyCode.Escape);
         Play.Tap("ExitYes", "OnClick");
@@ -157,10 +171,19 @@ public class StoryTests
         Play.Tap("Continue", "TitleButtonClick");
         Read("601");
         Read("6202");
-        Until(() => Shown("SystemMessage/Label: system_6203"));
-        Assert.Equal(111, Story.state);
-        Assert.Equal("guide_17", UIManager.instance.quest.key);
-        Assert.False(PlayerPrefs.HasKey("TempState"));
+    }
+
+    [Fact]
+    public void RevivalMessageIsNotCutByTheNextOne()
+    {
+        // Revived at step 204, whose own message 105 is asked for while message 6203 is shown.
+        Resume(204, 0, "1");
+        Read("105");
+        Play.Steps("clear;Slot0 SelectItem;Slot0 SelectItem;saveBtn OnClick");
+        Read("6201");
+        Revive();
+        Read("6203");
+        Assert.Equal(204, Story.state);
         Assert.Empty(Debug.errors);
     }
 
