@@ -236,6 +236,8 @@ public class SequenceMessageManager : TextManager
 	protected override void HidePanel()
 	{
 		StopAllCoroutines();		// 이 메시지창이 꺼지면 코루틴 모두 정지
+		// Once the box starts closing, a new message may open over its fade-out.
+		isProgress = false;
 		// 이 GameObject가 꺼질 때 (이벤트 검사)
 		if (FlagManager.instance.isItemInput)
 		{
