@@ -25,7 +25,6 @@ public class SequenceMessageManager : TextManager
 	{
 		// While isProgress is set, new messages are ignored instead of being queued.
 		if (isProgress) { return; }
-		isProgress = true;
 		// 긴급메시지가 활성화되어 있으면 숨겨지게
 		if (GameManager.instance._systemMessageManager.GetComponent<UIPanel>().alpha > 0)
 		{
@@ -236,8 +235,6 @@ public class SequenceMessageManager : TextManager
 	protected override void HidePanel()
 	{
 		StopAllCoroutines();		// 이 메시지창이 꺼지면 코루틴 모두 정지
-		// Once the box starts closing, a new message may open over its fade-out.
-		isProgress = false;
 		// 이 GameObject가 꺼질 때 (이벤트 검사)
 		if (FlagManager.instance.isItemInput)
 		{

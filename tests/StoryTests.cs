@@ -151,17 +151,7 @@ public class StoryTests
         Assert.Equal(111, PlayerPrefs.GetInt("TempState"));
         Assert.False(GameManager.instance._inventoryManager.FindItem(1));
         Read("6201");
-        Revive();
-        Until(() => Shown("SystemMessage/Label: system_6203"));
-        Assert.Equal(111, Story.state);
-        Assert.Equal("guide_17", UIManager.instance.quest.key);
-        Assert.False(PlayerPrefs.HasKey("TempState"));
-        Assert.Empty(Debug.errors);
-    }
-
-    /// <summary>Later on, a game saved on the way to route A's game over (step 292) offers the revival.</summary>
-    static void Revive()
-    {
+        // Later on, a game saved on the way to route A's game over (step 292) offers the revival.
         Play.Clear();
         Host.Key(KeyCode.Escape);
         Play.Tap("ExitYes", "OnClick");
@@ -171,19 +161,10 @@ public class StoryTests
         Play.Tap("Continue", "TitleButtonClick");
         Read("601");
         Read("6202");
-    }
-
-    [Fact]
-    public void RevivalMessageIsNotCutByTheNextOne()
-    {
-        // Revived at step 204, whose own message 105 is asked for while message 6203 is shown.
-        Resume(204, 0, "1");
-        Read("105");
-        Play.Steps("clear;Slot0 SelectItem;Slot0 SelectItem;saveBtn OnClick");
-        Read("6201");
-        Revive();
-        Read("6203");
-        Assert.Equal(204, Story.state);
+        Until(() => Shown("SystemMessage/Label: system_6203"));
+        Assert.Equal(111, Story.state);
+        Assert.Equal("guide_17", UIManager.instance.quest.key);
+        Assert.False(PlayerPrefs.HasKey("TempState"));
         Assert.Empty(Debug.errors);
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (the host program): the player loop that a host drives. It keeps
 // the objects, sends Awake/OnEnable/Start/Update/LateUpdate/FixedUpdate in Unity's order, runs the
 // coroutines and Invoke calls on a simulated clock, loads the scenes the host registers and sends
-// OnTriggerEnter/OnTriggerExit for overlapping box colliders.
+// OnTriggerEnter/OnTriggerStay/OnTriggerExit for overlapping box colliders.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -243,6 +243,7 @@ namespace UnityEngine
                     string key = a.GetHashCode() + ":" + b.GetHashCode();
                     now.Add(key);
                     if (!touching.Contains(key)) { a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver); b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver); }
+                    else { a.gameObject.SendMessage("OnTriggerStay", b, SendMessageOptions.DontRequireReceiver); b.gameObject.SendMessage("OnTriggerStay", a, SendMessageOptions.DontRequireReceiver); }
                     pairs[key] = new Collider[] { a, b };
                 }
             foreach (string key in touching)
