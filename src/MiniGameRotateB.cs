@@ -93,8 +93,8 @@ public class MiniGameRotateB : MonoBehaviour {
             return;
         }
 
-        // Check stops the clock itself when it starts ClearProcess, so this clear path is not
-        // taken after it.
+        // Check stops the clock itself when it starts ClearProcess, so this path does not start
+        // the clear a second time on the next frame.
         if (isGameComplete)
         {
             isGameStart = false;
