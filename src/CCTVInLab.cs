@@ -7,7 +7,7 @@ using UnityEngine;
 public class CCTVInLab : MonoBehaviour {
 
 	public GameObject go;
-    private bool b;
+    private bool nextProcessed;
 
 	
 	public void ClickCCTV()
@@ -31,11 +31,11 @@ public class CCTVInLab : MonoBehaviour {
 				}else
 				{	
 					GameManager.instance._inventoryManager.InputItem(1306,true);
-                    if (Chapter1Control.instance.state == 13 && !b)
+                    if (Chapter1Control.instance.state == 13 && !nextProcessed)
 					{
 
 						go.SetActive(false);
-                        b = true;
+                        nextProcessed = true;
 						GameManager.instance.NextProcess();
 					}
 				}

@@ -68,14 +68,14 @@ public class EvidenceManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// b asks HidePanel to call NextProcess once when this panel closes. Items 1300 and 1306 switch
+    /// nextFlag asks HidePanel to call NextProcess once when this panel closes. Items 1300 and 1306 switch
     /// tutorial 5 on or off depending on the tutorial state.
     /// </summary>
-    public void ShowPanel(int itemCode, int inventoryIndex, bool b)
+    public void ShowPanel(int itemCode, int inventoryIndex, bool nextFlag)
     {
         this.itemCode = itemCode;
         this.inventoryIndex = inventoryIndex;
-        nextFlag = b;
+        this.nextFlag = nextFlag;
         SelectItem();
         if (itemCode == 1300)
         {

@@ -3,7 +3,7 @@ using UnityEngine;
 public class InGameButtonControl : MonoBehaviour {
 	private string language;
 	private UISprite sprite;
-	private string name;
+	private string spriteName;
 	
 	// Use this for initialization
 	void Awake () {
@@ -21,15 +21,15 @@ public class InGameButtonControl : MonoBehaviour {
 		}
 		
 		// Sprite names follow objectName_language, with "_click" appended for the pressed state.
-		name = gameObject.name + "_" +language;
-		sprite.spriteName = name;
+		spriteName = gameObject.name + "_" +language;
+		sprite.spriteName = spriteName;
 		sprite.MakePixelPerfect();
 		
 	}
 	
 	
 	public void InGameButtonClick(){
-		sprite.spriteName = name + "_click";
+		sprite.spriteName = spriteName + "_click";
 		sprite.MakePixelPerfect();
 		
 		switch(gameObject.name)
@@ -50,6 +50,6 @@ public class InGameButtonControl : MonoBehaviour {
 	}
 	
 	public void Reset(){
-		sprite.spriteName = name;
+		sprite.spriteName = spriteName;
 	}
 }

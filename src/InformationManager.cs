@@ -102,22 +102,22 @@ public class InformationManager : MonoBehaviour
     /// Every note with a matching name is activated, not just the first, so duplicate names all
     /// react.
     /// </summary>
-    public void ActiveInformation(string index)
+    public void ActiveInformation(string informationCode)
     {
         for (int i = 0; i < informationList.Length; i++)
         {
-            if (informationList[i].ReturnName() == index)
+            if (informationList[i].ReturnName() == informationCode)
             {
                 informationList[i].ActiveInformation();
             }
         }
     }
 
-    public void UnactiveInformation(string index)
+    public void UnactiveInformation(string informationCode)
     {
         for (int i = 0; i < informationList.Length; i++)
         {
-            if (informationList[i].ReturnName() == index)
+            if (informationList[i].ReturnName() == informationCode)
             {
                 informationList[i].UnactiveInformation();
             }

@@ -199,7 +199,7 @@ public class InventoryManager : MonoBehaviour {
     }
 
     //얻었을 때
-    public void InputItem(int itemCode, bool b)
+    public void InputItem(int itemCode, bool showAlarm)
     {
         if (emptyPointer >= maxCount)
         {
@@ -235,7 +235,7 @@ public class InventoryManager : MonoBehaviour {
         // second "_jp".
         ChangeItemImage(emptyPointer);
 
-        if (b)
+        if (showAlarm)
         {
             EvidenceAlarmManager.instance.ShowPanel(itemCode);
         }
@@ -266,7 +266,7 @@ public class InventoryManager : MonoBehaviour {
     /// Every slot holding prev is replaced with next. Getting 1001 also sets the A route and sends
     /// chapter 1 to state 239 on a first clear, or 199 otherwise.
     /// </summary>
-    public void ChangeItem(int prev, int next, bool b = false)
+    public void ChangeItem(int prev, int next, bool showAlarm = false)
     {
         for (int i = 0; i < maxCount; i++)
         {
@@ -280,7 +280,7 @@ public class InventoryManager : MonoBehaviour {
                     uiInventory[i].spriteName = "evidence_" + next;
 
                     ChangeItemImage(i);
-                    if (b)
+                    if (showAlarm)
                     {
                         EvidenceAlarmManager.instance.ShowPanel(next);
                     }
@@ -319,7 +319,7 @@ public class InventoryManager : MonoBehaviour {
         }
     }
     //아이템 지움/ 일정 아이템은 예외 처리
-    public bool DeleteItem(int inventoryIndex, bool b)
+    public bool DeleteItem(int inventoryIndex, bool showMessage)
     {
         if (Inventory[inventoryIndex] != -1)
         {
@@ -335,7 +335,7 @@ public class InventoryManager : MonoBehaviour {
                     {
                         // Resets the item's pickup flags and shows its clue note again before the
                         // slot is cleared.
-                        DeleteControl(ItemManager.instance.ItemList[i].itemCode); ;
+                        DeleteControl(ItemManager.instance.ItemList[i].itemCode);
 
                         emptyPointer--;
                         Inventory[inventoryIndex] = -1;
@@ -343,7 +343,7 @@ public class InventoryManager : MonoBehaviour {
                         InventoryFrame[inventoryIndex].spriteName = "frame_non_select";
                         InventoryBase[inventoryIndex].spriteName = "base_non_select";
                         Sort(inventoryIndex);
-                        if (b)
+                        if (showMessage)
                         {
                             GameManager.instance._systemMessageManager.Init("6", false, null);
                         }
@@ -677,13 +677,12 @@ public class InventoryManager : MonoBehaviour {
 			return;
 		}
 
-		string str = PlayerPrefs.GetString("Item");
-		string[] temp = str.Split(new char[]{'_'});
+		string[] itemCodes = PlayerPrefs.GetString("Item").Split(new char[]{'_'});
 
         emptyPointer = 0;
-		for (int i = 0; i < temp.Length; i++) {
-            Inventory[i] = int.Parse(temp[i]);
-			uiInventory[i].spriteName = "evidence_" + temp[i];
+		for (int i = 0; i < itemCodes.Length; i++) {
+            Inventory[i] = int.Parse(itemCodes[i]);
+			uiInventory[i].spriteName = "evidence_" + itemCodes[i];
 			uiInventory[i].gameObject.SetActive(true);
             emptyPointer++;
 
