@@ -278,7 +278,7 @@ public class EvidenceManager : MonoBehaviour {
         }
         else if (GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1002)
         {
-            GameManager.instance._popupManager.Popup[0].alpha = 1;
+            GameManager.instance._popupManager.Popup[(int)PopupType.P_1002].alpha = 1;
         }
         else if (GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1003)
         {
@@ -286,11 +286,11 @@ public class EvidenceManager : MonoBehaviour {
         }
         else if (GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1004)
         {
-            GameManager.instance._popupManager.Popup[1].alpha = 1;
+            GameManager.instance._popupManager.Popup[(int)PopupType.P_1004].alpha = 1;
         }
         else if (GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1103)
         {
-            GameManager.instance._popupManager.Popup[2].alpha = 1;
+            GameManager.instance._popupManager.Popup[(int)PopupType.P_1103].alpha = 1;
         }
         else if (GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1104)
         {
@@ -298,11 +298,11 @@ public class EvidenceManager : MonoBehaviour {
         }
         else if(GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1204)
         {
-            GameManager.instance._popupManager.Popup[3].alpha = 1;
+            GameManager.instance._popupManager.Popup[(int)PopupType.P_1204].alpha = 1;
         }
         else if(GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1205)
         {
-            GameManager.instance._popupManager.Popup[4].alpha = 1;
+            GameManager.instance._popupManager.Popup[(int)PopupType.P_1205].alpha = 1;
         }
         else if (GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1302)
         {
@@ -310,11 +310,11 @@ public class EvidenceManager : MonoBehaviour {
         }
         else if (GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1303)
         {
-            GameManager.instance._popupManager.Popup[5].alpha = 1;
+            GameManager.instance._popupManager.Popup[(int)PopupType.P_1303].alpha = 1;
         }
         else if (GameManager.instance._inventoryManager.ReturnSelectedItemIndex() == 1501)
         {
-            GameManager.instance._popupManager.Popup[6].alpha = 1;
+            GameManager.instance._popupManager.Popup[(int)PopupType.P_1501].alpha = 1;
         }
         else
         {

@@ -162,41 +162,41 @@ public class MapManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Maps a room index to its PlayerPrefs lock key through the shared str field. Any index
-	/// outside 0 to 9 leaves str at its previous value.
+	/// Maps a room index to its PlayerPrefs lock key through the shared lockKey field. Any index
+	/// outside 0 to 9 leaves lockKey at its previous value.
 	/// </summary>
 	void ReturnCurrentRoomPlayerPrefs(int i)
 	{
 		switch (i) {
 		case 0:
-			str = "LockRoomD";
+			lockKey = "LockRoomD";
 			break;
 		case 1:
-			str = "LockRoomA";
+			lockKey = "LockRoomA";
 			break;
 		case 2:
-			str = "LockRoomB";
+			lockKey = "LockRoomB";
 			break;
 		case 3:
-			str = "LockRoomC";
+			lockKey = "LockRoomC";
 			break;
 		case 4:
-			str = "LockRoomJ";
+			lockKey = "LockRoomJ";
 			break;
 		case 5:
-			str = "LockLab";
+			lockKey = "LockLab";
 			break;
 		case 6:
-			str = "LockControl";
+			lockKey = "LockControl";
 			break;
 		case 7:
-			str = "LockGarden";
+			lockKey = "LockGarden";
 			break;
 		case 8:
-			str = "LockToilet";
+			lockKey = "LockToilet";
 			break;
 		case 9:
-			str = "LockWarehouse";
+			lockKey = "LockWarehouse";
 			break;
 		}
 	}
@@ -205,14 +205,14 @@ public class MapManager : MonoBehaviour {
 	/// Scratch field written by ReturnCurrentRoomPlayerPrefs and read right after it by LockRoom
 	/// and UnlockRoom.
 	/// </summary>
-	string str;
+	string lockKey;
 	public void LockRoom(int i)
 	{
 		// Hides or shows the padlock sprite first, then saves the flag, so the view and the stored
 		// state stay in step.
 		LockRoomSprite[i].SetActive(true);
 		ReturnCurrentRoomPlayerPrefs(i);
-		PlayerPrefs.SetInt(str, 1);
+		PlayerPrefs.SetInt(lockKey, 1);
 	}
 
 	public void AllRoomLock()
@@ -235,7 +235,7 @@ public class MapManager : MonoBehaviour {
 	{
 		LockRoomSprite[i].SetActive(false);
 		ReturnCurrentRoomPlayerPrefs(i);
-		PlayerPrefs.SetInt(str, 0);
+		PlayerPrefs.SetInt(lockKey, 0);
 	}
 	
 	public void Move(int index)

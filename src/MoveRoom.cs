@@ -34,7 +34,7 @@ public class MoveRoom : MonoBehaviour {
 			return;
 		
 		// In most rooms a PlayerPrefs lock value of 0 means open; any other value shows message 8,
-		// and Exit has no lock check.
+		// and AirLock has no lock check.
 		switch (type) {
 			case Room.My_Room:
 				if(PlayerPrefs.GetInt("LockRoomD") == 0)
@@ -215,7 +215,7 @@ public class MoveRoom : MonoBehaviour {
 				}
 			break;
 			case Room.AirLock:
-				// Exit moves the player and also advances the game process.
+				// AirLock moves the player and also advances the game process.
 				GameManager.instance._mapManager. InstanceMove((int)Room.AirLock);
 				GameManager.instance.NextProcess();
 				break;
