@@ -216,7 +216,7 @@ public class MoveRoom : MonoBehaviour {
 			break;
 			case Room.AirLock:
 				// AirLock moves the player and also advances the game process.
-				GameManager.instance._mapManager. InstanceMove((int)Room.AirLock);
+				GameManager.instance._mapManager.InstanceMove((int)Room.AirLock);
 				GameManager.instance.NextProcess();
 				break;
 			}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Collections = System.Collections;
 
 public class RoomManager : MonoBehaviour {
 	public GameObject BG;
@@ -59,10 +58,8 @@ public class RoomManager : MonoBehaviour {
 		// frame.
 		saveRightLimit = rightLimit;
 		saveLeftLimit = leftLimit;
-		int screen = Screen.width;
 		// Scales drag speed to a 720-wide reference, so on a 1440-pixel screen addValue becomes 1.
-		float answer = 720f / screen;
-		addValue *= answer;
+		addValue *= 720f / Screen.width;
 		height = 640f;
 		width = 360f;
 		// gap is how far the camera is zoomed in from size 1; at size 0.5 it is 0.5, allowing 180

@@ -317,17 +317,17 @@ public class UIManager : MonoBehaviour {
 		mail.Subject = "질문입니다";
 		mail.Body = body;
 
-		SmtpClient smpt = new SmtpClient (smtpHost);
+		SmtpClient smtp = new SmtpClient (smtpHost);
 		// Port 587 with EnableSsl uses STARTTLS on the mail server.
-		smpt.Port = 587;
-		smpt.Credentials = new System.Net.NetworkCredential (sendMailAddress, sendMailPassword);
-		smpt.EnableSsl = true;
+		smtp.Port = 587;
+		smtp.Credentials = new System.Net.NetworkCredential (sendMailAddress, sendMailPassword);
+		smtp.EnableSsl = true;
 		// This sets a process-wide callback that accepts a certificate only when there are no
 		// policy errors.
 		ServicePointManager.ServerCertificateValidationCallback = delegate(object s, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == SslPolicyErrors.None; };
 
 		try {
-			smpt.Send (mail);
+			smtp.Send (mail);
 		} catch (System.Exception) {
 			// SmtpException, or a TLS handshake refused (AuthenticationException), which Send does not wrap.
 			loading.SetActive (false);
@@ -335,7 +335,7 @@ public class UIManager : MonoBehaviour {
 			return;
 		} finally {
 			mail.Dispose ();
-			smpt.Dispose ();
+			smtp.Dispose ();
 		}
 		loading.SetActive (false);
 		sentenceLabel.text = string.Empty;

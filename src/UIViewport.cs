@@ -33,18 +33,18 @@ public class UIViewport : MonoBehaviour
 			//Generate viewPos from input WorldPoint
 			Vector3 tl = sourceCamera.WorldToScreenPoint(topLeft.position);
 			Vector3 br = sourceCamera.WorldToScreenPoint(bottomRight.position);
-			Rect arect = new Rect();
+			Rect rect = new Rect();
 
 			// With a 1000x500 screen, tl=(200,400) and br=(600,100) give rect (0.2, 0.2, 0.4, 0.6)
 			// and size fullSize*0.6.
-			arect.x = tl.x/Screen.width; 
-			arect.y = br.y/Screen.height;
-			arect.width = (br.x - tl.x)/Screen.width;
-			arect.height = (tl.y - br.y)/Screen.height;
-			var size = fullSize * arect.height;
+			rect.x = tl.x/Screen.width; 
+			rect.y = br.y/Screen.height;
+			rect.width = (br.x - tl.x)/Screen.width;
+			rect.height = (tl.y - br.y)/Screen.height;
+			var size = fullSize * rect.height;
 			// Assigns only on change so unchanged frames leave the camera alone.
-			if (arect != mCam.rect)
-				mCam.rect = arect;
+			if (rect != mCam.rect)
+				mCam.rect = rect;
 			if(mCam.orthographicSize != size)
 				mCam.orthographicSize = size;
 		}
