@@ -9,7 +9,7 @@ public class ColorPaper : MonoBehaviour {
 
 	public	MiniGameColor script;
 
-	private string sprtieName;
+	private string spriteName;
 	private UISprite sprite;
 
 	void Awake()
@@ -20,35 +20,35 @@ public class ColorPaper : MonoBehaviour {
 	}
 	public void Reset()
 	{
-		sprtieName = "dot_remove";
-		sprite.spriteName = sprtieName;
+		spriteName = "dot_remove";
+		sprite.spriteName = spriteName;
 	}
 	public void ClickObj()
 	{
-		sprtieName = "dot_remove";
+		spriteName = "dot_remove";
 		
 		index = script.ReturnColorValue();
 		// Values outside 0-3 show the removed dot but are still passed to Check unchanged.
 		switch(index)
 		{
 		case 0:
-			sprtieName = "dot_remove";
+			spriteName = "dot_remove";
 			break;
 			
 		case 1:
-			sprtieName = "dot_black";
+			spriteName = "dot_black";
 			break;
 			
 		case 2:
-			sprtieName = "dot_red";
+			spriteName = "dot_red";
 			break;
 			
 		case 3:
-			sprtieName = "dot_pink";
+			spriteName = "dot_pink";
 			break;
 		}
 		EffectSoundManager.instance.PlaySound(EffectSound.MiniGameBlockTouch);
-		sprite.spriteName = sprtieName;
+		sprite.spriteName = spriteName;
 		script.Check(i,index);
 		
 	}

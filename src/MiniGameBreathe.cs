@@ -33,7 +33,7 @@ public class MiniGameBreathe : MonoBehaviour {
     int reduceBreatheValue = 3;
 
     int limitHeartBeatValue = 100;
-    int limiteHeartBeatLowValue = 40;
+    int limitHeartBeatLowValue = 40;
     int limitBreatheValue = 30;
 
     /// <summary>
@@ -196,8 +196,8 @@ public class MiniGameBreathe : MonoBehaviour {
         breatheLabel.text = breatheValue.ToString();
 
         heartBeatValue -= reduceHeartBeatValue;
-        if (heartBeatValue < limiteHeartBeatLowValue) {
-            heartBeatValue = limiteHeartBeatLowValue;
+        if (heartBeatValue < limitHeartBeatLowValue) {
+            heartBeatValue = limitHeartBeatLowValue;
         }
 
         heartBeatLabel.text = heartBeatValue.ToString();

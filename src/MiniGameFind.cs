@@ -193,7 +193,7 @@ public class MiniGameFind : MonoBehaviour {
         RefreshBirdCount();
     }
 
-    public void mPoision() {
+    public void mPoison() {
         poisonCount--;
         RefreshPoisonCount();
     }

@@ -38,7 +38,7 @@ public class MiniGameFindBlock : MonoBehaviour {
                 script.mMask();
                 break;
             case MiniGameFindBlockType.Poison:
-                script.mPoision();
+                script.mPoison();
                 break;
             case MiniGameFindBlockType.Shoes:
                 script.mShoes();

@@ -102,10 +102,10 @@ public class MiniGamePassword3 : MonoBehaviour {
         label.Localize();
         // Each Search starts a new fade; overlapping presses run several fades on the same alpha
         // at once.
-        StartCoroutine(showMsg());
+        StartCoroutine(ShowMsg());
     }
 
-    IEnumerator showMsg()
+    IEnumerator ShowMsg()
     {
         yield return new WaitForSeconds(0.5f);
         // 0.025 per frame takes about 40 frames to reach full alpha, then the sprite holds for 1.5

@@ -87,7 +87,7 @@ public class MiniGameReceive : MonoBehaviour {
 		// the highlight.
 		if(i == SelectNum)
 		{
-			decide();
+			Decide();
 		}else
 		{
 			for(int j = 0 ; j < btns.Length; j++)
@@ -110,7 +110,7 @@ public class MiniGameReceive : MonoBehaviour {
 			NoticeLabel.text = Localization.Get("MiniGameReceiveNotice5")+" "+Localization.Get("MiniGameReceiveNotice"+(level+1));
 		}else
 		{
-			decide();
+			Decide();
 		}
 	}
 
@@ -125,7 +125,7 @@ public class MiniGameReceive : MonoBehaviour {
 		Chapter1Control.instance.NextProcess();
 	}
 
-	void decide()
+	void Decide()
 	{
 		if(answer[level] == SelectNum)
 		{
