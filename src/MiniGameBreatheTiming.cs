@@ -1,18 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// Hit zone for a wave: b is true while a wave collider is inside. Leaving without a breath costs a
-/// penalty. Only one breath counts per pass.
+/// Hit zone for a wave: isWaveIn is true while a wave collider is inside. Leaving without a breath
+/// costs a penalty. Only one breath counts per pass.
 /// </summary>
 public class MiniGameBreatheTiming : MonoBehaviour {
 
     public MiniGameBreathe master;
     public UISprite sprite;
-    bool b;
+    bool isWaveIn;
     bool isBreathe;
 
     public void Breathe() {
-        if (b && !isBreathe) {
+        if (isWaveIn && !isBreathe) {
             isBreathe = true;
             master.Breathe();
             sprite.spriteName = "MiniGameBreathe_TwinkleClicked";
@@ -24,18 +24,18 @@ public class MiniGameBreatheTiming : MonoBehaviour {
     }
 
     void OnTriggerEnter(Collider col) {
-        b = true;
+        isWaveIn = true;
     }
 
     /// <summary>
     /// Clearing isBreathe here lets the next wave be breathed again.
     /// </summary>
     void OnTriggerExit(Collider col) {
-        if (b && !isBreathe) {
+        if (isWaveIn && !isBreathe) {
             master.Penalty();
-            b = false;
-        } else if (b && isBreathe) {
-            b = false;
+            isWaveIn = false;
+        } else if (isWaveIn && isBreathe) {
+            isWaveIn = false;
             isBreathe = false;
         }
     }

@@ -9,20 +9,20 @@ public class MiniGameBulletObject : MonoBehaviour {
 
     private float speed = 1f;
 
-    private bool b;
+    private bool isMoving;
     
     public MiniGameBullet script;
 
 	// Use this for initialization
 	void Start () {
-        b = true;
+        isMoving = true;
         body = GetComponent<Rigidbody>();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-        if (!b) {
+        if (!isMoving) {
             return;
         }
 
@@ -35,16 +35,16 @@ public class MiniGameBulletObject : MonoBehaviour {
     /// </summary>
     void OnTriggerEnter(Collider co) {
         if (co.tag=="Wall") {
-            b = false;
+            isMoving = false;
             gameObject.SetActive(false);
             gameObject.transform.localPosition = Vector2.zero;
-            b = true;
+            isMoving = true;
         }
         else if (co.tag=="Player") {
-            b = false;
+            isMoving = false;
             gameObject.SetActive(false);
             gameObject.transform.localPosition = Vector2.zero;
-            b = true;
+            isMoving = true;
             // Damage is applied after the bullet is reset, so a second trigger in the same frame
             // does not count twice.
             script.Damaged();

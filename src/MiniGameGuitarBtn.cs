@@ -5,7 +5,7 @@ public class MiniGameGuitarBtn : MonoBehaviour {
 
     public int btnNumber;
     public MiniGameGuitar master;
-    bool b;
+    bool hasNode;
 
     public MiniGameGuitarNode node;
 
@@ -20,12 +20,12 @@ public class MiniGameGuitarBtn : MonoBehaviour {
     }
 
     public void SetNode(MiniGameGuitarNode n) {
-        b = true;
+        hasNode = true;
         node = n;
     }
 
     public void DisalbeNode() {
-        b = false;
+        hasNode = false;
         node = null;
     }
 }

@@ -6,17 +6,17 @@ using DarkTonic.MasterAudio;
 public class MiniGamePanel : MonoBehaviour {
 
     int count;
-    bool b;
+    bool isUnlocked;
     public TweenAlpha ta;
     public UIPanel Game;
 
     void Start() {
-        b = false;
+        isUnlocked = false;
         count = 0;
     }
 
     public void OpenPanel() {
-        if (b) {
+        if (isUnlocked) {
             Game.alpha = 1;
             ta.enabled = true;
             GameManager.instance._informationManager.UnactiveInformation("4408");
@@ -29,7 +29,7 @@ public class MiniGamePanel : MonoBehaviour {
         // Equality, so taps past four change nothing; each mark hides itself, so four distinct
         // marks are needed.
         if (count == 4) {
-            b = true;
+            isUnlocked = true;
         }
     }
 }

@@ -10,12 +10,12 @@ public class MiniGamePassword3 : MonoBehaviour {
     public bool isCompleted;
     private int answer = -1;
     public TweenAlpha ta;
-    private int num1;
-    private int num2;
-    private int num3;
-    private int num4;
-    private int num5;
-    private int num6;
+    private int digit1;
+    private int digit2;
+    private int digit3;
+    private int digit4;
+    private int digit5;
+    private int digit6;
     private int sum;
     public UISprite Base;
     public UISprite SearchBtn;
@@ -24,7 +24,7 @@ public class MiniGamePassword3 : MonoBehaviour {
     void Awake()
     {
         isCompleted = false;
-        num1 = num2 = num3= num4 = num5 = num6 = 0;
+        digit1 = digit2 = digit3= digit4 = digit5 = digit6 = 0;
     }
 
     IEnumerator Start()
@@ -51,22 +51,22 @@ public class MiniGamePassword3 : MonoBehaviour {
         switch (name)
         {
             case 0:
-                num1 = value;
+                digit1 = value;
                 break;
             case 1:
-                num2 = value;
+                digit2 = value;
                 break;
             case 2:
-                num3 = value;
+                digit3 = value;
                 break;
             case 3:
-                num4 = value;
+                digit4 = value;
                 break;
             case 4:
-                num5 = value;
+                digit5 = value;
                 break;
             case 5:
-                num6 = value;
+                digit6 = value;
                 break;
         }
     }
@@ -74,8 +74,8 @@ public class MiniGamePassword3 : MonoBehaviour {
     public void Search()
     {
         // Digits are joined into one number, so 0,2,2,4,0,6 gives 22406; a leading zero is lost,
-        // so only the five lower digits matter when num1 is 0.
-        sum = num1 * 100000 + num2 * 10000 + num3 * 1000 + num4 * 100 + num5 * 10 + num6;
+        // so only the five lower digits matter when digit1 is 0.
+        sum = digit1 * 100000 + digit2 * 10000 + digit3 * 1000 + digit4 * 100 + digit5 * 10 + digit6;
         if (sum == answer)
         {
             print("game clear");

@@ -47,8 +47,8 @@ public class MiniGamePuzzle : MonoBehaviour {
 		for( int i = 0 ; i < pieces.Length; i++)
 		{
 			// Picks 0..3, giving a start rotation of 0, 90, 180 or 270 degrees.
-			int randomFloat = Random.Range(0,4);
-			pieces[i].Init("MiniGamePuzzle"+randomArray[i],90*randomFloat);
+			int turns = Random.Range(0,4);
+			pieces[i].Init("MiniGamePuzzle"+randomArray[i],90*turns);
 		}
 	}
 
