@@ -152,7 +152,7 @@ public class MiniGameColor : MonoBehaviour {
         if (PlayerPrefs.GetInt("BProfilePercent", 0) >= 60) {
             PlayerPrefs.SetInt("NotClearColorGame", 1);
             GameManager.instance._informationManager.ActiveInformation("4406");
-            GameManager.instance._mapManager.UnlockRoom(6);
+            GameManager.instance._mapManager.UnlockRoom((int)Room.Control_Room);
             script.Setting();
             Chapter1Control.instance.state = 297;
         }

@@ -128,8 +128,7 @@ public class MiniGameLogic : MonoBehaviour {
                     block.transform.parent = box.transform;
                     block.transform.localScale = Vector3.one;
 
-                    Vector3 pos = new Vector3(-164 + j * 49, 151 - i * 49, 0);
-                    block.transform.localPosition = pos;
+                    block.transform.localPosition = new Vector3(-164 + j * 49, 151 - i * 49, 0);
 
                     blocks[i * 10 + j] = block.GetComponent<MiniGameLogicBlock>();
 

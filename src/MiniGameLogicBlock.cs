@@ -46,7 +46,7 @@ public class MiniGameLogicBlock : MonoBehaviour {
             return true;
         }
         else {
-            if ((int)answer == 0 && index == 2) {
+            if (answer == MiniGameLogicBlockType.Blank && index == 2) {
                 return true;
             }
             else {

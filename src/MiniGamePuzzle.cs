@@ -32,8 +32,7 @@ public class MiniGamePuzzle : MonoBehaviour {
 		{
 			// Random.Range with ints excludes the upper bound, so this yields 1..pieces.Length
 			// inclusive.
-			int tempInt = Random.Range(1, pieces.Length+1);
-			randomArray[i] = tempInt;
+			randomArray[i] = Random.Range(1, pieces.Length+1);
 			for( int j = 0 ; j < i; j++)
 			{
 				if(randomArray[i] == randomArray[j])

@@ -104,7 +104,7 @@ public class MiniGameRotateB : MonoBehaviour {
         {
             time -= Time.deltaTime;
             // The label shows whole seconds rounded to nearest, so 119.6 shows as 120.
-            timerLabel.text = Mathf.Round(time * 1.0f).ToString();
+            timerLabel.text = Mathf.Round(time).ToString();
             if (time <= 0.0f)
             {
                 isGameStart = false;

@@ -87,7 +87,7 @@ public class MiniGameTiming : MonoBehaviour
             PlayerPrefs.SetInt("ClearMiniGameTiming", 1);
             PlayerPrefs.SetInt("SetAFact9", 1);
             PlayerPrefs.SetInt("AirLock", 0);
-            GameManager.instance._mapManager.LockRoom(10);
+            GameManager.instance._mapManager.LockRoom((int)Room.AirLock);
             GameManager.instance._informationManager.ActiveInformation("4009");
             GameManager.instance._informationManager.UnactiveInformation("4010");
 
