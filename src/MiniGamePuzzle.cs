@@ -32,8 +32,7 @@ public class MiniGamePuzzle : MonoBehaviour {
 		{
 			// Random.Range with ints excludes the upper bound, so this yields 1..pieces.Length
 			// inclusive.
-			int tempInt = Random.Range(1, pieces.Length+1);
-			randomArray[i] = tempInt;
+			randomArray[i] = Random.Range(1, pieces.Length+1);
 			for( int j = 0 ; j < i; j++)
 			{
 				if(randomArray[i] == randomArray[j])
@@ -47,8 +46,8 @@ public class MiniGamePuzzle : MonoBehaviour {
 		for( int i = 0 ; i < pieces.Length; i++)
 		{
 			// Picks 0..3, giving a start rotation of 0, 90, 180 or 270 degrees.
-			int randomFloat = Random.Range(0,4);
-			pieces[i].Init("MiniGamePuzzle"+randomArray[i],90*randomFloat);
+			int turns = Random.Range(0,4);
+			pieces[i].Init("MiniGamePuzzle"+randomArray[i],90*turns);
 		}
 	}
 
