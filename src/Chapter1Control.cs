@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class Chapter1Control : MonoBehaviour
 {
-    static Chapter1Control _intance;
+    static Chapter1Control _instance;
     public GameObject[] tutorials;
     public TweenAlpha[] ta;
     public TweenAlpha black;
@@ -39,8 +39,8 @@ public class Chapter1Control : MonoBehaviour
     public bool isSkipped;
     public static Chapter1Control instance
     {
-        get { return _intance; }
-        set { _intance = value; }
+        get { return _instance; }
+        set { _instance = value; }
     }
 
     public GameObject[] DRoomTutorial;
@@ -65,7 +65,7 @@ public class Chapter1Control : MonoBehaviour
 
     private void Awake()
     {
-        _intance = this;
+        _instance = this;
         checkTime = 0.0f;
     }
     /// <summary>
@@ -106,15 +106,15 @@ public class Chapter1Control : MonoBehaviour
     }
 
     /// <summary>
-    /// Entry point for the chapter. With b true it resumes from the saved "State" and "Word" keys.
-    /// With b false it starts fresh from the tutorial, or, if any route has been cleared before,
-    /// waits on the skip panel without starting a step.
+    /// Entry point for the chapter. With isLoaded true it resumes from the saved "State" and "Word"
+    /// keys. With isLoaded false it starts fresh from the tutorial, or, if any route has been
+    /// cleared before, waits on the skip panel without starting a step.
     /// </summary>
-    public IEnumerator Chapter1Start(bool b)
+    public IEnumerator Chapter1Start(bool isLoaded)
     {
         // Waits one frame so the managers used below have finished their own setup.
         yield return new WaitForEndOfFrame();
-        if (b)
+        if (isLoaded)
         {
             // A missing "State" key reads as 0, which after the decrement and clamp below resumes
             // at step 0.
@@ -3027,7 +3027,7 @@ public class Chapter1Control : MonoBehaviour
     /// Read by the room logic during the hidden chapter. The values only change while
     /// isHiddenChapterStart is true.
     /// </summary>
-    public bool ReturnARooMNoEntry()
+    public bool ReturnARoomNoEntry()
     {
         return isARoomNoEntry;
     }
@@ -3036,7 +3036,7 @@ public class Chapter1Control : MonoBehaviour
         return isARoomNoPreEntry;
     }
 
-    public bool ReturnBRooMNoEntry()
+    public bool ReturnBRoomNoEntry()
     {
         return isBRoomNoEntry;
     }
@@ -3046,7 +3046,7 @@ public class Chapter1Control : MonoBehaviour
         return isBRoomNoPreEntry;
     }
 
-    public bool ReturnJRooMNoEntry()
+    public bool ReturnJRoomNoEntry()
     {
         return isJRoomNoEntry;
     }

@@ -57,7 +57,7 @@ public class MoveRoom : MonoBehaviour {
 						if(Chapter1Control.instance.ReturnARoomNoPreEntry())
 						{
 							GameManager.instance._systemMessageManager.Init("6005", false, null);
-						}else if(Chapter1Control.instance.ReturnARooMNoEntry())
+						}else if(Chapter1Control.instance.ReturnARoomNoEntry())
 						{
 							GameManager.instance._systemMessageManager.Init("6001", false, null);
 						}else
@@ -85,7 +85,7 @@ public class MoveRoom : MonoBehaviour {
 					if(Chapter1Control.instance.ReturnBRoomNoPreEntry())
 					{
 						GameManager.instance._systemMessageManager.Init("6006", false, null);
-					}else if(Chapter1Control.instance.ReturnBRooMNoEntry())
+					}else if(Chapter1Control.instance.ReturnBRoomNoEntry())
 					{
 						GameManager.instance._systemMessageManager.Init("6001", false, null);
 					}else
@@ -141,7 +141,7 @@ public class MoveRoom : MonoBehaviour {
 					if(Chapter1Control.instance.ReturnJRoomNoPreEntry())
 					{
 						GameManager.instance._systemMessageManager.Init("6005", false, null);
-					}else if(Chapter1Control.instance.ReturnJRooMNoEntry())
+					}else if(Chapter1Control.instance.ReturnJRoomNoEntry())
 					{
 						GameManager.instance._systemMessageManager.Init("6001", false, null);
 					}else
