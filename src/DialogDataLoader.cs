@@ -209,11 +209,11 @@ public class DialogDataLoader : MonoBehaviour
     }
 
     /// <summary>
-    /// b picks the flashback entry with its fade to black; otherwise typing starts after a short
-    /// delay. StopAllCoroutines first cancels any typing or close sequence still running from an
-    /// earlier conversation.
+    /// isRemembrance picks the flashback entry with its fade to black; otherwise typing starts after
+    /// a short delay. StopAllCoroutines first cancels any typing or close sequence still running
+    /// from an earlier conversation.
     /// </summary>
-    public void StartDialog(int dialogIndex, bool b)
+    public void StartDialog(int dialogIndex, bool isRemembrance)
     {
         GlobalMethod.instance.Save();
         if(EvidenceManager.instance.panel.alpha > 0.0)
@@ -235,14 +235,14 @@ public class DialogDataLoader : MonoBehaviour
 
         StopAllCoroutines();
 
-        RemembranceFlag = b;
-        if (b)
+        RemembranceFlag = isRemembrance;
+        if (isRemembrance)
         {
             StartCoroutine(Remembrance());
         }
         else
         {
-            StartCoroutine(Setdelay());
+            StartCoroutine(SetDelay());
         }
     }
 
@@ -293,7 +293,7 @@ public class DialogDataLoader : MonoBehaviour
         Set();
     }
 
-    IEnumerator Setdelay()
+    IEnumerator SetDelay()
     {
         yield return new WaitForSeconds(0.6f);
         col.enabled = true;
@@ -531,7 +531,7 @@ public class DialogDataLoader : MonoBehaviour
     /// close. Dialog 15 on the C route in state 450 or 451 instead resets state to 400, unlocks the
     /// rooms and advances.
     /// </summary>
-    IEnumerator Closedelay()
+    IEnumerator CloseDelay()
     {
         if(PlayerPrefs.GetInt("CRouteOnce") == 1)
         {
@@ -640,6 +640,6 @@ public class DialogDataLoader : MonoBehaviour
 
         view.UpdateScrollbars();
         barPanel.alpha = 0f;
-        StartCoroutine(Closedelay());
+        StartCoroutine(CloseDelay());
     }
 }

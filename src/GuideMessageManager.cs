@@ -11,8 +11,8 @@ public class GuideMessageManager : TextManager
 	/// 안내메시지를 호출하고 타이핑을 시작하게하는 메소드
 	/// </summary>
 	/// <param name="index">메시지 index</param>
-	/// <param name="b">다음 진행여부</param>
-	public override void Init(string index, bool b, UIPanel panel)
+	/// <param name="isNext">다음 진행여부</param>
+	public override void Init(string index, bool isNext, UIPanel panel)
 	{
 		// 아이템메뉴 이미지 숨겨지게
 		if (EvidenceManager.instance.panel.alpha > 0)
@@ -24,7 +24,7 @@ public class GuideMessageManager : TextManager
 		// len is taken here, before Typing appends "[-]", so it counts only the message's own
 		// characters.
 		tempStr	= s = Localization.Get("guide_" + index);
-		isNextFlag = b;
+		isNextFlag = isNext;
 
 		ta.to				= 1f;
 		ta.from				= 0f;

@@ -20,8 +20,8 @@ public class SequenceMessageManager : TextManager
 	/// 텍스트 타이핑을 호출하고 시작하게 하는 메소드
 	/// </summary>
 	/// <param name="index">텍스트 인덱스값</param>
-	/// <param name="b">다음 진행여부</param>
-	public override void Init(string index, bool b, UIPanel panel)
+	/// <param name="isNext">다음 진행여부</param>
+	public override void Init(string index, bool isNext, UIPanel panel)
 	{
 		// While isProgress is set, new messages are ignored instead of being queued.
 		if (isProgress) { return; }
@@ -41,7 +41,7 @@ public class SequenceMessageManager : TextManager
 		isReady = true;
 		// Story messages read the "system_" + index localization key, not the guide key.
 		tempStr = s = Localization.Get("system_" + index);
-		isNextFlag = b;
+		isNextFlag = isNext;
 
 		ta.to = 1f;
 		ta.from = 0f;

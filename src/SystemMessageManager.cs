@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SystemMessageManager : SequenceMessageManager
 {
-	public override void Init(string index, bool b, UIPanel panel)
+	public override void Init(string index, bool isNext, UIPanel panel)
 	{
 		// 아이템 획득 메시지( 1000 + 아이템 코드 )면 닫힐 때 넣어 줄 아이템의 위치를 담아 둔다.
 		if (FlagManager.instance.isItemInput)
@@ -14,7 +14,7 @@ public class SystemMessageManager : SequenceMessageManager
 			string item = "evidence" + (int.Parse(index) - 1000);
 			this.index = System.Array.FindIndex(EvidenceManager.instance.EvidenceList, e => e.name == item);
 		}
-		base.Init(index, b, panel);
+		base.Init(index, isNext, panel);
 	}
 
 	/// <summary>

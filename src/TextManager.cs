@@ -45,18 +45,18 @@ public abstract class TextManager : MonoBehaviour
 		Init(index, false, null);
 	}
 
-	public void Init(string index, bool b)
+	public void Init(string index, bool isNext)
 	{
-		Init(index, b, null);
+		Init(index, isNext, null);
 	}
 
 	/// <summary>
 	/// 메시지를 호출하고 타이핑을 시작하게 하는 메소드
 	/// </summary>
 	/// <param name="index">메시지 index</param>
-	/// <param name="b">다음 진행여부</param>
+	/// <param name="isNext">다음 진행여부</param>
 	/// <param name="panel">메시지창이 닫힐 때 다시 보이게 할 판넬</param>
-	public abstract void Init(string index, bool b, UIPanel panel);
+	public abstract void Init(string index, bool isNext, UIPanel panel);
 
 	protected abstract IEnumerator Typing();
 
