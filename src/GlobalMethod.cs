@@ -736,8 +736,7 @@ public class GlobalMethod : MonoBehaviour
 	/// </summary>
 	private IEnumerator Move(int i)
 	{
-		AsyncOperation scene = Application.LoadLevelAsync(i);
-		yield return scene;
+		yield return Application.LoadLevelAsync(i);
 	}
 
 	/// <summary>
@@ -745,8 +744,7 @@ public class GlobalMethod : MonoBehaviour
 	/// </summary>
 	private IEnumerator Move(string str)
 	{
-		AsyncOperation scene = Application.LoadLevelAsync(str);
-		yield return scene;
+		yield return Application.LoadLevelAsync(str);
 	}
 
 	/// <summary>
@@ -754,10 +752,7 @@ public class GlobalMethod : MonoBehaviour
 	/// </summary>
 	public string CheckPlatform()
 	{
-		string check = string.Empty;
-		check = "android";
-
-		return check;
+		return "android";
 	}
 
 	/// <summary>
