@@ -3,7 +3,7 @@ using UnityEngine;
 public class EffectSoundControl : MonoBehaviour
 {
     private static EffectSoundControl _instance;
-    EffectSoundPlayer[] control;
+    EffectSoundPlayer[] players;
 
     public static EffectSoundControl instance
     {
@@ -18,13 +18,13 @@ public class EffectSoundControl : MonoBehaviour
 
     private void Start()
     {
-        control = gameObject.GetComponentsInChildren<EffectSoundPlayer>();
+        players = gameObject.GetComponentsInChildren<EffectSoundPlayer>();
         // This reads the "effect" key, not the "sfx" key that GameManager writes.
         if (PlayerPrefs.GetInt("effect") == 1)
         {
-            for (int i = 0; i < control.Length; i++)
+            for (int i = 0; i < players.Length; i++)
             {
-                control[i].Mute();
+                players[i].Mute();
             }
         }
     }
@@ -34,27 +34,27 @@ public class EffectSoundControl : MonoBehaviour
     /// </summary>
     public void Mute()
     {
-        if (control == null)
+        if (players == null)
         {
             return;
         }
 
-        for (int i = 0; i < control.Length; i++)
+        for (int i = 0; i < players.Length; i++)
         {
-            control[i].Mute();
+            players[i].Mute();
         }
     }
 
     public void Play()
     {
-        if (control == null)
+        if (players == null)
         {
             return;
         }
 
-        for (int i = 0; i < control.Length; i++)
+        for (int i = 0; i < players.Length; i++)
         {
-            control[i].Play();
+            players[i].Play();
         }
     }
 }

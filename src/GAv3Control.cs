@@ -50,9 +50,8 @@ public class GAv3Control : MonoBehaviour
             userID = "temp_" + Random.Range(0, 1000000000);
         }
 
-        System.DateTime temp = System.DateTime.Now;
         // The local time string is sent as the event label, with a value of zero.
-        ga.LogEvent(userID, eventAction, temp.ToString(), 0);
+        ga.LogEvent(userID, eventAction, System.DateTime.Now.ToString(), 0);
         ga.LogScreen("Madness");
     }
 

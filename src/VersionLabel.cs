@@ -8,7 +8,6 @@ public class VersionLabel : MonoBehaviour {
 	public UILabel label;
 	// Use this for initialization
 	void Start () {
-		string v = Application.version;
-		label.text = "Ver. " + v;
+		label.text = "Ver. " + Application.version;
 	}
 }
