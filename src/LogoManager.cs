@@ -7,7 +7,7 @@ using System.Collections;
 public class LogoManager : MonoBehaviour {
 	public UISprite heartSprite;
 	public UISprite logoSprite;
-	float f;
+	float alpha;
 	/// <summary>
 	/// Alpha step per frame: 1 / 0.005 means about 200 frames to reach full opacity.
 	/// </summary>
@@ -50,7 +50,7 @@ public class LogoManager : MonoBehaviour {
 
 	IEnumerator LogoProcess()
 	{
-		f = 0;
+		alpha = 0;
 		yield return new WaitForSeconds (1f);
 		heartSprite.gameObject.SetActive (false);
 		// The fade runs in parallel while the heart toggles once a second.
@@ -70,11 +70,11 @@ public class LogoManager : MonoBehaviour {
 	IEnumerator Process()
 	{
 		yield return 0;
-		while(f < 1)
+		while(alpha < 1)
 		{
 			yield return new WaitForEndOfFrame();
-			f += ratio; 
-			logoSprite.alpha = f;
+			alpha += ratio; 
+			logoSprite.alpha = alpha;
 		}
 	}
 }

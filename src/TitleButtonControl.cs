@@ -8,7 +8,7 @@ public class TitleButtonControl : MonoBehaviour {
 
     string language;
     UISprite sprite;
-    string name;
+    string spriteName;
     public UIPanel ProfilePanel;
     public UISprite loadingSprite;
     public UIPanel NewPanel;
@@ -28,13 +28,13 @@ public class TitleButtonControl : MonoBehaviour {
             else language = "en";
         // Sprite names follow "<objectName>_<kr|jp|en>", with a "_click" suffix for the pressed
         // state; any other stored language falls back to "en".
-        name = gameObject.name + "_" + language;
-        sprite.spriteName = name;
-        GetComponent<UIButton>().hoverSprite = name;
-        GetComponent<UIButton>().pressedSprite = name + "_click";
-        GetComponent<UIButton>().normalSprite = name;
+        spriteName = gameObject.name + "_" + language;
+        sprite.spriteName = spriteName;
+        GetComponent<UIButton>().hoverSprite = spriteName;
+        GetComponent<UIButton>().pressedSprite = spriteName + "_click";
+        GetComponent<UIButton>().normalSprite = spriteName;
 
-        sprite.spriteName = name;
+        sprite.spriteName = spriteName;
         sprite.MakePixelPerfect();
 		// Continue is greyed out and unclickable until a "State" save key exists.
 		if (gameObject.name == "Continue"&&!PlayerPrefs.HasKey("State"))
@@ -86,8 +86,7 @@ public class TitleButtonControl : MonoBehaviour {
         GlobalMethod.instance.DataInit();
         PlayerPrefs.SetInt("State", 2000);
         // Builds the string "0_1_1010_1014_1015".
-        string TEMP = 0 + "_" + 1 + "_" + 1010 + "_" + 1014 + "_" + 1015;
-        PlayerPrefs.SetString("Item", TEMP);
+        PlayerPrefs.SetString("Item", 0 + "_" + 1 + "_" + 1010 + "_" + 1014 + "_" + 1015);
         PlayerPrefs.SetInt("GetCheckPointItemCount", 1);
 		GAv3Control.instance.ThrowData("Start D Route");
 		PlayerPrefs.SetString("Word", "Chapter1_");

@@ -95,19 +95,19 @@ public class TitleManager : MonoBehaviour {
         }
         StartCoroutine("InternetCheck");
 	}
-    bool b; 
+    bool slideLocked; 
     /// <summary>
-    /// Clears the b guard and, if Move hid the title buttons, fades them back in.
+    /// Clears the slideLocked guard and, if Move hid the title buttons, fades them back in.
     /// </summary>
     public void Reset() {
-        b = false;
+        slideLocked = false;
         if(closeHiddenFlag){  //히든버튼이 가려저있는 경우
             StartCoroutine(Show());
         }
     }
     public void Move()
     {
-        if (b) return;
+        if (slideLocked) return;
 
         // The first time all three profiles reach 100%, the buttons are greyed and disabled;
         // ViewOpenD makes this happen only once.
@@ -147,7 +147,7 @@ public class TitleManager : MonoBehaviour {
     /// </summary>
     public void Reposition()
     {
-        if (b) return;
+        if (slideLocked) return;
         level = 0;
         BasePanel.to = Vector2.zero;
         BasePanel.from = new Vector2(-xPosition, 0);
@@ -242,7 +242,7 @@ public class TitleManager : MonoBehaviour {
                 print("en");
             }
 
-            if (1 < version)
+            if (Version.version < version)
             {
                 SetUpdatePanel();
             }

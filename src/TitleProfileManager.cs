@@ -9,7 +9,7 @@ public class TitleProfileManager : MonoBehaviour {
 	public TweenAlpha BCover;
 	public TweenAlpha CCover;
 
-	private float f = 0f;
+	private float offset = 0f;
 	public TweenPosition tp;
 
 	private bool isNotTouch;
@@ -18,7 +18,7 @@ public class TitleProfileManager : MonoBehaviour {
 	/// Covers stay removed for good once their flag is saved as 1.
 	/// </summary>
 	void Start () {
-		f = 0f;
+		offset = 0f;
 		if (PlayerPrefs.GetInt ("ACover") == 1) {
 			ACover.gameObject.SetActive (false);
 		}
@@ -31,18 +31,18 @@ public class TitleProfileManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// isNotTouch blocks new slides until MoveFinish runs, so f never moves ahead of the tween.
+	/// isNotTouch blocks new slides until MoveFinish runs, so offset never moves ahead of the tween.
 	/// </summary>
 	public void RightMove() {
 		if (isNotTouch) {
 			return;
 		}
 		isNotTouch = true;
-		tp.from = new Vector3 (f, 0, 0);
+		tp.from = new Vector3 (offset, 0, 0);
 		// Each page is 720 units wide; the tween starts at the current offset.
-		tp.to = new Vector3 (f + 720, 0, 0);
+		tp.to = new Vector3 (offset + 720, 0, 0);
 		tp.ResetToBeginning ();
-		f += 720f;
+		offset += 720f;
 		tp.enabled = true;
 	}
 
@@ -51,10 +51,10 @@ public class TitleProfileManager : MonoBehaviour {
 			return;
 		}
 		isNotTouch = true;
-		tp.from = new Vector3 (f, 0, 0);
-		tp.to = new Vector3 (f - 720, 0, 0);
+		tp.from = new Vector3 (offset, 0, 0);
+		tp.to = new Vector3 (offset - 720, 0, 0);
 		tp.ResetToBeginning ();
-		f -= 720f;
+		offset -= 720f;
 		tp.enabled = true;
 	}
 
@@ -64,12 +64,12 @@ public class TitleProfileManager : MonoBehaviour {
 	/// </summary>
 	public void MoveFinish() {
 		isNotTouch = false;
-		if (f == -720f) {
+		if (offset == -720f) {
 			RightArrow.gameObject.SetActive (false);
-		} else if (f == 0f) {
+		} else if (offset == 0f) {
 			LeftArrow.gameObject.SetActive (true);
 			RightArrow.gameObject.SetActive (true);
-		} else if (f == 720f) {
+		} else if (offset == 720f) {
 			LeftArrow.gameObject.SetActive (false);
 		}
 	}
