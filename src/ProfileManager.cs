@@ -3,7 +3,7 @@ using System.Collections;
 
 public class ProfileManager : MonoBehaviour {
 	bool clearFlag;
-	float f;
+	float fill;
 	private static ProfileManager _instance;
 	public static ProfileManager instance
 	{
@@ -14,7 +14,7 @@ public class ProfileManager : MonoBehaviour {
 	public UIPanel panel;
 	public UISprite blackSprite;
 	TweenAlpha ta;
-	bool b = true;
+	bool lineLocked = true;
 	public Collider col;
 
 	/// <summary>
@@ -23,7 +23,7 @@ public class ProfileManager : MonoBehaviour {
 	void Awake()
 	{
 		_instance = this;
-		f = 1;
+		fill = 1;
 		ta = panel.GetComponent<TweenAlpha>();
 	}
 
@@ -40,7 +40,7 @@ public class ProfileManager : MonoBehaviour {
 		ta.enabled = true;
 		yield return new WaitForSeconds(1f);
 		col.enabled = true;
-		b = false;
+		lineLocked = false;
 	}
 
 	public void ShowLineUpdate()
@@ -50,8 +50,8 @@ public class ProfileManager : MonoBehaviour {
 		{
 			gameObject.SendMessage("StartProcess", SendMessageOptions.DontRequireReceiver);
 		}
-		if(b) return;
-		b = true;
+		if(lineLocked) return;
+		lineLocked = true;
 		StartCoroutine(ShowLine());
 	}
 
@@ -59,10 +59,10 @@ public class ProfileManager : MonoBehaviour {
 	{
 		// Fill drops by 0.01 per frame, about 100 frames from 1 to 0. Float steps can leave it
 		// just under zero.
-		while(f > 0)
+		while(fill > 0)
 		{
-			f -= 0.01f;
-			blackSprite.fillAmount = f;
+			fill -= 0.01f;
+			blackSprite.fillAmount = fill;
 			yield return new WaitForEndOfFrame();
 		}
 		clearFlag = true;

@@ -8,11 +8,11 @@ using System.Collections;
 public class SNSControl : MonoBehaviour {
 	public GameObject[] Parts;
 	float[] yValue;
-	float[] changeYVaule;
+	float[] changedYValue;
 
-	bool isFlag;
-	bool instanceFlag;
-	bool isCheckFlag;
+	bool isFinished;
+	bool canMoveTop;
+	bool newPostShown;
 
 	public UIScrollBar scrollBar;
 
@@ -24,7 +24,7 @@ public class SNSControl : MonoBehaviour {
 	void Start () {
 		// The y tables are indexed up to 5, so Parts must hold at least six entries.
 		yValue = new float[Parts.Length];
-		changeYVaule = new float[Parts.Length];
+		changedYValue = new float[Parts.Length];
 
 		// Initial layout, before the new post is inserted.
 		yValue [0] = 0;
@@ -36,24 +36,24 @@ public class SNSControl : MonoBehaviour {
 
 		// Positions after the new post pushes every later part down; index 0 is placed at zero
 		// instead.
-		changeYVaule [1] = -2322f;
-		changeYVaule [2] = -3847f;
-		changeYVaule [3] = -4315f;
-		changeYVaule [4] = -7184f;
-		changeYVaule [5] = -10182f;
+		changedYValue [1] = -2322f;
+		changedYValue [2] = -3847f;
+		changedYValue [3] = -4315f;
+		changedYValue [4] = -7184f;
+		changedYValue [5] = -10182f;
 
 		for (int i = 0; i < Parts.Length; i++) 
 		{
 			Parts[i].transform.localPosition = new Vector2(0,yValue[i]);
 		}
 
-		instanceFlag 	= false;
-		isFlag 		= false;
-		isCheckFlag = false;
-		StartCoroutine (startv());
+		canMoveTop 	= false;
+		isFinished 		= false;
+		newPostShown = false;
+		StartCoroutine (ReapplyLayout());
 	}
 
-	IEnumerator startv()
+	IEnumerator ReapplyLayout()
 	{
 		// Positions are applied again after a short delay, so the layout set in Start is
 		// reasserted.
@@ -73,23 +73,23 @@ public class SNSControl : MonoBehaviour {
 
 	void Update()
 	{
-		if(isFlag)
+		if(isFinished)
 			return;
 
-		if(isCheckFlag)
+		if(newPostShown)
 		{
 			// Runs once the new post is shown; reaching the top finishes the sequence and shows
 			// the home button.
 			if(scrollBar.value < 0.2f)
 			{
-				isFlag = true;
+				isFinished = true;
 				NewPostingAlarm.SetActive(false);
 				homeBtn.SetActive(true);
 			}
 		}else if(scrollBar.value > 0.8f)
 		{
 			PositionUpdate();
-			isCheckFlag = true;
+			newPostShown = true;
 		}
 	}
 
@@ -101,9 +101,9 @@ public class SNSControl : MonoBehaviour {
 		
 		for (int i = 1; i < Parts.Length; i++) 
 		{
-			Parts[i].transform.localPosition = new Vector2(0,changeYVaule[i]);
+			Parts[i].transform.localPosition = new Vector2(0,changedYValue[i]);
 		}
-		instanceFlag = true;
+		canMoveTop = true;
 		NewPosting.SetActive(true);
 		NewPostingAlarm.SetActive(true);
 	}
@@ -113,11 +113,11 @@ public class SNSControl : MonoBehaviour {
 	/// </summary>
 	public void MoveTopBar()
 	{
-		if(!instanceFlag)
+		if(!canMoveTop)
 			return;
 
 		scrollBar.value = 0;
-		instanceFlag = false;
+		canMoveTop = false;
 		NewPostingAlarm.SetActive(false);
 	}
 }
