@@ -485,8 +485,7 @@ public class AProfile : MonoBehaviour
         // The pause lets the last reveal settle before the percent and face change.
         yield return new WaitForSeconds(1.0f);
 
-        float percent = ((float)count / 11.0f) * 100;
-        int p = (int)percent;
+        int p = (int)(((float)count / 11.0f) * 100);
         PlayerPrefs.SetInt("AProfilePercent", p);
 
         // The clear count starts at 1 when the key is missing and grows by one on each visit.

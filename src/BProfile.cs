@@ -151,7 +151,7 @@ public class BProfile : MonoBehaviour {
 
 		// 10 possible sections: reason, two hows, six facts and Fact8. For example, 7 of 10 gives
 		// 70.
-		int percent = (int)( (float)( count/(float)10 ) *100);
+		int percent = (int)( count/(float)10 *100);
 		PlayerPrefs.SetInt("BProfilePercent",percent);
 	}
 
@@ -414,8 +414,7 @@ public class BProfile : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 
 		// Count now holds the sections opened in Start plus those animated here.
-		float _percentFloat = (float)count/(float)10*100;
-		int _percentage = (int)_percentFloat;
+		int _percentage = (int)((float)count/10*100);
 		PlayerPrefs.SetInt("BProfilePercent", _percentage);
 
 		if(!PlayerPrefs.HasKey("BClearCount"))

@@ -151,7 +151,7 @@ public class CProfile : MonoBehaviour {
 		}
 
 		// For example, 6 of 11 gives 54.5, which is truncated to 54. Only 11 of 11 reaches 100.
-		int percent = (int)( (float)( count/(float)11 ) *100);
+		int percent = (int)( count/(float)11 *100);
 		PlayerPrefs.SetInt("CProfilePercent",percent);
 	}
 
@@ -417,8 +417,7 @@ public class CProfile : MonoBehaviour {
 		
 		// Integer truncation means 3 of 11 gives 27, which is below the 30 needed for the middle
 		// face.
-		float _percentFloat = (float)count/(float)11*100;
-		int _percentage = (int)_percentFloat;
+		int _percentage = (int)((float)count/11*100);
 		
 		PlayerPrefs.SetInt("CProfilePercent", _percentage);
 
