@@ -57,7 +57,7 @@ public class UILabel : UIWidget
         {
             _text = value ?? "";
             // Each line is one font size high; nothing wraps since nothing is drawn.
-            height = fontSize * (1 + _text.Split('\n').Length - 1);
+            height = fontSize * _text.Split('\n').Length;
         }
     }
 }
