@@ -2793,8 +2793,8 @@ public class Chapter1Control : MonoBehaviour
         GameManager.instance._mapManager.Move(0);
         GameManager.instance._mapManager.AllRoomLock();
         DRoomPC.alpha = 1.0f;
-        GameManager.instance._popupManager.Popup[11].alpha = 1f;
-        GameManager.instance._popupManager.Popup[11].GetComponent<PopupControl>().CloseBtn.SetActive(false);
+        GameManager.instance._popupManager.Popup[(int)PopupType.P_4604_1].alpha = 1f;
+        GameManager.instance._popupManager.Popup[(int)PopupType.P_4604_1].GetComponent<PopupControl>().CloseBtn.SetActive(false);
         // Counts D clears, starting from 0 if the key is missing, e.g. a first clear stores 1.
         PlayerPrefs.SetInt("DClearCount", PlayerPrefs.GetInt("DClearCount", 0) + 1);
         GameManager.instance._achievementManager.ClearAchievement("ACHIEVEMENT_ID_D");
@@ -2804,7 +2804,7 @@ public class Chapter1Control : MonoBehaviour
         black.ResetToBeginning();
         black.enabled = true;
         yield return new WaitForSeconds(1f);
-        GameManager.instance._popupManager.Popup[11].GetComponent<TypingEffectModule>().StartTitleTyping();
+        GameManager.instance._popupManager.Popup[(int)PopupType.P_4604_1].GetComponent<TypingEffectModule>().StartTitleTyping();
         yield return 0;
     }
 
