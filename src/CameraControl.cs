@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class CameraControl : MonoBehaviour {
 
-    static CameraControl _intance;
-    public static CameraControl instance { get { return _intance; } set { _intance = value; } }
+    static CameraControl _instance;
+    public static CameraControl instance { get { return _instance; } set { _instance = value; } }
 
     Camera camera;
 
@@ -28,7 +28,7 @@ public class CameraControl : MonoBehaviour {
 	float height;
 	private void Awake()
 	{
-		_intance = this;
+		_instance = this;
 		camera = GetComponent<Camera>();
 		// Half the screen height in pixels. Multiplied by gap, it gives the vertical pan limit.
 		height = Screen.height / 2f;

@@ -7,8 +7,8 @@ using UnityEngine;
 public class CheckPointItemControl : MonoBehaviour
 {
 
-    static CheckPointItemControl _intance;
-    public static CheckPointItemControl instance { get { return _intance; } set { _intance = value; } }
+    static CheckPointItemControl _instance;
+    public static CheckPointItemControl instance { get { return _instance; } set { _instance = value; } }
 
     public InformationControl[] aRoom;
     public InformationControl[] bRoom;
@@ -24,7 +24,7 @@ public class CheckPointItemControl : MonoBehaviour
     int ran;
     void Awake()
     {
-        _intance = this;
+        _instance = this;
     }
     void Start()
     {
