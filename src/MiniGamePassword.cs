@@ -21,9 +21,9 @@ public class MiniGamePassword : MonoBehaviour {
 	/// name is the wheel index taken from the block's object name, so it must be 0 to 5 or the
 	/// array index throws.
 	/// </summary>
-	public void Unlocking(int name, bool b)
+	public void Unlocking(int name, bool isMatched)
     {
-        answer[name] = b;
+        answer[name] = isMatched;
         int count = 0;
         for (int i = 0; i < 6; i++)
         {

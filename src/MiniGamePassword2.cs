@@ -17,9 +17,9 @@ public class MiniGamePassword2 : MonoBehaviour {
         isCompleted = false;
         answer = new bool[6];
     }
-	public void Unlocking(int name, bool b)
+	public void Unlocking(int name, bool isMatched)
     {
-        answer[name] = b;
+        answer[name] = isMatched;
         count = 0;
         for (int i = 0; i < 6; i++)
         {
